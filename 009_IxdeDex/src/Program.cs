@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+using DorreBex;
+using DorreBex.Resources;
+
+namespace IxdeDex
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Visual styles and text rendering must be set before the first window is created.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
+        }
+    }
+}
