@@ -29,6 +29,22 @@ namespace LibCrypto
     [ProgId("ComCryptoClass")]
     public class ComCryptoClass: ComCryptoInterface
     {
+        // The UTF-16 bytes of the password fitted to a legal AES key (16, 24 or 32 bytes) and IV (16 bytes),
+        // cut or padded with zeros: an 8-character password gives the same key and IV as its bytes alone.
+        private static byte[] LegalKey(byte[] passwordBytes)
+        {
+            byte[] key = passwordBytes;
+            Array.Resize(ref key, passwordBytes.Length <= 16 ? 16 : passwordBytes.Length <= 24 ? 24 : 32);
+            return key;
+        }
+
+        private static byte[] LegalIV(byte[] passwordBytes)
+        {
+            byte[] iv = passwordBytes;
+            Array.Resize(ref iv, 16);
+            return iv;
+        }
+
         public bool EncryptFileToFile(string password, string inputFile, string outputFile)
         {
 	        try
@@ -39,7 +55,7 @@ namespace LibCrypto
 
 				RijndaelManaged rmCrypto = new RijndaelManaged();
 
-				CryptoStream cs = new CryptoStream(fsOut, rmCrypto.CreateEncryptor(passwordBytes, passwordBytes), CryptoStreamMode.Write);
+				CryptoStream cs = new CryptoStream(fsOut, rmCrypto.CreateEncryptor(LegalKey(passwordBytes), LegalIV(passwordBytes)), CryptoStreamMode.Write);
 				FileStream fsIn = new FileStream(inputFile, FileMode.Open);
 
 
@@ -66,7 +82,7 @@ namespace LibCrypto
 				using (FileStream fsIn = new FileStream(inputFile, FileMode.Open))
 				{
 					RijndaelManaged rmCrypto = new RijndaelManaged(); 
-					CryptoStream cs = new CryptoStream(fsIn, rmCrypto.CreateDecryptor(passwordBytes, passwordBytes), CryptoStreamMode.Read); 
+					CryptoStream cs = new CryptoStream(fsIn, rmCrypto.CreateDecryptor(LegalKey(passwordBytes), LegalIV(passwordBytes)), CryptoStreamMode.Read); 
 					using (FileStream fsOut = new FileStream(outputFile, FileMode.Create))
 					{
 						int data;
@@ -95,7 +111,7 @@ namespace LibCrypto
 
 				RijndaelManaged rmCrypto = new RijndaelManaged();
 
-				CryptoStream cs = new CryptoStream(fsOut, rmCrypto.CreateEncryptor(passwordBytes, passwordBytes), CryptoStreamMode.Write);
+				CryptoStream cs = new CryptoStream(fsOut, rmCrypto.CreateEncryptor(LegalKey(passwordBytes), LegalIV(passwordBytes)), CryptoStreamMode.Write);
 
 				byte[] dataBytes = Encoding.UTF8.GetBytes(inputData);
 				for (int i = 0; i < dataBytes.Length; i++)
@@ -124,7 +140,7 @@ namespace LibCrypto
 				using (FileStream fsIn = new FileStream(inputFile, FileMode.Open))
 				{
 					RijndaelManaged rmCrypto = new RijndaelManaged(); 
-					CryptoStream cs = new CryptoStream(fsIn, rmCrypto.CreateDecryptor(passwordBytes, passwordBytes), CryptoStreamMode.Read); 
+					CryptoStream cs = new CryptoStream(fsIn, rmCrypto.CreateDecryptor(LegalKey(passwordBytes), LegalIV(passwordBytes)), CryptoStreamMode.Read); 
 					List<byte> outputList = new List<byte>();
 
 					int data;
