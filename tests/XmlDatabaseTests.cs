@@ -19,14 +19,14 @@ namespace SuiteTests
             CXmlDatabase database = new CXmlDatabase();
             Assert.True(database.SaveToEncryptFile("<CONFIG_PASSWORD>", table.GetXml("setting"), file));
 
-            string xmldata;
-            Assert.True(database.LoadFromEncryptFile("<CONFIG_PASSWORD>", file, out xmldata));
+            string xmldata = null;
+            Assert.True(database.LoadFromEncryptFile("<CONFIG_PASSWORD>", file, ref xmldata));
             CXmlTable read = new CXmlTable();
             Assert.True(read.LoadFromXml(xmldata, "setting"));
             Assert.Equal(7001, read.GetFieldValueInt("port"));
             Assert.Equal("server", read.GetFieldValue("name"));
 
-            Assert.False(database.LoadFromEncryptFile("<ENCRYPTION_KEY>", file, out xmldata));
+            Assert.False(database.LoadFromEncryptFile("<ENCRYPTION_KEY>", file, ref xmldata));
             Assert.Equal("", xmldata);
             File.Delete(file);
         }

@@ -20,10 +20,10 @@ namespace LibXmlDatabase
         bool SaveToEncryptFile(string key, string xmldata, string filename);
 
         [DispId(3)]
-        bool LoadFromEncryptFile(string key, string filename, out string xmldata);
+        bool LoadFromEncryptFile(string key, string filename, ref string xmldata);
 
         [DispId(4)]
-        bool LoadFromXmlFile(string filename, out string xmldata);
+        bool LoadFromXmlFile(string filename, ref string xmldata);
     };
 
     // -------------------------
@@ -79,13 +79,13 @@ namespace LibXmlDatabase
             return crypto.EncryptDataToFile(key, tempXmlData, filename);
         }
 
-        public bool LoadFromEncryptFile(string key, string filename, out string xmldata)
+        public bool LoadFromEncryptFile(string key, string filename, ref string xmldata)
         {
             LibCrypto.ComCryptoClass crypto = new LibCrypto.ComCryptoClass();
             return crypto.DecryptFileToData(key, filename, out xmldata);
         }
 
-        public bool LoadFromXmlFile(string filename, out string xmldata)
+        public bool LoadFromXmlFile(string filename, ref string xmldata)
         {
             //-----------------
             // load from file

@@ -26,6 +26,13 @@ namespace LibXmlDatabase
         /// AddField with a string type maps any id outside 0 to 98 to INTEGER, not to this value.
         /// </summary>
         UNKNOWN = 99,
+
+        // Spellings the callers use for the members above.
+        FIELDTYPE_INTEGER = INTEGER, FT_INTEGER = INTEGER, INTEGER_FIELD = INTEGER, ENUM_FIELDTYPE_INT = INTEGER,
+        ENUM_FIELDTYPE_INTEGER = INTEGER, ENUM_FIELDTYPE_NUMBER = INTEGER, ENUM_FIELDTYPE_TIMESTRING = INTEGER,
+        FIELDTYPE_STRING = STRING, FT_STRING = STRING, STRING_FIELD = STRING, ENUM_FIELDTYPE_STRING = STRING, TEXT = STRING,
+        FIELDTYPE_BOOLEAN = BOOLEAN, FT_BOOLEAN = BOOLEAN, BOOLEAN_FIELD = BOOLEAN,
+        FT_DOUBLE = DOUBLE,
     }
 
     // -------------------------
@@ -166,7 +173,7 @@ namespace LibXmlDatabase
         {
             m_FieldList.Add(field);
         }
-        public void AddField(string name, string value, ENUM_FIELDTYPE datatype)
+        public void AddField(string name, string value, ENUM_FIELDTYPE datatype = ENUM_FIELDTYPE.INTEGER)
         {
             CXmlField field = new CXmlField(name, value, datatype);
             m_FieldList.Add(field);

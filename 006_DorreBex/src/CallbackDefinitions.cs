@@ -31,4 +31,22 @@ namespace DorreBex {
     /// </summary>
     [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
     public delegate void fCommandCallbackEx(IntPtr ctx, IntPtr handle, int command, int response, int responsecode, IntPtr data, int length, IntPtr subdata1, int subdatacount1, IntPtr subdata2, int subdatacount2, IntPtr subdata3, int subdatacount3);
+
+    [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    public delegate void fNotifyCallback(int state, int deviceid, IntPtr devicehandle, IntPtr param, IntPtr userdata);
+
+    /// <summary>
+    /// The download callbacks take filename as UTF-16, like the imports that register them.
+    /// </summary>
+    [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+    public delegate void fDownloadCallback(IntPtr downloadhandle, int downloadstate, string filename, int totalsize, int downloadsize, IntPtr userdata);
+
+    [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+    public delegate void fDownloadAviCallback(IntPtr downloadhandle, int downloadstate, string filename, int percent, int error, IntPtr userdata);
+
+    /// <summary>
+    /// deviceinfo points to one ST_SEARCHDEVICEINFO.
+    /// </summary>
+    [UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    public delegate void fDeviceSearchCallback(IntPtr searchhandle, IntPtr deviceinfo, IntPtr userdata);
 }

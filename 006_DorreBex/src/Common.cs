@@ -19,6 +19,9 @@ namespace DorreBex
 
         APPTYPE_SETUP = 99,
         APPTYPE_SERVER = 100,
+
+        DALBENO_APP_VIEWER = APPTYPE_CLIENT,
+        REMOTESEARCH = APPTYPE_SEARCH,
     }
 
     //------------------------------------------------------------
@@ -47,14 +50,19 @@ namespace DorreBex
         changedevicename    = (1 << 14),
         restartdevice       = (1 << 15),
         groupmanagement		= (1 << 16),
+
+        LIVE = liveview, AUTHORITYINDEX_PLAYBACK = playback, SUPPORT_REMOTESEARCH = playback, eAI_PTZImaging = pantilt,
+        AUTHORITYINDEX_MANUALOUTPUT = alarmout, EVENTSENDFILE = eventaction, LIVEVIEWCONFIG = serverconfig,
+        USERAUTHORITY = useraccount, eAI_LogView = querylog, AUTH_RENAME_CAMERA = changedevicename,
+        AUTH_REFRESH_SITE = restartdevice,
     }
 
     /// <summary>
-    /// Status bits are ORed: MOTION | RECORD | ENABLE = 1 + 2 + 128 = 131. Bit 8 and bits 10–14 are
-    /// unused.
+    /// Status bits are ORed: MOTION | RECORD | ENABLE = 1 + 2 + 128 = 131. Bits 10–14 are unused.
     /// </summary>
     public enum ENUM_CAMERAEVENTSTATUS
     {
+        CAMERAEVENTSTATUS_NONE              = 0,
         CAMERAEVENTSTATUS_MOTION            = (1 << 0),
         CAMERAEVENTSTATUS_RECORD            = (1 << 1),
         CAMERAEVENTSTATUS_MASK		        = (1 << 2),
@@ -63,8 +71,12 @@ namespace DorreBex
         CAMERAEVENTSTATUS_DISCONNECTED		= (1 << 5),		
         CAMERAEVENTSTATUS_IPCOFFLINE		= (1 << 6),		        
         CAMERAEVENTSTATUS_ENABLE		    = (1 << 7),
+        CAMERAEVENTSTATUS_ARMED             = (1 << 8),
         CAMERAEVENTSTATUS_NOTSUPPORT_RECORD  = (1 << 9),
         CAMERAEVENTSTATUS_NOTSUPPORT_ENABLED  = (1 << 15),
+
+        NONE = CAMERAEVENTSTATUS_NONE, VIDEOLOSS = CAMERAEVENTSTATUS_LOSS, CAMERAEVENTSTATUS_SIGNALLOST = CAMERAEVENTSTATUS_LOSS,
+        DISCONNECTED = CAMERAEVENTSTATUS_DISCONNECTED, CAMERAEVENTSTATUS_DISCONNECT = CAMERAEVENTSTATUS_DISCONNECTED,
     }
 
     /// <summary>
@@ -112,6 +124,7 @@ namespace DorreBex
         COMMAND_SETDEVICENAME				= 17,
         COMMAND_UPDATEDEVICENAME			= 18,
         COMMAND_NOTIFYLICENSE			    = 19,
+        COMMAND_ADDDEVICE                   = 20,
 
         COMMAND_GETEVENTSNAPSHOT			= 32,
         COMMAND_GETEVENTMEMOHISTORY			= 33,
@@ -176,6 +189,11 @@ namespace DorreBex
         COMMAND_SCENECHANGE                 = 178,
         COMMAND_INTRUSION                   = 179,
         COMMAND_TRIPWIRE                    = 180,
+
+        COMMAND_UPDATECAMERANAME            = COMMAND_UPDATEDEVICENAME,
+        COMMAND_NOTIFYEVENT                 = COMMAND_EVENT,
+        COMMAND_GETEVENTHISTORYLIST         = COMMAND_GETEVENTHISTORY,
+        COMMAND_RECEIVEDEVENTOVERFLOW       = COMMAND_MOREEVENTHISTORY,
     }
     public enum ENUM_COMMMANDTYPE
     {
@@ -213,10 +231,29 @@ namespace DorreBex
         DEVICEGROUP_BY_CAMERA               = 1,
     }
 
+    /// <summary>
+    /// Both are group items of a tree; the item's subtype (ENUM_DEVICEGROUPITEM_SUBTYPE) tells them
+    /// apart.
+    /// </summary>
+    public enum ENUM_GROUPTHREETIER
+    {
+        CAMERA_GROUP_CAMGRP                 = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
+        CAMERA_GROUP_OFGRP                  = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
+    }
+
     public enum ENUM_DEVICESUPPORT
     {
         DEVICESUPPORT_STATUS                = (1 << 0),
         DEVICESUPPORT_RECORD                = (1 << 1),
+    }
+
+    /// <summary>
+    /// Bits of the support value a device reports (COMMAND_GETSUPPORTED, ST_SYSTEMINFORMATION).
+    /// </summary>
+    public enum ENUM_SUPPORT
+    {
+        AUDIO                               = (1 << 0),
+        REPLAYILLEGALCHANNEL                = (1 << 1),
     }
     /// <summary>
     /// IPCAMERA and NVR are written as bits (1, 2), but DVR, HYBRID and IPVR are plain 3, 4 and 5.
@@ -230,6 +267,7 @@ namespace DorreBex
         DEVICETYPE_DVR				= 3,
         DEVICETYPE_HYBRID			= 4,
         DEVICETYPE_IPVR             = 5,
+        SDEVICE_P2P                 = (int)ENUM_SIMPLE_DEVICETYPE.P2P,
     }
 
     public enum ENUM_DIGITALIOTYPE
@@ -263,6 +301,8 @@ namespace DorreBex
         DSDKRESULT_INVALIDARGUMENT					= 2,
         DSDKRESULT_NOTSUPPORT						= 3,
         DSDKRESULT_NOTINITIALIZED					= 4,
+
+        DSDK_NOERROR = DSDKRESULT_SUCCESS,
     }
     //------------------------------------------------------------
     //EventInfo
@@ -284,6 +324,8 @@ namespace DorreBex
         EVENTACTION_NONE			= 0,
         EVENTACTION_ON				= 1,
         EVENTACTION_OFF				= 2,
+
+        EVENTACTION_START = EVENTACTION_ON,
     }
 
     public enum ENUM_EVENTCATEGORY
@@ -317,6 +359,13 @@ namespace DorreBex
         PREDEFINED_9				= 14,
         PREDEFINED_10				= 15,
         CUSTOMDEFINE				= 16,
+
+        EVENTSOUND_ASTERISK = WINDOWSOUND_ASTERISK, EVENTSOUND_BEEP = WINDOWSOUND_BEEP, EVENTSOUND_EXCLAMATION = WINDOWSOUND_EXCLAMATION,
+        EVENTSOUND_HAND = WINDOWSOUND_HAND, BUILTIN_SOUND_TTS = VOICEMESSAGE, EVENTSOUND_CUSTOM = CUSTOMDEFINE,
+        EVENTSOUND_EVENT1 = PREDEFINED_1, EVENTSOUND_EVENT2 = PREDEFINED_2, EVENTSOUND_EVENT3 = PREDEFINED_3,
+        EVENTSOUND_EVENT4 = PREDEFINED_4, EVENTSOUND_EVENT5 = PREDEFINED_5, EVENTSOUND_EVENT6 = PREDEFINED_6,
+        EVENTSOUND_EVENT7 = PREDEFINED_7, EVENTSOUND_EVENT8 = PREDEFINED_8, EVENTSOUND_EVENT9 = PREDEFINED_9,
+        EVENTSOUND_EVENT10 = PREDEFINED_10,
     }
 
     /// <summary>
@@ -334,7 +383,7 @@ namespace DorreBex
     }
     
     /// <summary>
-    /// MAX is one past the last type, so it equals the number of types (24) and fits as an array
+    /// MAX is one past the last type, so it equals the number of types (40) and fits as an array
     /// length. A new type goes before MAX, and MAX moves up by one.
     /// </summary>
     public enum ENUM_EVENTTYPE
@@ -363,7 +412,26 @@ namespace DorreBex
         EVENTTYPE_TRIPWIRE                  = (21),
         EVENTTYPE_CROSSREGIONDETECTION      = (22),
         EVENTTYPE_CROSSLINEDETECTION        = (23),
-        EVENTTYPE_MAX						= (24),
+        EVENTTYPE_SYSTEM_ARM                = (24),
+        EVENT_SERVICE_START                 = (25),
+        EVENT_SERVICE_STOP                  = (26),
+        EVENT_SERVERLICENSE_VIOLATION       = (27),
+        EVENT_MEDIA_MISSING                 = (28),
+        EVENT_STORAGE_ISSUE                 = (29),
+        EVENT_FOLDER_ISSUE                  = (30),
+        EVENT_SYSTEM_ERROR                  = (31),
+        EVENT_DBCONN_ISSUE                  = (32),
+        EVENT_FR_ERROR                      = (33),
+        EVENT_HW_ISSUE                      = (34),
+        EVENT_WEBCLIENTCONN_REJECT          = (35),
+        EVENT_CHANNELCONN_FULL              = (36),
+        EVENT_LRPASSWORDCHANGE_OK           = (37),
+        EVENT_LRPASSWORDCHANGE_FAILED       = (38),
+        EVENT_PASSWORD_EXPIRED              = (39),
+        EVENTTYPE_MAX						= (40),
+
+        EVENTTYPE_ALARM = EVENTTYPE_ALARMIN, EVENTTYPE_SIGNALLOST = EVENTTYPE_VIDEOLOSS, EVENTTYPE_NODETECTION = EVENTTYPE_IPCOFFLINE,
+        EVENTTYPE_DEVICE_ERROR = EVENTTYPE_DISCONNECTED, EVENT_MOTIONDETECTON = EVENTTYPE_MOTION,
     }
     public enum ENUM_GENERALIDTYPE
     {
@@ -435,6 +503,8 @@ namespace DorreBex
         LOGCATEGORY_DEVICE			                = (5),
         LOGCATEGORY_ETC				                = (6),
         LOGCATEGORY_ACTIVE                          = (7),
+
+        USERVIEW = LOGCATEGORY_ACTIVE, LOGCATEGORY_DATA_PLAYBACK = LOGCATEGORY_ACTIVE, LOG_DOWNLOAD = LOGCATEGORY_ACTIVE,
     }
     public enum ENUM_LOGCREATETYPE
     {
@@ -485,7 +555,8 @@ namespace DorreBex
         SUCCESS = 1,
         FAIL = 2,
         BUSY = 3,
-        ERROR = 4
+        ERROR = 4,
+        SERVERBUSY = BUSY
     }
     public enum ENUM_LOGNETWORK
     {
@@ -572,6 +643,8 @@ namespace DorreBex
     {
         PIXELFORMAT_YUV420	= (0),
         PIXELFORMAT_RGB24	= (1),
+
+        YUV = PIXELFORMAT_YUV420, STANDARD = PIXELFORMAT_YUV420, JPEG = PIXELFORMAT_RGB24, SMALL = PIXELFORMAT_RGB24,
     }
 
     public enum ENUM_PLAYBACKSPEED
@@ -582,12 +655,16 @@ namespace DorreBex
         PLAYBACKSPEED_SLOW		= (-1),
         PLAYBACKSPEED_NORMAL	= (0),
         PLAYBACKSPEED_FAST		= (1),
+
+        SLOW = PLAYBACKSPEED_SLOW, NORMAL = PLAYBACKSPEED_NORMAL, FAST = PLAYBACKSPEED_FAST,
     }
     public enum ENUM_PTZACTION
     {
         PTZACTION_NONE		= (0),
         PTZACTION_MOVE		= (1),
         PTZACTION_STOP		= (2),
+
+        NONE = PTZACTION_NONE, PRESS = PTZACTION_MOVE, ONLYPRESS = PTZACTION_MOVE, RELEASE = PTZACTION_STOP, ONLYRELEASE = PTZACTION_STOP,
     }
 
     public enum ENUM_PTZCOMMAND
@@ -616,6 +693,11 @@ namespace DorreBex
         PTZCOMMAND_PRESET_MOVE		= 13,
         PTZCOMMAND_PRESET_SET		= 14,
         PTZCOMMAND_PRESET_DELETE    = 15,
+
+        UP = PTZCOMMAND_UP, UPRIGHT = PTZCOMMAND_UP_RIGHT, RIGHT = PTZCOMMAND_RIGHT, DOWNRIGHT = PTZCOMMAND_DOWN_RIGHT,
+        DOWN = PTZCOMMAND_DOWN, DOWNLEFT = PTZCOMMAND_DOWN_LEFT, LEFT = PTZCOMMAND_LEFT, UPLEFT = PTZCOMMAND_UP_LEFT,
+        ZOOM_IN = PTZCOMMAND_ZOOM_IN, ZOOM_OUT = PTZCOMMAND_ZOOM_OUT, FOCUS_IN = PTZCOMMAND_FOCUS_IN, FOCUS_OUT = PTZCOMMAND_FOCUS_OUT,
+        PTZ_GO = PTZCOMMAND_PRESET_MOVE, PTZ_SET = PTZCOMMAND_PRESET_SET, PTZ_DEL = PTZCOMMAND_PRESET_DELETE,
     }
 
     public enum ENUM_READERROR
@@ -627,5 +709,7 @@ namespace DorreBex
         READERROR_INSUFFICENTMEMORY	= (4),
         READERROR_TIMEOUT			= (5),
         READERROR_UNKNOWN			= (6),
+
+        OK = READERROR_SUCCESS, PAUSED = READERROR_DUPLICATE, READ_TIME_OUT = READERROR_TIMEOUT,
     }
 }

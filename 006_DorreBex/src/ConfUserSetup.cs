@@ -308,6 +308,92 @@ namespace DorreBex
 
     }
 
+    public class ConfAuthorityData
+    {
+        public int id;
+        public int liveview;
+        public int playback;
+        public int sound;
+        public int pantilt;
+        public int alarmout;
+        public int eventaction;
+        public int backup;
+        public int manualrecord;
+
+        public int serverconfig;
+        public int clientconfig;
+        public int useraccount;
+        public int querylog;
+        public int servershutdown;
+
+        public int map;
+        public int changedevicename;
+        public int restartdevice;
+
+        public int groupmanagement;
+        public int isdefault;
+
+        public void SetAuthorityValue(int value)
+        {
+            liveview = ((value & 0x01) == 0x01) ? 1 : 0;
+            playback = ((value & 0x02) == 0x02) ? 1 : 0;
+            sound = ((value & 0x04) == 0x04) ? 1 : 0;
+            pantilt = ((value & 0x08) == 0x08) ? 1 : 0;
+            alarmout = ((value & 0x10) == 0x10) ? 1 : 0;
+            eventaction = ((value & 0x20) == 0x20) ? 1 : 0;
+            backup = ((value & 0x40) == 0x40) ? 1 : 0;
+            manualrecord = ((value & 0x80) == 0x80) ? 1 : 0;
+
+            serverconfig = ((value & 0x100) == 0x100) ? 1 : 0;
+            clientconfig = ((value & 0x200) == 0x200) ? 1 : 0;
+            useraccount = ((value & 0x400) == 0x400) ? 1 : 0;
+            querylog = ((value & 0x800) == 0x800) ? 1 : 0;
+            servershutdown = ((value & 0x1000) == 0x1000) ? 1 : 0;
+
+            map = ((value & 0x2000) == 0x2000) ? 1 : 0;
+            changedevicename = ((value & 0x4000) == 0x4000) ? 1 : 0;
+            restartdevice = ((value & 0x8000) == 0x8000) ? 1 : 0;
+            groupmanagement = ((value & 0x10000) == 0x10000) ? 1 : 0;
+        }
+
+        public int GetAuthorityValue()
+        {
+            int value = 0;
+            if (liveview == 1) value |= 0x01;
+            if (playback == 1) value |= 0x02;
+            if (sound == 1) value |= 0x04;
+            if (pantilt == 1) value |= 0x08;
+            if (alarmout == 1) value |= 0x10;
+            if (eventaction == 1) value |= 0x20;
+            if (backup == 1) value |= 0x40;
+            if (manualrecord == 1) value |= 0x80;
+
+            if (serverconfig == 1) value |= 0x100;
+            if (clientconfig == 1) value |= 0x200;
+            if (useraccount == 1) value |= 0x400;
+            if (querylog == 1) value |= 0x800;
+            if (servershutdown == 1) value |= 0x1000;
+
+            if (map == 1) value |= 0x2000;
+            if (changedevicename == 1) value |= 0x4000;
+            if (restartdevice == 1) value |= 0x8000;
+
+            if (groupmanagement == 1) value |= 0x10000;
+            
+            return value;
+        }
+
+        public static bool CheckAutority(int privileges, ENUM_AUTHORITYINDEX enumAuthType)
+        {
+            return ((privileges & ((int)enumAuthType)) == ((int)enumAuthType));
+        }
+
+    }
+
+    public class ConfAuthorityDataList : List<ConfAuthorityData>
+    {
+    }
+
     public class ConfUserInfoData
     {
         public int id;

@@ -16,6 +16,22 @@ namespace DorreBex
         private const string module_name = "LibClientSDK.dll"; 
 
         /// <summary>
+        /// ENUM_COMMAND values as int constants, for a switch on the callback's int command.
+        /// </summary>
+        public const int COMMAND_LOGIN = (int)ENUM_COMMAND.COMMAND_LOGIN;
+        public const int COMMAND_GETDEVICELIST = (int)ENUM_COMMAND.COMMAND_GETDEVICELIST;
+        public const int COMMAND_GETDEVICEINFO = (int)ENUM_COMMAND.COMMAND_GETDEVICEINFO;
+        public const int COMMAND_SERVERBUSY = (int)ENUM_COMMAND.COMMAND_SERVERBUSY;
+        public const int COMMAND_UPDATECAMERANAME = (int)ENUM_COMMAND.COMMAND_UPDATEDEVICENAME;
+        public const int COMMAND_SECURELOGIN = (int)ENUM_COMMAND.COMMAND_SECURELOGIN;
+        public const int COMMAND_GETDEVICEINFOFORCLIENT = (int)ENUM_COMMAND.COMMAND_SECUREGETDEVICEINFO;
+        public const int COMMAND_SERVERCONNECTED = (int)ENUM_COMMAND.COMMAND_SERVERCONNECTED;
+        public const int COMMAND_SERVERDISCONNECTED = (int)ENUM_COMMAND.COMMAND_SERVERDISCONNECTED;
+        public const int COMMAND_SERVERERROR = (int)ENUM_COMMAND.COMMAND_SERVERERROR;
+        public const int COMMAND_GETDEVICEGROUPLIST = (int)ENUM_COMMAND.COMMAND_GETDEVICEGROUPLIST;
+        public const int COMMAND_GETCAMERAGROUPLIST = (int)ENUM_COMMAND.COMMAND_GETCAMERAGROUPLIST;
+
+        /// <summary>
         /// Each Unicode import without ExactSpelling first looks for an export with W appended,
         /// then for the exact name. Method names are used as entry points, so changing a name (even
         /// CSDK_GetSessoinID) fails only at the first call, with EntryPointNotFoundException.

@@ -37,6 +37,18 @@ namespace DorreBex
 		/// test on the high bit alone cannot tell them apart. Compare the whole value.
 		/// </summary>
 		public const uint CONST_DAHUAERROR_OPEN_CHANNEL_ERROR= 0x80000005;
+
+		/// <summary>
+		/// States of the playback decode callback, in ENUM_STREAMSTATE numbers: a stream opened, a
+		/// frame, the end of the recording, no data.
+		/// </summary>
+		public static class ENUM_PLAYCALLBACKSTATE
+		{
+			public const int FIELDSTART = (int)ENUM_STREAMSTATE.STREAMSTATE_CONNECTED;
+			public const int KEYFRAME = (int)ENUM_STREAMSTATE.STREAMSTATE_VIDEO;
+			public const int FIELDEXIT = (int)ENUM_STREAMSTATE.STREAMSTATE_NODATA;
+			public const int FIELDEND = (int)ENUM_STREAMSTATE.STREAMSTATE_EOFERROR;
+		}
 		/// <summary>
 		/// Every import in this class names this constant, so renaming the library changes all of
 		/// them at once. It has to be a const because attribute arguments must be compile-time

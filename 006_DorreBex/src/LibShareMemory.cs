@@ -374,7 +374,7 @@ namespace DorreBex
         // 返回值：
         // ---
         //    true or false
-        public static bool SendShareCommand(IntPtr hWnd, int command, object data, int datalength, uint wparam)
+        public static bool SendShareCommand(IntPtr hWnd, int command, object data, int datalength, uint wparam = 0)
         {
             // A null window handle is reported as failure without anything being allocated or
             // sent.
@@ -407,7 +407,7 @@ namespace DorreBex
                 // SendMessage blocks until the receiver has handled WM_COPYDATA. The receiver must
                 // copy the data out before returning, because the buffers are freed straight
                 // after.
-                Win32API.SendMessage(hWnd, (uint)Win32API.WMessages.WM_COPYDATA, wparam, (uint)(int)ptrCopyData);
+                Win32API.SendMessage(hWnd, Win32API.WM_COPYDATA, new IntPtr(wparam), ptrCopyData);
 
                 // Both buffers are released only after SendMessage has returned, because the
                 // target process reads them during the call.

@@ -424,4 +424,162 @@ namespace DorreBex {
         public int              nSerialNo;
         public int              nAdditionalLength;
     }
+
+    /// <summary>
+    /// The Win32 SYSTEMTIME: eight 16-bit fields, 16 bytes. wDayOfWeek is unused but keeps the
+    /// layout.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct SYSTEMTIME {
+        public ushort           wYear;
+        public ushort           wMonth;
+        public ushort           wDayOfWeek;
+        public ushort           wDay;
+        public ushort           wHour;
+        public ushort           wMinute;
+        public ushort           wSecond;
+        public ushort           wMilliseconds;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_CHANNELDETAIL {
+        public byte             enabled;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           name;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_DEVICEGROUPDETAIL {
+        public int              groupid;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           groupname;
+    }
+
+    /// <summary>
+    /// type tells what was renamed (ENUM_DEVICEGROUPITEMTYPE); subid is the camera or I/O number.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_DEVICENAME {
+        public int              id;
+        public int              subid;
+        public byte             type;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           name;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_DEVICETIME {
+        public int              deviceid;
+        public SYSTEMTIME       time;
+    }
+
+    /// <summary>
+    /// ST_EMAPDATAEX without flag, the sub-map list and the image sizes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_EMAPDATA {
+        public int              id;
+        public int              masterid;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           name;
+        public int              parentid;
+        public byte             type;
+        public int              datafilelength;
+        public int              imagefilelength;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_GENERALDEVICE {
+        public int              type;
+        public int              id;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_GENERALDEVICEITEM {
+        public int              type;
+        public int              id;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           name;
+    }
+
+    /// <summary>
+    /// ST_LICENSE without the key and the token: 16 bytes. version needs exactly 4 elements when
+    /// marshalled.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_LICENSEINFORMATION {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        public byte[]           version;
+        public byte             licensetype;
+        public int              trialdays;
+        public int              remaingingdays;
+        public byte             licenselevel;
+        public short            error;
+    }
+
+    /// <summary>
+    /// flag[i] is nonzero when day i + 1 of the month has recordings.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_RECORDEDDATES {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 31)]
+        public byte[]           flag;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_RECORDEDFILE {
+        public int              channel;
+        public SYSTEMTIME       starttime;
+        public SYSTEMTIME       endtime;
+        public int              recordtype;
+    }
+
+    /// <summary>
+    /// item points to size ST_RECORDEDFILE structs packed back to back; DSDK_ReleaseRecordFiles
+    /// frees them.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_RECORDEDFILELIST {
+        public int              size;
+        public IntPtr           item;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_DATE {
+        public short            year;
+        public byte             month;
+        public byte             day;
+    }
+
+    /// <summary>
+    /// supportvalue holds ENUM_SUPPORT bits; a builddate year of 0 means no build date.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Unicode)]
+    public struct ST_SYSTEMINFORMATION {
+        public int              deviceid;
+        public int              supportvalue;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string           version;
+        public ST_DATE          builddate;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_VIEWLAYERHEADER {
+        public short            terminalid;
+        public byte             templateid;
+        public byte             splitcount;
+        public short            pageindex;
+        public byte             ratiomode;
+        public short            onefillviewerindex;
+        public short            switchinterval;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ST_VIEWLAYERITEM {
+        public short            index;
+        public int              devideid;
+        public short            camera;
+        public byte             subtype;
+        public byte             format;
+    }
 }

@@ -214,10 +214,10 @@ namespace DorreBex
         {
             get
             {
-                // Returns the parent of the assembly folder, e.g. C:\App\bin gives C:\App. With no
-                // backslash in the path, LastIndexOf is -1 and Substring throws.
+                // Returns the parent of the assembly folder, e.g. C:\App\bin gives C:\App and
+                // /app/out/bin gives /app/out.
                 string assemblyPath = AssemblyDirectory;
-                int LastSlash = assemblyPath.LastIndexOf("\\");
+                int LastSlash = assemblyPath.LastIndexOfAny(new char[] { '\\', '/' });
 
                 string strResult;
 
@@ -442,7 +442,7 @@ namespace DorreBex
 
         // process명을 찾아야 한다.
 
-        public static IntPtr FindWindowHandle(string processname, string executefile, string path, string argument, int findtype=0)
+        public static IntPtr FindWindowHandle(string processname, string executefile, string path, string argument = "", int findtype=0)
         {
             // Makes at most two lookups. If the first finds nothing and an executable name is
             // given, it starts path + executefile once, waits one second and looks again. findtype

@@ -25,7 +25,7 @@ namespace IxdeDex
 
             string sXml = "";
 
-            if (!encfile.LoadFromEncryptFile("ENCRYPTION_PASSWORD_PLACEHOLDER", strPathFile, out sXml))
+            if (!encfile.LoadFromEncryptFile("ENCRYPTION_PASSWORD_PLACEHOLDER", strPathFile, ref sXml))
             {
                 return false;
             }

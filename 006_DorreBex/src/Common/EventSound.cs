@@ -110,13 +110,13 @@ namespace DorreBex.Common
         {
             return PlayTextEx(
                 Converter.GetEventTypeString((int)eventtype), 
-                Converter.GetEventActionString((int)ENUM_EVENTACTION.Started),
+                Converter.GetEventActionString((int)ENUM_EVENTACTION.EVENTACTION_ON),
                 "Camera 1");
         }
 
         /// <summary>
         /// The range checks rely on enum order: system sounds lie between WINDOWSOUND_BEEP and
-        /// WAVAPRE1, and the ten presets are contiguous. Types outside all ranges play nothing but
+        /// PREDEFINED_1, and the ten presets are contiguous. Types outside all ranges play nothing but
         /// still return true.
         /// </summary>
         public static bool Play(ENUM_EVENTSOUND type, string soundfolder)
@@ -128,7 +128,7 @@ namespace DorreBex.Common
                     // Blocks the caller for the 500 ms beep.
                     Console.Beep(5000, 500);
                 }
-                else if (ENUM_EVENTSOUND.WINDOWSOUND_BEEP < type && type < ENUM_EVENTSOUND.WAVAPRE1)
+                else if (ENUM_EVENTSOUND.WINDOWSOUND_BEEP < type && type < ENUM_EVENTSOUND.PREDEFINED_1)
                 {
                     switch(type)
                     {
@@ -154,12 +154,12 @@ namespace DorreBex.Common
                             }
                     }
                 }
-                else if (ENUM_EVENTSOUND.WAVAPRE1 <= type && type <= ENUM_EVENTSOUND.WAVAPRE10)
+                else if (ENUM_EVENTSOUND.PREDEFINED_1 <= type && type <= ENUM_EVENTSOUND.PREDEFINED_10)
                 {
                     SoundPlayer player = new SoundPlayer();
-                    // Preset n maps to file pre<n>.wav in soundfolder; for example WAVAPRE3 gives
+                    // Preset n maps to file pre<n>.wav in soundfolder; for example PREDEFINED_3 gives
                     // "<soundfolder>\pre3.wav".
-                    player.SoundLocation = String.Format("{0}\\pre{1}.wav", soundfolder, (int)(type - ENUM_EVENTSOUND.WAVAPRE1 + 1));
+                    player.SoundLocation = String.Format("{0}\\pre{1}.wav", soundfolder, (int)(type - ENUM_EVENTSOUND.PREDEFINED_1 + 1));
                     // Playback runs on another thread, but errors loading the file surface here
                     // and make the method return false.
                     player.Play();

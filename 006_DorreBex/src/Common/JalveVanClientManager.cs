@@ -8,7 +8,7 @@ using System.Threading;
 using System.IO;
 
 using DorreBex.Data;
-using DorreBex.Data.Structurs;
+using static DorreBex.Data.Structurs;
 
 namespace DorreBex.Common
 {
@@ -386,7 +386,7 @@ namespace DorreBex.Common
             }
             catch(Exception e)
             {
-                DorreBex.Common.Utils.WriteExceptionLog("DorreBex", "JalveVanClientManager.cs", "DeleteEmap", e.Message);
+                DorreBex.Utils.WriteExceptionLog("DorreBex", "JalveVanClientManager.cs", "DeleteEmap", e.Message);
             }
             
             // The unmanaged copies are freed once the SDK call returns, on success, failure or
@@ -426,7 +426,7 @@ namespace DorreBex.Common
             }
             catch(Exception e)
             {
-                DorreBex.Common.Utils.WriteExceptionLog("DorreBex", "JalveVanClientManager.cs", "DeleteEmap", e.Message);
+                DorreBex.Utils.WriteExceptionLog("DorreBex", "JalveVanClientManager.cs", "DeleteEmap", e.Message);
             }
 
             return retval;
@@ -1532,7 +1532,7 @@ namespace DorreBex.Common
                     m_lstDeviceInfo.Add(infoex);
                     break;
 
-                case (int)ENUM_COMMAND.COMMAND_UPDATECHANNELNAME:
+                case (int)ENUM_COMMAND.COMMAND_UPDATEDEVICENAME:
                     Console.WriteLine("COMMAND_UPDATECAMERANAME");
                     ST_DEVICENAME cam = (ST_DEVICENAME)Marshal.PtrToStructure(data, typeof(ST_DEVICENAME));
                     Console.WriteLine("deviceid = {0}, subid = {1}, type = {2}, name = {3}", cam.id, cam.subid, cam.type, cam.name);
@@ -1723,7 +1723,7 @@ namespace DorreBex.Common
                     m_lstDeviceInfo.Add(infoex);
                     break;
 
-                case (int)ENUM_COMMAND.COMMAND_UPDATECHANNELNAME:
+                case (int)ENUM_COMMAND.COMMAND_UPDATEDEVICENAME:
                     Console.WriteLine("COMMAND_UPDATECAMERANAME");
                     ST_DEVICENAME cam = (ST_DEVICENAME)Marshal.PtrToStructure(data, typeof(ST_DEVICENAME));
                     Console.WriteLine("deviceid = {0}, subid = {1}, type = {2}, name = {3}", cam.id, cam.subid, cam.type, cam.name);
@@ -1908,13 +1908,13 @@ namespace DorreBex.Common
         {
             switch (command)
             {
-                case (int)ENUM_COMMAND.COMMAND_UPDATEEVENTDATA:
+                case (int)ENUM_COMMAND.COMMAND_EVENT:
                     ST_EVENTDATA evt = (ST_EVENTDATA)Marshal.PtrToStructure(data, typeof(ST_EVENTDATA));
                     OnEventArrived(evt);
                     break;
 
                 // A zero-length entry marks the end of the history query.
-                case (int)ENUM_COMMAND.COMMAND_GETEVENTHISTORYWITHPARAM:
+                case (int)ENUM_COMMAND.COMMAND_GETEVENTHISTORY:
                     if (length == 0)
                     {
                         OnEndofEventHistory();
@@ -1925,7 +1925,7 @@ namespace DorreBex.Common
                     OnEventHistoryArrived(evthistory);
                     break;
 
-                case (int)ENUM_COMMAND.COMMAND_HAVEMOREQUERYEVENTS:
+                case (int)ENUM_COMMAND.COMMAND_MOREEVENTHISTORY:
                     OnEventHistoryHasMore();
                     break;
             }

@@ -67,9 +67,9 @@ namespace DorreBex.Common
             {
                 // Either the P2P protocol type or the P2P device type selects this path. It
                 // ignores protocoltype and uses a fixed SDK type with fixed P2P server settings.
-                if (protocoltype == (int)DorreBex.ENUM_PROTOCOLTYPE.P2P || simpledevicetype == (int)DorreBex.ENUM_SIMPLEDEVICETYPE.P2P)
-                    devicehandle = Common.LibDeviceSDK.DSDK_CreateDeviceHandleW(
-                            Common.ENUM_SDKTYPE.SDKTYPE_DAHUASDK,
+                if (protocoltype == (int)ENUM_SDKTYPE.SDKTYPE_DAHUAP2P || simpledevicetype == (int)ENUM_SIMPLE_DEVICETYPE.P2P)
+                    devicehandle = LibDeviceSDK.DSDK_CreateDeviceHandleW(
+                            ENUM_SDKTYPE.SDKTYPE_DAHUASDK,
                             id,
                             address,
                             (uint)port1,
@@ -85,7 +85,7 @@ namespace DorreBex.Common
                 {
                     // protocoltype is cast straight to ENUM_SDKTYPE, so the protocol type numbers
                     // must match the SDK type values one for one.
-                    devicehandle = Common.LibDeviceSDK.DSDK_CreateDeviceHandleW((Common.ENUM_SDKTYPE)protocoltype, id, address, (uint)port1, (uint)port2, username, password, 0, "", 0, "");
+                    devicehandle = LibDeviceSDK.DSDK_CreateDeviceHandleW((ENUM_SDKTYPE)protocoltype, id, address, (uint)port1, (uint)port2, username, password, 0, "", 0, "");
                 }
             }
             catch (Exception ex)
@@ -103,7 +103,7 @@ namespace DorreBex.Common
         }
         private void DeleteDeviceHandle(IntPtr devicehandle)
         {
-            Common.LibDeviceSDK.DSDK_DeleteDeviceHandle(devicehandle);
+            LibDeviceSDK.DSDK_DeleteDeviceHandle(devicehandle);
         }
 
         private IntPtr StartLiveStream(IntPtr devicehandle, int channel, int subtype, int outputformat, long displayhandle, IntPtr userdata, out ENUM_ERRORDEFINE error)
@@ -120,9 +120,9 @@ namespace DorreBex.Common
                 // A positive display handle renders into that window. Zero or negative starts a
                 // decode stream without a window.
                 if (displayhandle > 0)
-                    streamhandle = Common.LibDeviceSDK.DSDK_StartDisplayStream(devicehandle, channel, subtype, outputformat, displayhandle, userdata);
+                    streamhandle = LibDeviceSDK.DSDK_StartDisplayStream(devicehandle, channel, subtype, outputformat, displayhandle, userdata);
                 else
-                    streamhandle = Common.LibDeviceSDK.DSDK_StartDecodeStream(devicehandle, channel, subtype, outputformat, userdata);
+                    streamhandle = LibDeviceSDK.DSDK_StartDecodeStream(devicehandle, channel, subtype, outputformat, userdata);
                 // A zero handle returns FAIL_TO_GET_STREAM. If the SDK call throws, the exception
                 // is only logged and a zero handle is returned.
                 if (streamhandle == IntPtr.Zero)
@@ -142,7 +142,7 @@ namespace DorreBex.Common
         {
             if (streamhandle == IntPtr.Zero)
                 return;
-            Common.LibDeviceSDK.DSDK_StopStream(streamhandle);
+            LibDeviceSDK.DSDK_StopStream(streamhandle);
         }
         private IntPtr StartPlaybackStream(IntPtr devicehandle, int channel, int streamtype, DateTime? firsttime, DateTime? lasttime, IntPtr userdata, long displayhandle, out DateTime starttime, out DateTime endtime, out ENUM_ERRORDEFINE error)
         {
@@ -168,8 +168,8 @@ namespace DorreBex.Common
                     starttime = (DateTime)firsttime;
                 }
             }
-            Common.SYSTEMTIME st_start = Utils.ConvertDateTimeToSystemTime(starttime);
-            Common.SYSTEMTIME st_end = Utils.ConvertDateTimeToSystemTime(endtime);
+            SYSTEMTIME st_start = Utils.ConvertDateTimeToSystemTime(starttime);
+            SYSTEMTIME st_end = Utils.ConvertDateTimeToSystemTime(endtime);
             IntPtr streamhandle = LibDeviceSDK.DSDK_StartDisplayPlaybackStreamByTimeEx(devicehandle, channel, streamtype, ref st_start, ref st_end, 0, userdata, displayhandle);
             if (streamhandle == IntPtr.Zero)
             {
@@ -670,7 +670,7 @@ namespace DorreBex.Common
             m_ncb = new fNotifyCallback(NotifyCallback);
             m_dcb = new fDownloadCallback(DownloadCallback);
             m_davicb = new fDownloadAviCallback(DownloadAviCallback);
-            if (Common.LibDeviceSDK.DSDK_Initialize(null, m_ecb, null, m_lcb, m_pbcb))
+            if (LibDeviceSDK.DSDK_Initialize(null, m_ecb, null, m_lcb, m_pbcb))
             {
                 LibDeviceSDK.DSDK_SetNotifyCallback(m_ncb, IntPtr.Zero);
                 return true;
@@ -684,8 +684,8 @@ namespace DorreBex.Common
         public void Uninitialize()
         {
             CloseAll();
-            Common.LibDeviceSDK.DSDK_DeleteAllDeviceHandle();
-            Common.LibDeviceSDK.DSDK_Uninitialize();
+            LibDeviceSDK.DSDK_DeleteAllDeviceHandle();
+            LibDeviceSDK.DSDK_Uninitialize();
         }
 
         /// <summary>
@@ -1180,7 +1180,7 @@ namespace DorreBex.Common
             // Only the normal state produces an event, and every other notify state is dropped.
             // deviceid is the id given to DSDK_CreateDeviceHandleW, which is why it can be used as
             // the dictionary key here.
-            if (state == ((int)Common.ENUM_NOTIFYSTATE.DSDKNOTIFYSTATE_NORMAL))
+            if (state == ((int)ENUM_SYSNOTIFYSTATE.NOTIFYSTATE_DEVICERECONNECTED))
             {
                 StreamHandleData sdata = GetData(deviceid);
                 if (sdata == null)
@@ -1194,11 +1194,11 @@ namespace DorreBex.Common
                     CameraNo = sdata.StreamConnectionData.Channel,
                     IOIndex = -1,
                     SiteName = sdata.StreamConnectionData.Address,
-                    EventType = (int)(Data.EventType.ET_ALIVE),
-                    EventTypeString = Data.Converter.GetEventTypeString((int)(Data.EventType.ET_ALIVE)),
-                    EventAction = (int)(Data.EventAction.EA_STARTED),
-                    EventActionString = Data.Converter.GetEventActionString((int)(Data.EventAction.EA_STARTED)),
-                    EventCategory = (int)(Data.EventCategory.EC_OTHERCATEGORY),
+                    EventType = (int)(ENUM_EVENTTYPE.EVENTTYPE_RECONNECTED),
+                    EventTypeString = Data.Converter.GetEventTypeString((int)(ENUM_EVENTTYPE.EVENTTYPE_RECONNECTED)),
+                    EventAction = (int)(ENUM_EVENTACTION.EVENTACTION_ON),
+                    EventActionString = Data.Converter.GetEventActionString((int)(ENUM_EVENTACTION.EVENTACTION_ON)),
+                    EventCategory = (int)(ENUM_EVENTCATEGORY.EVENTCATEGORY_ETC),
                     EventCategoryString = "",
                     ManufactureCode = 0,
                     Description = "",
@@ -1234,11 +1234,11 @@ namespace DorreBex.Common
             // with Percent as received.
             switch (downloadstate)
             {
-                case ((int)Common.ENUM_AVICONVERTSTATE.AVICCSTATE_ERROR)://92
+                case ((int)ENUM_DOWNLOADSTATUS.DOWNLOADSTATUS_FAIL)://92
                     break;
-                case ((int)Common.ENUM_AVICONVERTSTATE.AVICCSTATE_ONGOING)://90
+                case ((int)ENUM_DOWNLOADSTATUS.DOWNLOADSTATUS_START)://90
                     break;
-                case ((int)Common.ENUM_AVICONVERTSTATE.AVICCSTATE_COMPLETED)://91
+                case ((int)ENUM_DOWNLOADSTATUS.DOWNLOADSTATUS_SUCESS)://91
                     arg.IsDone = true;
                     break;
             }
@@ -1262,7 +1262,7 @@ namespace DorreBex.Common
                 DownloadFormat = ENUM_DOWNLOADFORMAT.ORIGINAL,
             };
             // For this protocol type, progress is reported by file count instead of by bytes.
-            if (sdata.StreamConnectionData.ProtocolType == (int)ENUM_PROTOCOLTYPE.HONEYWELL)
+            if (sdata.StreamConnectionData.ProtocolType == (int)ENUM_SDKTYPE.SDKTYPE_NUUOSDK)
             {
                 arg.DownloadType = DownloadDataEventArgs.ENUM_DOWNLOADTYPE.BY_FILECOUNT;
                 switch (downloadstate)
@@ -1317,7 +1317,7 @@ namespace DorreBex.Common
                                     // object is re-raised as an AVI error with Percent 0.
                                     if (!LibDeviceSDK.DSDK_StartAviConvert(sdata.DownloadStreamData.Directory + "//" + filename, m_davicb, (IntPtr)id))
                                     {
-                                        arg.Status = ((int)Common.ENUM_AVICONVERTSTATE.AVICCSTATE_ERROR);
+                                        arg.Status = ((int)ENUM_DOWNLOADSTATUS.DOWNLOADSTATUS_FAIL);
                                         arg.DownloadFormat = ENUM_DOWNLOADFORMAT.AVI;
                                         arg.DownloadType = DownloadDataEventArgs.ENUM_DOWNLOADTYPE.BY_PERCENT;
                                         arg.Percent = 0;
@@ -1353,7 +1353,7 @@ namespace DorreBex.Common
         /// <summary>
         /// Formats the time of day only, with two-digit hour, minute and second, and no date.
         /// </summary>
-        public static string GetTimeString(Common.SYSTEMTIME time)
+        public static string GetTimeString(SYSTEMTIME time)
         {
             return string.Format("{0:00}:{1:00}:{2:00}", time.wHour, time.wMinute, time.wSecond);
         }

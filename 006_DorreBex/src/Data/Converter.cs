@@ -16,16 +16,16 @@ namespace DorreBex.Data
         {
             EventData ndata = new EventData()
             {
-                EventID = odata.EventID,
+                EventID = (int)odata.EventID,
                 EventTypeString = odata.EventTypeString,
                 ItemName = odata.ItemName,
                 EventActionString = odata.EventActionString,
                 TimeString = odata.TimeString,
                 SiteName = odata.SiteName,
-                DeviceID = odata.DeviceID,
+                DeviceID = (int)odata.DeviceID,
                 CameraNo = odata.CameraNo,
                 IOIndex = odata.IOIndex,
-                MasterUID = odata.MasterUID,
+                MasterUID = Convert.ToInt32(odata.MasterUID),
                 ItemType = odata.ItemType,
                 ParentID = odata.ParentID,
                 ItemID = odata.ItemID,
@@ -37,8 +37,8 @@ namespace DorreBex.Data
                 EventCategory = odata.EventCategory,
                 EventCategoryString = odata.EventCategoryString,
                 Description = odata.Description,
-                ExistSnapshot = odata.ExistSnapshot,
-                ExistMemo = odata.ExistMemo,
+                ExistSnapshot = (byte)odata.ExistSnapshot,
+                ExistMemo = (byte)odata.ExistMemo,
                 Status = odata.Status
             };
             return ndata;
@@ -57,10 +57,10 @@ namespace DorreBex.Data
                 EventActionString = odata.EventActionString,
                 TimeString = odata.TimeString,
                 SiteName = odata.SiteName,
-                DeviceID = odata.DeviceID,
+                DeviceID = (uint)odata.DeviceID,
                 CameraNo = odata.CameraNo,
                 IOIndex = odata.IOIndex,
-                MasterUID = odata.MasterUID,
+                MasterUID = odata.MasterUID.ToString(),
                 ItemType = odata.ItemType,
                 ParentID = odata.ParentID,
                 ItemID = odata.ItemID,

@@ -36,19 +36,19 @@ namespace DorreBex.Data
             // DeviceID, Camera and IOIndex are derived only here, so later changes to ItemType or
             // ItemID do not update them. Cameras and I/O points take the device from ParentItemID.
             // Any other type leaves all three at 0.
-            if (ItemType == (int)ENUM_MASTERTYPE.DEVICE ) //IT IS A RECORDER OR ENCODER
+            if (ItemType == (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_DVR ) //IT IS A RECORDER OR ENCODER
             {
                 DeviceID = ItemID;
                 Camera = -1;
                 IOIndex = -1;
             }
-            else if (ItemType == (int)ENUM_MASTERTYPE.CAMERA) //IT IS A CAMERA
+            else if (ItemType == (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_CAMERA) //IT IS A CAMERA
             {
                 DeviceID = ParentItemID;
                 Camera = ItemID;
                 IOIndex = -1;
             }
-            else if (ItemType == (int)ENUM_MASTERTYPE.INPUT || ItemType == (int)ENUM_MASTERTYPE.OUTPUT)
+            else if (ItemType == (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOINPUT || ItemType == (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOOUTPUT)
             {
                 DeviceID = ParentItemID;
                 Camera = -1;

@@ -18,6 +18,7 @@ namespace DorreBex.Data
             public int serverid;
             public string serveraddress;
             public int serverport;
+            public string hostaddress;
             public int port1;
             public int port2;
             public int port3;

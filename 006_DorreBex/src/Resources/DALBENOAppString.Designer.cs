@@ -354,6 +354,24 @@ namespace DorreBex.Resources {
             }
         }
         
+        public static string ConfSetup {
+            get {
+                return ResourceManager.GetString("ConfSetup", resourceCulture);
+            }
+        }
+        
+        public static string ConfSetupFile {
+            get {
+                return ResourceManager.GetString("ConfSetupFile", resourceCulture);
+            }
+        }
+        
+        public static string ConfSetupPassword {
+            get {
+                return ResourceManager.GetString("ConfSetupPassword", resourceCulture);
+            }
+        }
+        
         public static string ConfirmPassword {
             get {
                 return ResourceManager.GetString("ConfirmPassword", resourceCulture);

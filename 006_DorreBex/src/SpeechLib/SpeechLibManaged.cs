@@ -39,4 +39,17 @@ namespace SpeechLib {
         [DispId(12)]
         int Speak([MarshalAs(UnmanagedType.BStr), In] string Text, [In] SpeechVoiceSpeakFlags Flags = SpeechVoiceSpeakFlags.SVSFDefault);
     }
+
+    /// <summary>
+    /// The SAPI voice object: new SpVoice() creates the COM class SpVoiceClass.
+    /// </summary>
+    [ComImport, Guid("269316D8-57BD-11D2-9EEE-00C04F797396"), CoClass(typeof(SpVoiceClass))]
+    public interface SpVoice : ISpeechVoice
+    {
+    }
+
+    [ComImport, Guid("96749377-3391-11D2-9EE3-00C04F797396")]
+    public class SpVoiceClass
+    {
+    }
 }
