@@ -406,11 +406,11 @@ namespace TelveTia
             string key = "";
             string text = "";
             
-            if (item.Type == DeviceItemData.ITEM_TYPE_SITE)
+            if (item.Type == GroupItemData.ITEMTYPE_SITE)
             {
                 key = constSiteKey;
             }
-            else if (item.Type == DeviceItemData.ITEM_TYPE_CAMERA)
+            else if (item.Type == GroupItemData.ITEMTYPE_CAMERA)
             {
                 if (VisibleCameras == false)
                 {
@@ -423,7 +423,7 @@ namespace TelveTia
                 }
                 key = constCameraKey;
             }
-            else if (item.Type == DeviceItemData.ITEM_TYPE_INPUT)
+            else if (item.Type == GroupItemData.ITEMTYPE_INPUT)
             {
                 if (VisibleAlarmDevices == false)
                 {
@@ -435,7 +435,7 @@ namespace TelveTia
                 }
                 key = constAlarmInputKey;
             }
-            else if (item.Type == DeviceItemData.ITEM_TYPE_OUTPUT)
+            else if (item.Type == GroupItemData.ITEMTYPE_OUTPUT)
             {
                 if (VisibleAlarmDevices == false)
                 {
@@ -1313,7 +1313,7 @@ namespace TelveTia
                 {
                     return;
                 }
-                if (itemdata.Type == DeviceItemData.ITEM_TYPE_CAMERA)
+                if (itemdata.Type == GroupItemData.ITEMTYPE_CAMERA)
                 {
                     return;
                 }
@@ -3923,7 +3923,7 @@ namespace TelveTia
             // 
             // ilControl
             // 
-            this.ilControl.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilControl.ImageStream")));
+            this.ilControl.Images.AddStrip((System.Drawing.Image)(resources.GetObject("ilControl.ImageStrip")));
             this.ilControl.TransparentColor = System.Drawing.Color.Transparent;
             this.ilControl.Images.SetKeyName(0, "camera");
             this.ilControl.Images.SetKeyName(1, "camera_d");

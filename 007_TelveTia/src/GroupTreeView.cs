@@ -12,6 +12,14 @@ namespace TelveTia
     /// </summary>
     public class GroupItemData : BasicItemData
     {
+        // Item types as the server numbers them (DorreBex ENUM_DEVICEGROUPITEMTYPE).
+        public const int ITEMTYPE_UNKNOWN = -1;
+        public const int ITEMTYPE_SITE = 0;
+        public const int ITEMTYPE_CAMERA = 1;
+        public const int ITEMTYPE_INPUT = 2;
+        public const int ITEMTYPE_OUTPUT = 3;
+        public const int ITEMTYPE_GROUP = 99;
+
         public string TypeName { get; set; }
         public int SubType { get; set; }
         public string SubTypeName { get; set; }

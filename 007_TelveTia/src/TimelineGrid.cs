@@ -238,9 +238,9 @@ namespace TelveTia
                     float width;
                     for (int i = 0; i < data.Count; i++)
                     {
-                        startlocation = data[i].GetStartSeconds() * m_paramTimeToWidth;
+                        startlocation = (float)(data[i].GetStartSeconds() * m_paramTimeToWidth);
                         // refine
-                        width = data[i].GetDuration() * m_paramTimeToWidth;
+                        width = (float)(data[i].GetDuration() * m_paramTimeToWidth);
                         // A segment narrower than one pixel is widened to one pixel and moved back
                         // by half a pixel so it stays centred on its start time and still shows
                         // up.

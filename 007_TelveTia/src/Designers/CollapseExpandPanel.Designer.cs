@@ -71,7 +71,7 @@ namespace TelveTia {
             // 
             // ilControl
             // 
-            this.ilControl.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilControl.ImageStream")));
+            this.ilControl.Images.AddStrip((System.Drawing.Image)(resources.GetObject("ilControl.ImageStrip")));
             this.ilControl.TransparentColor = System.Drawing.Color.Black;
             this.ilControl.Images.SetKeyName(0, "expanded");
             this.ilControl.Images.SetKeyName(1, "collapsed");
