@@ -96,10 +96,9 @@ namespace DorreBex
         //	
         // 返回值：
         // ---
-        //    將影像資料複製到指定緩衝區後，返回下一張影像的大小。若失敗，則返回負數。
-        //    值為：-1表示該影像串常已斷線或無效
-        //          -2 影像資料大於指定緩衝區大小
-        //          -3錯
+        //    ENUM_READERROR：OK 已複製影像及影像信息；PAUSED 影像未更新；
+        //          READ_TIME_OUT 沒有 nTimecheck 毫秒內的新影像；INSUFFICENTMEMORY 影像資料大於 nSize；
+        //          INVALIDARGUMENT 控制證無效。
         [DllImport(LibShareMemory.module_name,
             CallingConvention=CallingConvention.Cdecl,
             CharSet=CharSet.Unicode,

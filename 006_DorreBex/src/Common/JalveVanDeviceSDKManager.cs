@@ -239,7 +239,7 @@ namespace DorreBex.Common
                 {
                     // Shared memory is created only on request. Otherwise the handle stays zero,
                     // and LiveCallback skips the write.
-                    sharememoryHandle = LibShareMemory.SM_CreateShareMemoryHandle((uint)id, (uint)channel, (uint)subtype);
+                    sharememoryHandle = LibShareMemory.SM_CreateShareMemoryHandle((uint)id, (uint)channel, 0);
                 }
                 StreamHandleData sdata = new StreamHandleData()
                 {
