@@ -1,0 +1,143 @@
+// PriviNorHost stand-in: a plain stand-in for the stream host that PriviNor starts as bin\PriviNorHost.exe.
+// Its window "DALBENOStreamHost" takes what PriviNor sends with WM_COPYDATA: the server info after each login
+// (SERVERINFO, whose session it uses to ask the server for the devices' login info) and the camera commands
+// (SHARECOMMANDDATA: open, close, reconfigure). It opens each camera's live stream through DorreBex's
+// JalveVanDeviceSDKManager with writeinmemory, so the frames land in shared memory where ZalvaTor's live viewers
+// read them, and posts WM_USER_SETFAILVIEW to PriviNor's window when a stream cannot start. Message 2029 ends it.
+// The manager keeps one stream per device id (the id names the shared memory too): one camera per device at a time.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using DorreBex;
+using DorreBex.Common;
+
+namespace PriviNorHost
+{
+    public class StreamHost : Form
+    {
+        JalveVanDeviceSDKManager m_manager = new JalveVanDeviceSDKManager();
+        fCommandCallbackEx m_cb;
+        IntPtr m_server, m_client;
+        Dictionary<int, ST_DEVICELOGININFO> m_devices = new Dictionary<int, ST_DEVICELOGININFO>();
+        // cameras asked for before their device's login info came
+        List<SHARECOMMANDDATA> m_pending = new List<SHARECOMMANDDATA>();
+
+        public StreamHost()
+        {
+            Text = Constants.strClientHostName;
+            ShowInTaskbar = false;
+            WindowState = FormWindowState.Minimized;
+            m_manager.Initialize();
+            m_cb = OnServerReply;
+            LibClientSDK.CSDK_InitializeEx(m_cb, IntPtr.Zero);
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 2029)
+            {
+                Close();
+            }
+            else if (m.Msg == Win32API.WM_COPYDATA)
+            {
+                Win32API.COPYDATASTRUCT data = (Win32API.COPYDATASTRUCT)Marshal.PtrToStructure(m.LParam, typeof(Win32API.COPYDATASTRUCT));
+                if ((int)data.dwData == (int)ENUM_SHARECOMMAND.SERVERINFO)
+                {
+                    m_client = m.WParam;
+                    Connect((SERVERINFO)Marshal.PtrToStructure(data.lpData, typeof(SERVERINFO)));
+                }
+                else
+                {
+                    OnCameraCommand((ENUM_SHARECOMMAND)(int)data.dwData, (SHARECOMMANDDATA)Marshal.PtrToStructure(data.lpData, typeof(SHARECOMMANDDATA)));
+                }
+            }
+            base.WndProc(ref m);
+        }
+
+        void Connect(SERVERINFO info)
+        {
+            if (m_server != IntPtr.Zero)
+                LibClientSDK.CSDK_DeleteHandle(m_server);
+            m_server = LibClientSDK.CSDK_CreateHandle(info.nSessionID, info.szAddress, (uint)info.nPort, 0, 0, info.szHostAddress);
+            LibClientSDK.CSDK_ConnectCommandSocket(m_server);
+            LibClientSDK.CSDK_CommandGetDeviceInfo(m_server, 0);
+        }
+
+        // The server's thread: the login info of each device, then one reply of length 0.
+        void OnServerReply(IntPtr ctx, IntPtr handle, int command, int response, int responsecode, IntPtr data, int length, IntPtr subdata1, int subdatacount1, IntPtr subdata2, int subdatacount2, IntPtr subdata3, int subdatacount3)
+        {
+            if (command != (int)ENUM_COMMAND.COMMAND_GETDEVICEINFO)
+                return;
+            if (length == 0)
+            {
+                BeginInvoke(new Action(() =>
+                {
+                    List<SHARECOMMANDDATA> pending = m_pending;
+                    m_pending = new List<SHARECOMMANDDATA>();
+                    pending.ForEach(Open);
+                }));
+                return;
+            }
+            ST_DEVICELOGININFO info = (ST_DEVICELOGININFO)Marshal.PtrToStructure(data, typeof(ST_DEVICELOGININFO));
+            BeginInvoke(new Action(() => m_devices[info.id] = info));
+        }
+
+        void OnCameraCommand(ENUM_SHARECOMMAND command, SHARECOMMANDDATA camera)
+        {
+            switch (command)
+            {
+                case ENUM_SHARECOMMAND.CLIENT_CAMOPEN:
+                    Open(camera);
+                    break;
+                case ENUM_SHARECOMMAND.CLIENT_CAMCLOSE:
+                    Close(camera);
+                    break;
+                case ENUM_SHARECOMMAND.CLIENT_CAMRECONFIGURE:
+                    Close(camera);
+                    Open(camera);
+                    break;
+            }
+        }
+
+        void Open(SHARECOMMANDDATA camera)
+        {
+            ST_DEVICELOGININFO device;
+            if (!m_devices.TryGetValue(camera.nDeviceID, out device))
+            {
+                m_pending.Add(camera);
+                return;
+            }
+            StreamHandleData open = m_manager.GetData(camera.nDeviceID);
+            if (open != null && open.StreamConnectionData.Channel == camera.nChannel)
+                return;
+            JalveVanDeviceSDKManager.ENUM_ERRORDEFINE error;
+            if (!m_manager.Open(device.id, 0, device.protocoltype, device.address, device.port, device.portex[0], device.username, device.password,
+                    camera.nChannel, camera.nSubType, out error, camera.nFormat, 0, true) && m_client != IntPtr.Zero)
+                Win32API.PostMessage(m_client, Win32API.WM_USER_SETFAILVIEW, camera.nDeviceID, camera.nChannel);
+        }
+
+        void Close(SHARECOMMANDDATA camera)
+        {
+            m_pending.RemoveAll(p => p.nDeviceID == camera.nDeviceID && p.nChannel == camera.nChannel);
+            StreamHandleData open = m_manager.GetData(camera.nDeviceID);
+            if (open != null && open.StreamConnectionData.Channel == camera.nChannel)
+                m_manager.Close(camera.nDeviceID);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_manager.Uninitialize();
+            if (m_server != IntPtr.Zero)
+                LibClientSDK.CSDK_DeleteHandle(m_server);
+            LibClientSDK.CSDK_Uninitialize();
+            base.OnFormClosed(e);
+        }
+
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new StreamHost());
+        }
+    }
+}
