@@ -88,6 +88,7 @@ namespace SnapshotSaver
             {
                 strPath = Utils.BaseDirectory + "\\images\\";
             }
+            strPath = strPath.Replace('\\', System.IO.Path.DirectorySeparatorChar); // Image.FromFile takes the path as the system writes it
 
             try
             {
@@ -454,6 +455,7 @@ namespace SnapshotSaver
             m_strPlayerXmlData = xmlTable.GetXml("player");
             CXmlDatabase xmlDB = new CXmlDatabase();
             xmlDB.SaveToXmlFile(m_strPlayerXmlData, strConfigPath);
+            xmlDB.LoadFromXmlFile(strConfigPath, ref m_strPlayerXmlData);
         }
     }
 }
