@@ -267,7 +267,7 @@ namespace DorreBex
                     return false;
                 }
 
-                Process proc = Process.Start(ProcessName, Argument);
+                Process proc = Process.Start(ProcessName.Replace('\\', Path.DirectorySeparatorChar), Argument);
 
                 if (proc == null)
                 {
@@ -459,6 +459,11 @@ namespace DorreBex
                     {
                         hWnd = Process.GetProcessesByName(processname)[0].MainWindowHandle;
                     }
+                    // Mono gives no MainWindowHandle and finds by name only the programs it started
+                    // itself: take the topmost window of the program processname.exe.
+                    StringBuilder module = new StringBuilder(260);
+                    for (IntPtr h = IntPtr.Zero; hWnd == IntPtr.Zero && (h = Win32API.FindWindowEx(IntPtr.Zero, h, null, null)) != IntPtr.Zero; )
+                        if (Win32API.GetWindowModuleFileName(h, module, 260) > 0 && Path.GetFileNameWithoutExtension(module.ToString()) == processname) hWnd = h;
                 }
                 else
                 {

@@ -52,6 +52,12 @@ namespace DorreBex
         public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 
         [DllImport("user32.dll")]
+        public static extern IntPtr FindWindowEx(IntPtr hWndParent, IntPtr hWndChildAfter, string lpszClass, string lpszWindow);
+
+        [DllImport("user32.dll")]
+        public static extern uint GetWindowModuleFileName(IntPtr hWnd, System.Text.StringBuilder lpszFileName, uint cchFileNameMax);
+
+        [DllImport("user32.dll")]
         public static extern int PostMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
         public static int PostMessage(IntPtr hWnd, uint Msg, int wParam, int lParam)

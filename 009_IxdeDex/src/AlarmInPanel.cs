@@ -38,6 +38,9 @@ namespace IxdeDex
         /// </summary>
         public void OnShow()
         {
+            // The loading task invokes on this panel's window; a page not shown yet has none, and
+            // Mono then runs the call on the task's own thread.
+            if (IsHandleCreated == false) CreateHandle();
             ReadDatabase();
         }
 
@@ -202,7 +205,7 @@ namespace IxdeDex
             // construction has no earlier device whose controls could be saved.
             if (deviceid == 0) return;
             int devid = deviceid;
-            if (devid < 0) devid = (int)lblDeviceValue.Tag;
+            if (devid < 0) devid = (int)(lblDeviceValue.Tag ?? 0);
             // A negative id means "the device currently shown": its id was stored in
             // lblDeviceValue.Tag when it was selected. The Save button passes -1 for this reason.
             for (int i=0; i < m_lstAlarmInputItemList.Count; )

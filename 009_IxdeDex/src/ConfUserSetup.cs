@@ -201,6 +201,9 @@ namespace IxdeDex
         public bool CheckUserLogin(string username, string userpassword, ref bool userauth, ref bool eventauth)
         {
             ReadFromEncFile();
+            // Until the first user is saved, the default account logs in with every right.
+            if (m_userinfoTable.GetRecordList().Count == 0 && username == Constants.strDefaultUsername)
+                return userauth = eventauth = userpassword == Constants.strDefaultPassword;
             var userinfo = m_userinfoTable.GetRecordByFieldValue("name", username);
             if (userinfo == null) return false;
             if (userinfo.GetFieldValue("password") != userpassword) return false;

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using IxdeDex.Properties;
+using DorreBex.Resources;
 
 namespace IxdeDex
 {
@@ -49,6 +50,17 @@ namespace IxdeDex
                     control.SelectedIndex = i;
                 }
             }
+        }
+
+        /// <summary>
+        /// The message a page shows after it saved its setup, or failed to.
+        /// </summary>
+        public static void ShowUpdateResult(IWin32Window owner, bool bResult)
+        {
+            if (bResult)
+                TelveTia.Common.DisplayMessageBox(owner, 2, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
+            else
+                TelveTia.Common.DisplayMessageBox(owner, 0, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, "");
         }
 
         public static string strDefaultUsername = "admin";

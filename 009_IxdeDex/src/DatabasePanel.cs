@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 using DorreBex.Resources;
-using TelveTia.ListView;
 
 
 using DorreBex;
@@ -244,7 +243,7 @@ namespace IxdeDex
 
             // The third argument is passed as true and exitCode is filled by reference, but
             // exitCode is never read; only the returned success flag is checked.
-            if (!DorreBex.Utils.StartProcessEx(strDatabaseWizard, strParameters, true, ref exitCode))
+            if (!DorreBex.Utils.StartProcessEx(strDatabaseWizard, strParameters, true, out exitCode))
             {             
                 TelveTia.Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgOpenDatabaseWizard.ToLower()), DALBENOAppString.Error, "");
                 return;

@@ -94,6 +94,8 @@ namespace IxdeDex
 		private void InitializeDynamicComponent()
 		{
 			ParseCommandLine();
+			// Every setup file is saved into this folder.
+			DorreBex.Utils.CheckFolderExist(DorreBex.Utils.ProgramDataDirectory() + "\\configs\\");
 
 			pnLogin = new LoginPanel();
 			pnDevice = new DevicePanel();
@@ -105,7 +107,8 @@ namespace IxdeDex
 			string strTitle = "MelnoLio VMS " + System.Windows.Forms.Application.ProductName + " " + System.Windows.Forms.Application.ProductVersion;
 			this.Text = strTitle;
 
-			string strImgPath = DorreBex.Utils.BaseDirectory + "\\images\\setup\\";
+			// Image.FromFile takes the path as the system writes it.
+			string strImgPath = (DorreBex.Utils.BaseDirectory + "\\images\\setup\\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			m_ImageList.ImageSize = new Size(constMenuButtonWidth, constMenuButtonHeight);
 			m_ImageList.ColorDepth = ColorDepth.Depth32Bit;
 			try
@@ -131,24 +134,24 @@ namespace IxdeDex
 
 			if (m_stStartParam.startmode == ENUM_STARTMODE.LOADFORSERVERNETWORK)
 			{
-				rdMenuItems[5] = new ImageRadioButton();
-				rdMenuItems[5].Name = m_strMenuTitles[5];
-				rdMenuItems[5].Size = new Size(constMenuButtonWidth, constMenuButtonHeight);
-                rdMenuItems[5].Margin = new Padding(7, 0, 0, 0);
-                rdMenuItems[5].TabIndex = 1;
-				rdMenuItems[5].Click += new EventHandler(rdMenuItem_Click);
-				rdMenuItems[5].SetImageUpByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
-				rdMenuItems[5].SetImageDownByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
-				rdMenuItems[5].Image = rdMenuItems[5].ImageUp;
-                rdMenuItems[5].Index = 4;
-				lblMenuTitle[5] = new Label();
-				lblMenuTitle[5].Text = m_strMenuTitles[5];
-				lblMenuTitle[5].AutoSize = false;
-                lblMenuTitle[5].TextAlign = ContentAlignment.MiddleCenter;
-                lblMenuTitle[5].Size = new Size(70, 28);
+				rdMenuItems[4] = new ImageRadioButton();
+				rdMenuItems[4].Name = m_strMenuTitles[5];
+				rdMenuItems[4].Size = new Size(constMenuButtonWidth, constMenuButtonHeight);
+                rdMenuItems[4].Margin = new Padding(7, 0, 0, 0);
+                rdMenuItems[4].TabIndex = 1;
+				rdMenuItems[4].Click += new EventHandler(rdMenuItem_Click);
+				rdMenuItems[4].SetImageUpByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
+				rdMenuItems[4].SetImageDownByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
+				rdMenuItems[4].Image = rdMenuItems[4].ImageUp;
+                rdMenuItems[4].Index = 5;
+				lblMenuTitle[4] = new Label();
+				lblMenuTitle[4].Text = m_strMenuTitles[5];
+				lblMenuTitle[4].AutoSize = false;
+                lblMenuTitle[4].TextAlign = ContentAlignment.MiddleCenter;
+                lblMenuTitle[4].Size = new Size(70, 28);
 
-				flLayoutMenu.Controls.Add(rdMenuItems[5]);
-				flLayoutMenu.Controls.Add(lblMenuTitle[5]);
+				flLayoutMenu.Controls.Add(rdMenuItems[4]);
+				flLayoutMenu.Controls.Add(lblMenuTitle[4]);
 				m_nSelectedMenuIndex = 5;
 			}
 			else
@@ -304,6 +307,9 @@ namespace IxdeDex
 				this.FormBorderStyle = FormBorderStyle.FixedSingle;
 				this.MinimizeBox = false;
 				this.MaximizeBox = false;
+				// No one logs in here: the saved ports are shown, and there is no session to leave.
+				m_ConfServerSetup.ReadFromEncFile(null);
+				btLogout.Visible = lblLoginName.Visible = false;
 				ShowNetworkSetup();
 			}
 			else

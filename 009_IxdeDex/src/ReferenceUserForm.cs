@@ -9,9 +9,6 @@ using System.Data.SqlClient;
 using DorreBex;
 using System.IO;
 using TelveTia;
-using SW.Library.XmlDB;
-using SW.Library;
-using SW.Library.Ext;
 using DorreBex.Resources;
 
 
@@ -383,7 +380,7 @@ namespace IxdeDex
             if (item.index > 0)
             {
                 DialogResult result;
-                result = Common.DisplayMessageBox(this, MsgType.YESNO,
+                result = Common.DisplayMessageBox(this, (int)Common.ENUM_MSGBOX.YESNO,
                     string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.MsgDeleteUser.ToLower()), DALBENOAppString.Delete, "");
 
                 if(result != DialogResult.Yes)
@@ -403,7 +400,7 @@ namespace IxdeDex
                 catch (Exception ex)
                 {
                     System.Console.WriteLine(ex.Message);
-                    Common.DisplayMessageBox(this, MsgType.OK,
+                    Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Error,
                     string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, ex.Message);
 
                     // When the database delete fails, the item stays in the list so the list keeps
@@ -527,7 +524,7 @@ namespace IxdeDex
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
-                Common.DisplayMessageBox(this, MsgType.OK,
+                Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Error,
                     string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, ex.Message);
 
                 return;
@@ -541,7 +538,7 @@ namespace IxdeDex
             // the item object stayed the same.
             m_bindReferenceUserList.ResetItem(lstReferenceUser.SelectedIndex);
 
-            Common.DisplayMessageBox(this, MsgType.INFORMATION, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
+            Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Information, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
             m_bChangeFlag = true;
         }
 
@@ -596,7 +593,7 @@ namespace IxdeDex
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
-                Common.DisplayMessageBox(this, MsgType.OK,
+                Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Error,
                     string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, ex.Message);
                 return -1;
             }
@@ -618,7 +615,7 @@ namespace IxdeDex
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
-                Common.DisplayMessageBox(this, MsgType.OK,
+                Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Error,
                     string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, ex.Message);
 
                 return false;

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 
 using DorreBex;
-using DorreBex.Log;
 using DorreBex.Resources;
-using DorreBex.Databases;
 using System.Threading.Tasks;
 
 namespace IxdeDex

@@ -28,7 +28,7 @@ namespace ZalvaTor
         /// <summary>
         /// Copies the array in order; a null array throws on its Length.
         /// </summary>
-        public DragEffectList(DragEffect[] array)
+        public DragEffectList(params DragEffect[] array)
         {
             for (int i = 0; i < array.Length; i ++)
             {

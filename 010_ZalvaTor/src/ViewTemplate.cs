@@ -60,7 +60,7 @@ namespace ZalvaTor
                 {
                     // Items are added in stored order and field by field, with no check on overlap
                     // or grid bounds.
-                    CustomViewItem item = new CustomViewItem(stUserViewTemplate.items[x].id, stUserViewTemplate.items[x].col, stUserViewTemplate.items[x].row, stUserViewTemplate.items[x].colspan, stUserViewTemplate.items[x].rowspan);
+                    ConfUserViewTemplate.ST_EXTRAITEM item = stUserViewTemplate.items[x];
                     viewTemplate.CustomViewItemList.Add(item);
                 }
             }
@@ -70,7 +70,7 @@ namespace ZalvaTor
     }
 
 
-    public class CustomViewItemList : List<CustomViewItem>
+    public class CustomViewItemList : List<ConfUserViewTemplate.ST_EXTRAITEM>
     {
 
     }

@@ -1248,6 +1248,24 @@ namespace ZalvaTor
         {
         }
 
+        /// <summary>
+        /// A bitmap copied out of an RGB24 frame of the held size (B,G,R rows, top-down). A bitmap
+        /// built on the frame's pointer is misread and draws nothing on Mono.
+        /// </summary>
+        private Bitmap CopyFrameBitmap(IntPtr data)
+        {
+            Bitmap bmp = new Bitmap(m_stImage.width, m_stImage.height, PixelFormat.Format24bppRgb);
+            BitmapData bits = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, bmp.PixelFormat);
+            byte[] row = new byte[bmp.Width * 3];
+            for (int y = 0; y < bmp.Height; y++)
+            {
+                Marshal.Copy(data + y * row.Length, row, 0, row.Length);
+                Marshal.Copy(row, 0, bits.Scan0 + y * bits.Stride, row.Length);
+            }
+            bmp.UnlockBits(bits);
+            return bmp;
+        }
+
         private void DrawImage(Graphics g = null)
         {
             if (!Visible) return;
@@ -1288,7 +1306,6 @@ namespace ZalvaTor
             else
             {
                 IntPtr pRenderDC = IntPtr.Zero;
-                pRenderDC = dg.GetHdc();
 
                 //파라미터에서 카메라원본이미지 참조를 받느냐, road해서 일반이미지를 받느냐에 따라 다르게 작용한다. 일반이미지는 Paint시점에 생성했지만
                 //원본이미지는 다른 스레드에 의해 변환된다. 
@@ -1296,7 +1313,7 @@ namespace ZalvaTor
                 lock (m_lockFrame)
                 {
                     // Format 0 is YUV and goes through the overlay renderer. Any other format is
-                    // treated as an RGB bitmap and blitted through the DC.
+                    // treated as an RGB bitmap and drawn on dg.
                     if (m_stImage.format == 0)
                     {
                         if (!DisplayYUV(m_hWnd, (uint)m_stImage.width, (uint)m_stImage.height, m_stImage.referdata,
@@ -1310,9 +1327,8 @@ namespace ZalvaTor
                     }
                     else
                     {
-                        LibShareMemory.Util_DisplayBitmapFromHDC(pRenderDC, destRectangle.Left, destRectangle.Top, destRectangle.Width, destRectangle.Height,
-                            sourceRectangle.X, sourceRectangle.Y, sourceRectangle.Width, sourceRectangle.Height,
-                            m_stImage.width, m_stImage.height, m_stImage.referdata, m_stImage.length, true);
+                        using (Bitmap frame = CopyFrameBitmap(m_stImage.referdata))
+                            dg.DrawImage(frame, destRectangle, sourceFlipRectangle, GraphicsUnit.Pixel);
                     }
                 }
 
@@ -1398,14 +1414,9 @@ namespace ZalvaTor
             {
                 Graphics tg = null;
                 IntPtr pRenderDC = IntPtr.Zero;
-                if (g != null)
-                {
-                    pRenderDC = g.GetHdc();
-                }
-                else
+                if (g == null)
                 {
                     tg = CreateGraphics();
-                    pRenderDC = tg.GetHdc();
                 }
 
                 lock (m_lockFrame)
@@ -1418,9 +1429,8 @@ namespace ZalvaTor
                     }
                     else
                     {
-                        LibShareMemory.Util_DisplayBitmapFromHDC(pRenderDC, destRectangle.Left, destRectangle.Top, destRectangle.Width, destRectangle.Height,
-                            sourceRectangle.X, sourceRectangle.Y, sourceRectangle.Width, sourceRectangle.Height,
-                            m_stImage.width, m_stImage.height, m_stImage.referdata, m_stImage.length, true);
+                        using (Bitmap frame = CopyFrameBitmap(m_stImage.referdata))
+                            (g ?? tg).DrawImage(frame, destRectangle, sourceFlipRectangle, GraphicsUnit.Pixel);
 
                         DrawStatusString();
                     }
@@ -1718,12 +1728,12 @@ namespace ZalvaTor
 
         private bool GetMotionStatus(int flag)
         {
-            return (flag & (int)ENUM_REALSTATUS.MOTION) == (int)ENUM_REALSTATUS.MOTION;
+            return (flag & (int)ENUM_CAMERAEVENTSTATUS.CAMERAEVENTSTATUS_MOTION) == (int)ENUM_CAMERAEVENTSTATUS.CAMERAEVENTSTATUS_MOTION;
         }
 
         private bool GetRecordStatus(int flag)
         {
-            return (flag & (int)ENUM_REALSTATUS.RECORD) == (int)ENUM_REALSTATUS.RECORD;
+            return (flag & (int)ENUM_CAMERAEVENTSTATUS.CAMERAEVENTSTATUS_RECORD) == (int)ENUM_CAMERAEVENTSTATUS.CAMERAEVENTSTATUS_RECORD;
         }
 
         public void SetImageData(int width, int height, int length, int format, IntPtr data, DateTime playtime)
@@ -1805,11 +1815,11 @@ namespace ZalvaTor
                         m_pDisplayRGBHandle = LibImageProcess.ISDK_IC_CreateImageConverter();
                     }
                     // The last flag passed to the converter differs between live and playback
-                    // frames. GetImage passes the opposite values, so keep the two places in step
+                    // frames. GetImage passes the same values, so keep the two places in step
                     // when changing either.
                     if (PlayMode == ENUM_PLAYMODE.LIVE)
-                        retvalue = LibImageProcess.ISDK_IC_ConvertYUV420ToRGB24(m_pDisplayRGBHandle, width, height, length, data, ref outimage, true);
-                    else retvalue = LibImageProcess.ISDK_IC_ConvertYUV420ToRGB24(m_pDisplayRGBHandle, width, height, length, data, ref outimage, false);
+                        retvalue = LibImageProcess.ISDK_IC_ConvertYUV420ToRGB24(m_pDisplayRGBHandle, width, height, length, data, out outimage, true);
+                    else retvalue = LibImageProcess.ISDK_IC_ConvertYUV420ToRGB24(m_pDisplayRGBHandle, width, height, length, data, out outimage, false);
                     // The RGB24 length is width * height * 3. For example, a 640x480 frame gives
                     // 921600 bytes.
                     outlength = width * height * 3;
@@ -2293,8 +2303,7 @@ namespace ZalvaTor
         public Bitmap GetImage(out IntPtr pOutImage)
         {
             pOutImage = IntPtr.Zero;
-            // An RGB frame is wrapped without copying, with a stride of width * 3. The bitmap is
-            // valid only while the frame buffer is unchanged.
+            // The bitmap is a copy of the frame.
             if (m_stImage.referdata == IntPtr.Zero) return null;
 
             // For YUV, a converted copy is returned through pOutImage, and the caller must free it
@@ -2303,16 +2312,15 @@ namespace ZalvaTor
             {
                 bool retvalue = false;
                 if(PlayMode == ENUM_PLAYMODE.LIVE)
-                    retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, ref pOutImage, false);
-                else retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, ref pOutImage, true);
-                // The bitmap wraps pOutImage directly, so it must not outlive that buffer.
+                    retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, true);
+                else retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, false);
                 if (retvalue)
                 {
-                    return new Bitmap(m_stImage.width, m_stImage.height, m_stImage.width * 3, System.Drawing.Imaging.PixelFormat.Format24bppRgb, pOutImage);
+                    return CopyFrameBitmap(pOutImage);
                 }
                 return null;
             }
-            return new Bitmap(m_stImage.width, m_stImage.height, m_stImage.width * 3, System.Drawing.Imaging.PixelFormat.Format24bppRgb, m_stImage.referdata);
+            return CopyFrameBitmap(m_stImage.referdata);
         }
 
         public void SetItemData(int deviceid, int channel, int subtype = -1, int imageformat = -1)
@@ -2462,13 +2470,13 @@ namespace ZalvaTor
         public bool SaveSnapshotImage(string filepath, bool displayviewer, out string errormessage)
         {
             errormessage = "";
+            filepath = filepath.Replace('\\', '/');   // Bitmap.Save hands the path to libgdiplus as it is
             if (m_stImage.referdata == IntPtr.Zero) return false;
 
             bool retvalue = false;
 
             IntPtr pOutImage = IntPtr.Zero;
-            // The bitmap may wrap native memory. The buffer is freed after saving, whether saving
-            // succeeded or not.
+            // A converted YUV frame's buffer is freed after saving, whether saving succeeded or not.
             Bitmap img = GetImage(out pOutImage);
             if (img != null)
             {
@@ -2524,7 +2532,7 @@ namespace ZalvaTor
 
             if (pOutImage != IntPtr.Zero)
             {
-                LibImageProcess.ISDK_FreeOutBuffer(ref pOutImage);
+                LibImageProcess.ISDK_FreeOutBuffer(out pOutImage);
             }
 
             return retvalue;
@@ -5143,7 +5151,7 @@ namespace ZalvaTor
             // 
             // ilButtons
             // 
-            this.ilButtons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilButtons.ImageStream")));
+            this.ilButtons.Images.AddStrip((System.Drawing.Image)(resources.GetObject("ilButtons.ImageStrip")));
             this.ilButtons.TransparentColor = System.Drawing.Color.Transparent;
             this.ilButtons.Images.SetKeyName(0, "clear");
             this.ilButtons.Images.SetKeyName(1, "digitalzoom");
@@ -5168,7 +5176,7 @@ namespace ZalvaTor
             // 
             // ilStatus
             // 
-            this.ilStatus.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilStatus.ImageStream")));
+            this.ilStatus.Images.AddStrip((System.Drawing.Image)(resources.GetObject("ilStatus.ImageStrip")));
             this.ilStatus.TransparentColor = System.Drawing.Color.Transparent;
             this.ilStatus.Images.SetKeyName(0, "status_all");
             this.ilStatus.Images.SetKeyName(1, "status_motion");
@@ -5176,7 +5184,7 @@ namespace ZalvaTor
             // 
             // ilOverlay
             // 
-            this.ilOverlay.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilOverlay.ImageStream")));
+            this.ilOverlay.Images.AddStrip((System.Drawing.Image)(resources.GetObject("ilOverlay.ImageStrip")));
             this.ilOverlay.TransparentColor = System.Drawing.Color.Transparent;
             this.ilOverlay.Images.SetKeyName(0, "ol_next");
             this.ilOverlay.Images.SetKeyName(1, "ol_next_d");

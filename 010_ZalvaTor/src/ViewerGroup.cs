@@ -836,9 +836,10 @@ namespace ZalvaTor
                     // This is integer division, so 3 rows give 33 each instead of 33.3. Percent
                     // styles are shared in proportion, so the rows still come out equal.
                     this.tblMain.RowStyles.Add(new RowStyle(SizeType.Percent, 100 / this.tblMain.RowCount));
-                    for (int j = 0; j < this.tblMain.ColumnCount; j++)
-                        this.tblMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100 / this.tblMain.ColumnCount));
                 }
+                // One style per column (Mono shares the width among every style in the list).
+                for (int j = 0; j < this.tblMain.ColumnCount; j++)
+                    this.tblMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100 / this.tblMain.ColumnCount));
 
                 Viewer viewer = null;
                 int col, row, colspan, rowspan, customindex;
@@ -869,11 +870,11 @@ namespace ZalvaTor
 
                     if ( m_ViewTemplate.IsCustomView() )
                     {
-                        col = m_ViewTemplate.CustomViewItemList[i].Column;
-                        row = m_ViewTemplate.CustomViewItemList[i].Row;
-                        colspan = m_ViewTemplate.CustomViewItemList[i].ColSpan;
-                        rowspan = m_ViewTemplate.CustomViewItemList[i].RowSpan;
-                        customindex = m_ViewTemplate.CustomViewItemList[i].ID;
+                        col = m_ViewTemplate.CustomViewItemList[i].col;
+                        row = m_ViewTemplate.CustomViewItemList[i].row;
+                        colspan = m_ViewTemplate.CustomViewItemList[i].colspan;
+                        rowspan = m_ViewTemplate.CustomViewItemList[i].rowspan;
+                        customindex = m_ViewTemplate.CustomViewItemList[i].id;
                     }
                     else
                     {

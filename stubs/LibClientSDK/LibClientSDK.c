@@ -2,7 +2,8 @@
  * It serves users, sites, cameras and groups from the stand-ins' data file (VMS_STANDIN_DATA, else
  * stubs/vms-data.txt), answers each request through the registered callbacks from its worker thread,
  * raises live events only from lines appended to the events file (VMS_STANDIN_EVENTS, else
- * out/vms-events.txt; line format in the README) and reports an unpaid TRIAL licence that has expired. */
+ * out/vms-events.txt; line format in the README) and reports an unpaid TRIAL licence that has expired.
+ * Event memos and e-maps that clients save are kept while the library runs; an event's snapshot is computed. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <libgen.h>
@@ -28,6 +29,8 @@ enum {
     COMMAND_GETEVENTHISTORYLIST = 113, COMMAND_GETCAMERASTATUS = 116, COMMAND_GETSENSORSTATUS = 117,
     COMMAND_GETCAMERASTATUSEX = 118, COMMAND_GETSUPPORTED = 119, COMMAND_GETSYSTEMINFO = 120,
     COMMAND_GETDEVICEGROUPLIST = 128, COMMAND_GETCAMERAGROUPLIST = 131, COMMAND_UPDATECAMERANAME = 18,
+    COMMAND_GETEVENTSNAPSHOT = 32, COMMAND_GETEVENTMEMOHISTORY = 33, COMMAND_SAVEEVENTMEMO = 35,
+    COMMAND_SETEMAPEX = 148, COMMAND_GETEMAPEX = 149,
 };
 enum { LICENSETYPE_TRIAL = 2, TRIALDAYS = 30, CAMERAEVENTSTATUS_ENABLE = 1 << 7 };
 
@@ -53,9 +56,13 @@ typedef struct { int32_t deviceid, supportvalue; u16 version[64]; int16_t year; 
 typedef struct { int32_t id; SYSTEMTIME eventtime; int32_t deviceid, eventcategory, eventtype, eventaction,
                  manufacturecode, channel, ioindex; u16 description[256]; uint8_t existsnapshot, existmemo, iscritical;
                  int32_t trigger, popup[4], recdeviceid, recchannel, additionallength; } ST_EVENTDATA;
+typedef struct { int32_t id, eventid; u16 loginname[64]; SYSTEMTIME savetime; u16 memo[256]; } ST_EVENTMEMO;
+typedef struct { int32_t eventid; uint8_t sizemode; int32_t length; } ST_SNAPSHOT;
+typedef struct { int32_t id, masterid, flag; u16 name[64]; int32_t parentid, submapcount, submap[64]; uint8_t type, imagetype;
+                 int32_t actualwidth, actualheight, datafilelength, imagefilelength; } ST_EMAPDATAEX;
 #pragma pack(pop)
 _Static_assert(sizeof(ST_DEVICELOGININFO) == 788 && sizeof(ST_DEVICEDETAIL) == 396 && sizeof(ST_EVENTDATA) == 595
-               && sizeof(ST_SECURELOGIN_RESP) == 121 && sizeof(ST_DEVICEGROUPITEM) == 396, "layouts");
+               && sizeof(ST_SECURELOGIN_RESP) == 121 && sizeof(ST_DEVICEGROUPITEM) == 396 && sizeof(ST_EMAPDATAEX) == 422, "layouts");
 
 /* ---- data file ---- */
 typedef struct { char id[64], pw[64], name[192]; uint32_t auth; } User;
@@ -80,7 +87,7 @@ typedef struct Job {
     struct Job *next;
     Handle *h;
     fCommandCallback cb; fCommandCallbackEx cbex; void *ctx;
-    int ev, cmd; void *data; int len; void *sub; int subcount, ownsub;
+    int ev, cmd; void *data; int len; void *sub; int subcount, ownsub; void *sub2; int subcount2;
 } Job;
 
 static pthread_mutex_t L = PTHREAD_MUTEX_INITIALIZER;
@@ -94,6 +101,10 @@ static char datapath[1024], eventspath[1024];
 static long evoff;
 static ST_EVENTDATA *seen; static int nseen;
 static int64_t nextsession = 1;
+/* Memos and e-maps that clients saved, kept while the library runs. */
+typedef struct { ST_EMAPDATAEX hdr; void *file, *image; } EMap;
+static ST_EVENTMEMO *memos; static int nmemo;
+static EMap *emaps; static int nemap, nextemap = 1;
 
 /* UTF-8 <-> UTF-16 for names, users and passwords */
 static void w16(u16 *d, const char *s, int n)
@@ -229,7 +240,7 @@ static void put(Handle *h, int ev, int cmd, const void *data, int len, const voi
 
 static void drop(Job *j)
 {
-    free(j->data);
+    free(j->data); free(j->sub2);
     if (j->ownsub) free(j->sub);
     free(j);
 }
@@ -317,7 +328,7 @@ static void *work(void *arg)
             head = j->next;
             if (!head) tail = NULL;
             pthread_mutex_unlock(&L);
-            if (j->cbex) j->cbex(j->ctx, j->h, j->cmd, 1, 0, j->data, j->len, j->sub, j->subcount, NULL, 0, NULL, 0);
+            if (j->cbex) j->cbex(j->ctx, j->h, j->cmd, 1, 0, j->data, j->len, j->sub, j->subcount, j->sub2, j->subcount2, NULL, 0);
             else if (j->cb) j->cb(j->ctx, j->h, j->cmd, j->data, j->len, j->sub, j->subcount);
             drop(j);
             pthread_mutex_lock(&L);
@@ -368,6 +379,9 @@ void CSDK_Uninitialize(void)
     tail = NULL;
     while (handles) { Handle *h = handles; handles = h->next; free(h); }
     free(seen); seen = NULL; nseen = 0;
+    free(memos); memos = NULL; nmemo = 0;
+    for (int i = 0; i < nemap; i++) { free(emaps[i].file); free(emaps[i].image); }
+    free(emaps); emaps = NULL; nemap = 0; nextemap = 1;
     g_cb = NULL; g_cbex = NULL; running = 0;
     pthread_mutex_unlock(&L);
 }
@@ -660,3 +674,100 @@ int CSDK_CommandSetProfileInfo(void *h, const u16 *file, void *data, int len) { 
 int CSDK_CommandSetProfileInfoEx(void *h, const u16 *user, const u16 *file, void *data, int len) { return 1; }
 int CSDK_CommandNotifyChangeViewLayer(void *h, void *hdr, void *items) { return 1; }
 int CSDK_CommandSetGeneralDeviceName(void *h, int type, int id, const u16 *name) { return 1; }
+
+static ST_EVENTDATA *seen_event(int id)
+{
+    for (int i = 0; i < nseen; i++) if (seen[i].id == id) return &seen[i];
+    return NULL;
+}
+
+/* A memo on a delivered event is kept; the reply carries the memo's id, 0 for an unknown event. */
+int CSDK_CommandSaveEventMemoW(void *h, int id, int eventid, const u16 *login, const u16 *memo)
+{
+    pthread_mutex_lock(&L);
+    ST_EVENTDATA *e = seen_event(eventid);
+    int32_t r = 0;
+    if (e) {
+        ST_EVENTMEMO m = { .id = nmemo + 1, .eventid = eventid, .savetime = systime(time(NULL)) };
+        char u[3 * 256];
+        u8(u, login, sizeof u); w16(m.loginname, u, 64);
+        u8(u, memo, sizeof u); w16(m.memo, u, 256);
+        memos = realloc(memos, (nmemo + 1) * sizeof *memos);
+        memos[nmemo++] = m;
+        e->existmemo = 1;
+        r = m.id;
+    }
+    put(h, 0, COMMAND_SAVEEVENTMEMO, &r, 4, NULL, 0, 0);
+    pthread_mutex_unlock(&L);
+    return 1;
+}
+
+/* One reply per memo of the event. */
+int CSDK_CommandGetEventMemoHistory(void *h, int eventid)
+{
+    pthread_mutex_lock(&L);
+    for (int i = 0; i < nmemo; i++)
+        if (memos[i].eventid == eventid) put(h, 0, COMMAND_GETEVENTMEMOHISTORY, &memos[i], sizeof *memos, NULL, 0, 0);
+    pthread_mutex_unlock(&L);
+    return 1;
+}
+
+/* The snapshot of a camera event: a 64x48 BMP coloured by channel and event type; no image for other events. */
+int CSDK_CommandGetEventSnapshot(void *h, int eventid, int sizemode)
+{
+    enum { W = 64, H = 48, SIZE = 54 + W * H * 3 };
+    pthread_mutex_lock(&L);
+    ST_EVENTDATA *e = seen_event(eventid);
+    ST_SNAPSHOT s = { .eventid = eventid, .sizemode = (uint8_t)sizemode, .length = e && e->channel >= 0 ? SIZE : 0 };
+    uint8_t *bmp = calloc(1, SIZE);
+    int32_t head[] = { SIZE, 0, 54, 40, W, H, 1 | 24 << 16 };
+    bmp[0] = 'B'; bmp[1] = 'M';
+    memcpy(bmp + 2, head, sizeof head);
+    for (int i = 54; e && i < SIZE; i += 3) {
+        bmp[i] = (uint8_t)(e->channel * 60); bmp[i + 1] = (uint8_t)(e->eventtype * 40); bmp[i + 2] = (uint8_t)((i / (W * 3)) * 5);
+    }
+    put(h, 0, COMMAND_GETEVENTSNAPSHOT, &s, sizeof s, bmp, s.length, s.length);
+    free(bmp);
+    pthread_mutex_unlock(&L);
+    return 1;
+}
+
+static void *copy_of(const void *p, int n) { return p && n > 0 ? memcpy(malloc(n), p, n) : NULL; }
+
+/* An e-map reply: the header, the map file as sub data and the background image as sub data 2. */
+static void put_emap(void *h, int cmd, const EMap *m)
+{
+    put(h, 0, cmd, &m->hdr, sizeof m->hdr, m->file, m->hdr.datafilelength, m->hdr.datafilelength);
+    tail->sub2 = copy_of(m->image, m->hdr.imagefilelength);
+    tail->subcount2 = tail->sub2 ? m->hdr.imagefilelength : 0;
+}
+
+/* flag 1 adds a map under a new id, 0 replaces the map of that id, 2 deletes it; the reply echoes the result. */
+int CSDK_CommandSetEMapEx(void *h, const ST_EMAPDATAEX *map, const void *file, const void *image)
+{
+    pthread_mutex_lock(&L);
+    EMap m = { *map, copy_of(file, map->datafilelength), copy_of(image, map->imagefilelength) };
+    if (!m.file) m.hdr.datafilelength = 0;
+    if (!m.image) m.hdr.imagefilelength = 0;
+    int i = 0;
+    while (i < nemap && (map->flag == 1 || emaps[i].hdr.id != map->id)) i++;
+    if (map->flag == 1) m.hdr.id = nextemap++;
+    else if (map->id >= nextemap) nextemap = map->id + 1;
+    if (i < nemap) { free(emaps[i].file); free(emaps[i].image); emaps[i] = emaps[--nemap]; }
+    if (map->flag != 2) { emaps = realloc(emaps, (nemap + 1) * sizeof *emaps); emaps[nemap++] = m; }
+    put_emap(h, COMMAND_SETEMAPEX, &m);
+    if (map->flag == 2) { free(m.file); free(m.image); }
+    pthread_mutex_unlock(&L);
+    return 1;
+}
+
+/* emapid 0: the top maps (parent 0); else that map. A reply of length 0 ends the list. */
+int CSDK_CommandGetEMapEx(void *h, int emapid)
+{
+    pthread_mutex_lock(&L);
+    for (int i = 0; i < nemap; i++)
+        if (emapid ? emaps[i].hdr.id == emapid : emaps[i].hdr.parentid == 0) put_emap(h, COMMAND_GETEMAPEX, &emaps[i]);
+    put(h, 0, COMMAND_GETEMAPEX, NULL, 0, NULL, 0, 0);
+    pthread_mutex_unlock(&L);
+    return 1;
+}

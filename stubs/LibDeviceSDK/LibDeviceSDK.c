@@ -4,11 +4,12 @@
  * from this library's folder), found by address and port and checked against their user and password; a site's
  * channels are its `camera` lines, its recordings the `record` lines. Live and playback streams are worker threads
  * that hand computed frames (a colour per channel, a bar that moves with the seconds, "CH<n> <date> <time>" in a tiny
- * font) to the decode callbacks given to DSDK_Initialize: I420 for pixel format 0, else BGR24, rows top to bottom.
+ * font) to the decode callbacks given to DSDK_Initialize: I420 for pixel format 0 (live streams: Y, V, U planes, as the viewer's live path reads them), else BGR24, rows top to bottom.
  * Playback runs over the recorded spans of the request and follows play, pause, seek, skip, next frame and speed.
  * Downloads write real files: a stream file (".dav": one text line naming device, channel and span, then I420
  * frames) or an uncompressed AVI; DSDK_StartAviConvert turns a stream file into an AVI. A live stream tells the
  * notify callback that its device is connected. PTZ and audio answer success; the device time is kept per device.
+ * A snapshot (DSDK_CatchSnapshot) writes the picture a stream shows as a BMP file.
  * Only the functions the suite calls are exported; BOOL results are int 0/1, strings both ways are UTF-16.
  * After a Stop or Delete returns, that stream or download makes no more callbacks.
  */
@@ -222,10 +223,10 @@ static void render(uint8_t *bgr, int w, int h, int ch, double clock)
         }
 }
 
-/* BGR to I420 (BT.601 video range) */
-static void to_i420(const uint8_t *bgr, uint8_t *out, int w, int h)
+/* BGR to I420 (BT.601 video range); yvu puts the V plane before the U plane */
+static void to_i420(const uint8_t *bgr, uint8_t *out, int w, int h, int yvu)
 {
-    uint8_t *u = out + w * h, *v = u + (w / 2) * (h / 2);
+    uint8_t *u = out + w * h + (yvu ? (w / 2) * (h / 2) : 0), *v = out + w * h + (yvu ? 0 : (w / 2) * (h / 2));
     for (int y = 0; y < h; y++)
         for (int x = 0; x < w; x++)
         {
@@ -241,10 +242,10 @@ static void to_i420(const uint8_t *bgr, uint8_t *out, int w, int h)
 
 static int frame_size(int w, int h, int pixfmt) { return pixfmt == 0 ? w * h * 3 / 2 : w * h * 3; }
 
-static void make_frame(uint8_t *bgr, uint8_t *out, int w, int h, int pixfmt, int ch, double clock)
+static void make_frame(uint8_t *bgr, uint8_t *out, int w, int h, int pixfmt, int ch, double clock, int yvu)
 {
     render(bgr, w, h, ch, clock);
-    if (pixfmt == 0) to_i420(bgr, out, w, h);
+    if (pixfmt == 0) to_i420(bgr, out, w, h, yvu);
     else memcpy(out, bgr, (size_t)w * h * 3);
 }
 
@@ -380,7 +381,7 @@ static void stream_loop(job *j)
         {
             if (j->show) ;  /* a new start, seek or skip: the frame at that time */
             else if (!j->paused) j->clock += (j->dir < 0 ? -1 : 1) * rate(j->level) / FPS;
-            else j->clock += 1.0 / FPS;
+            else j->clock += (double)j->step / FPS;
             j->step = j->show = 0;
             emit = 1;
             if (!settle(j))
@@ -396,7 +397,7 @@ static void stream_loop(job *j)
         {
             fDecodeStreamCallback cb = j->kind == LIVE ? livecb : playbackcb;
             SYSTEMTIME t = to_systemtime(clock);
-            make_frame(bgr, frame, j->width, j->height, j->pixfmt, j->ch, clock);
+            make_frame(bgr, frame, j->width, j->height, j->pixfmt, j->ch, clock, j->kind == LIVE);
             if (cb) cb(j, state, &t, j->pixfmt, j->width, j->height, frame, size, j->userdata);
             leave_cb(j);
         }
@@ -449,7 +450,7 @@ static int write_file(job *j, const char *path, int avi, const span *sp, int n, 
             put4cc(f, "00db"); put32(f, fsize);
             for (int y = h - 1; y >= 0; y--) fwrite(bgr + (size_t)y * w * 3, 1, w * 3, f);  /* DIB rows bottom up */
         }
-        else { to_i420(bgr, frame, w, h); fwrite(frame, 1, fsize, f); }
+        else { to_i420(bgr, frame, w, h, 0); fwrite(frame, 1, fsize, f); }
         if (progress) progress(j, (int)ftell(f), total);
         sleep_ms(40);
     }
@@ -753,6 +754,35 @@ static int stop_kind(void *h, int kind)
 
 int DSDK_StopStream(void *h) { return stop_kind(h, LIVE); }
 
+/* nothing is drawn into the window here: the frames go to the decode callbacks as for a decode stream */
+void *DSDK_StartDisplayStream(void *h, int channel, int subtype, int pixelformat, int64_t display, void *userdata)
+{
+    return DSDK_StartDecodeStream(h, channel, subtype, pixelformat, userdata);
+}
+
+/* the picture a live or playback stream shows now, written as a BMP (GDI+ reads it whatever the extension); DSDKRESULT */
+int DSDK_CatchSnapshot(void *h, const uint16_t *filename)
+{
+    char path[1024];
+    utf8(filename, path, sizeof path, 1);
+    pthread_mutex_lock(&lock);
+    job *j = find_job(h, LIVE) ? find_job(h, LIVE) : find_job(h, PLAYBACK);
+    int w = j ? j->width : 0, ht = j ? j->height : 0, ch = j ? j->ch : 0;
+    double clock = !j ? 0 : j->kind == LIVE ? local_now() + j->timeoffset : j->clock;
+    pthread_mutex_unlock(&lock);
+    FILE *f = j && strrchr(path, '.') > strrchr(path, '/') ? fopen(path, "wb") : NULL;
+    if (!f) return 1;
+    uint8_t *bgr = malloc((size_t)w * ht * 3);
+    render(bgr, w, ht, ch, clock);
+    uint32_t head[13] = { 54 + w * ht * 3, 0, 54, 40, w, ht, 1 | 24 << 16, 0, w * ht * 3 };
+    fwrite("BM", 1, 2, f);
+    fwrite(head, 4, 13, f);
+    for (int y = ht - 1; y >= 0; y--) fwrite(bgr + (size_t)y * w * 3, 1, w * 3, f);  /* rows bottom up */
+    fclose(f);
+    free(bgr);
+    return 0;
+}
+
 static void *start_playback(void *h, int channel, int subtype, int64_t s, int64_t e, int pixelformat, void *userdata)
 {
     pthread_mutex_lock(&lock);
@@ -780,6 +810,11 @@ void *DSDK_StartDecodePlaybackStreamByTimeEx(void *h, int channel, int subtype, 
     return start && end ? start_playback(h, channel, subtype, from_systemtime(start), from_systemtime(end), pixelformat, userdata) : NULL;
 }
 
+void *DSDK_StartDisplayPlaybackStreamByTimeEx(void *h, int channel, int subtype, const SYSTEMTIME *start, const SYSTEMTIME *end, int pixelformat, void *userdata, int64_t display)
+{
+    return DSDK_StartDecodePlaybackStreamByTimeEx(h, channel, subtype, start, end, pixelformat, userdata);
+}
+
 int DSDK_StopPlaybackStream(void *h) { return stop_kind(h, PLAYBACK); }
 
 /* play, pause, speed, next frame, seek and skip change the playback job under the lock */
@@ -794,6 +829,7 @@ int DSDK_StopPlaybackStream(void *h) { return stop_kind(h, PLAYBACK); }
 int DSDK_PlayPlaybackStream(void *h, int direction) { PLAYBACK_CALL(j->paused = j->ended = 0; j->dir = direction;) }
 int DSDK_PausePlaybackStream(void *h) { PLAYBACK_CALL(j->paused = 1;) }
 int DSDK_GetNextFrame(void *h) { PLAYBACK_CALL(j->paused = j->step = 1;) }
+int DSDK_GetPreviousFrame(void *h) { PLAYBACK_CALL(j->paused = 1; j->step = -1;) }
 int DSDK_StartPlaybackAudioStream(void *h) { PLAYBACK_CALL() }
 int DSDK_StopPlaybackAudioStream(void *h) { PLAYBACK_CALL() }
 

@@ -162,6 +162,7 @@ namespace DorreBex.Common
                     player.SoundLocation = String.Format("{0}\\pre{1}.wav", soundfolder, (int)(type - ENUM_EVENTSOUND.PREDEFINED_1 + 1));
                     // Playback runs on another thread, but errors loading the file surface here
                     // and make the method return false.
+                    player.Load();
                     player.Play();
                 }
                 return true;

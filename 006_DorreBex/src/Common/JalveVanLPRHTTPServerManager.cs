@@ -85,8 +85,8 @@ namespace DorreBex.Common
                             eventdata.PlateNumber = (string)json.SelectToken("plate.text");
                             eventdata.Confidency = (int)json.SelectToken("plate.validity");
                             double bestTs = System.Convert.ToDouble(json.SelectToken("bestts"));
-                            // bestts is divided by 1000, so it is read as milliseconds:
-                            // 1500000000123 becomes 1500000000.123 seconds.
+                            // bestts is in microseconds: divided by 1000 it gives the milliseconds
+                            // that UnixTimeStampToDateTime takes.
                             eventdata.EventTime = Utils.UnixTimeStampToDateTime(bestTs / 1000);
 
                             int cameraid = (int)json.SelectToken("channel.id");

@@ -137,6 +137,7 @@ namespace PriviNorHost
         [STAThread]
         static void Main()
         {
+            Win32API.FindWindow(null, null); // loads the user32 stand-in, whose shared region WM_COPYDATA's data arrive in
             Application.Run(new StreamHost());
         }
     }

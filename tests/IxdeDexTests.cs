@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using DorreBex.Resources;
+using IxdeDex;
+using Xunit;
+
+namespace SuiteTests
+{
+    /// <summary>
+    /// IxdeDex, the server setup: login, rights, devices, alarm-in links, event triggers, network ports.
+    /// The setup files it writes are put aside first and back afterwards. MainForm starts and ends the
+    /// device library, so these run apart from the device stand-in's tests.
+    /// </summary>
+    [Collection("LibDeviceSDK")]
+    public class IxdeDexTests : IDisposable
+    {
+        static readonly string Configs = DorreBex.Utils.ProgramDataDirectory() + "\\configs\\";
+        static readonly string[] Files = { "userinfo", "userinfoindex", "group", "groupindex", "authority", "authorityindex",
+            "deviceinfo", "deviceinfoindex", "cameranames", "alarminlink", "eventtrigger", "setup" };
+
+        public IxdeDexTests()
+        {
+            Directory.CreateDirectory(Configs);
+            foreach (string name in Files)
+                if (File.Exists(Configs + name + ".cfg")) File.Move(Configs + name + ".cfg", Configs + name + ".keep");
+        }
+
+        public void Dispose()
+        {
+            foreach (string name in Files)
+            {
+                File.Delete(Configs + name + ".cfg");
+                if (File.Exists(Configs + name + ".keep")) File.Move(Configs + name + ".keep", Configs + name + ".cfg");
+            }
+        }
+
+        // Clicks the button and answers the message box it shows with OK; gives the box's title.
+        static string Click(Control parent, string button)
+        {
+            string title = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms)
+                {
+                    if (box.Modal) { title = box.Text; timer.Stop(); box.DialogResult = DialogResult.OK; break; }
+                }
+            };
+            timer.Start();
+            ((Button)parent.Controls.Find(button, true)[0]).PerformClick();
+            timer.Dispose();
+            return title;
+        }
+
+        [Fact]
+        public void DefaultAccountLogsInBeforeAnyUserIsSaved()
+        {
+            bool userauth = false, eventauth = false;
+            Assert.True(new ConfUserSetup().CheckUserLogin("admin", "1234", ref userauth, ref eventauth));
+            Assert.True(userauth && eventauth);
+            Assert.False(new ConfUserSetup().CheckUserLogin("admin", "4321", ref userauth, ref eventauth));
+        }
+
+        [Fact]
+        public void GroupRightsGateItsUsers()
+        {
+            AuthorityPanel rights = new AuthorityPanel();
+            rights.ReadXmlDatabase();
+            rights.SetControlsByID(0, 0);
+            ((CheckBox)rights.Controls["ckUseraccount"]).Checked = false;
+            ConfUserSetup setup = new ConfUserSetup();
+            setup.SaveGroupToEncryptFileWithRecordList(new ConfGroupDataList { new ConfGroupData { id = 1, name = "Operators", authorityid = rights.InsertXmlDatabase() } });
+            setup.SaveUserinfoToEncryptFileWithRecordList(new ConfUserInfoDataList { new ConfUserInfoData { id = 1, name = "op", password = "op", groupid = 1 } });
+
+            bool userauth = true, eventauth = false;
+            Assert.True(new ConfUserSetup().CheckUserLogin("op", "op", ref userauth, ref eventauth));
+            Assert.False(userauth);
+            Assert.True(eventauth);
+            Assert.False(new ConfUserSetup().CheckUserLogin("admin", "1234", ref userauth, ref eventauth));
+        }
+
+        [Fact]
+        public void RegisteredDeviceIsSavedWithItsCameraNamesAndTravels()
+        {
+            DevicePanel page = new DevicePanel();
+            page.ReadDatabase();
+            ConfDeviceInfoData registered = new ConfDeviceInfoData { name = "Main Gate", address = "127.0.0.1", port = 9000, channels = 4, enabled = 1, enabledchannels = "*" };
+            registered.cameranameslist = new ConfCameraNamesDataList { new ConfCameraNamesData { channel = 1, name = "Gate Exit" } };
+            page.OnClosingRegisterForm(new RegisterForm { SelectedDeviceItem = registered, DialogResult = DialogResult.OK });
+            Assert.True(page.SaveDatabase());
+
+            ConfDeviceSetup setup = new ConfDeviceSetup();
+            Assert.True(setup.ReadDeviceInfoFromEncFile());
+            ConfDeviceInfoData device = Assert.Single(setup.GetDeviceInfoList("enabled", "1"));
+            Assert.Equal("Main Gate", device.name);
+            Assert.Equal(1, Assert.Single(device.cameranameslist).channel);
+
+            string export = Path.GetTempFileName();
+            Assert.True(setup.SaveDeviceInfoToEncryptExportFile(export));
+            ConfDeviceSetup imported = new ConfDeviceSetup();
+            Assert.True(imported.ReadDeviceInfoFromEncryptImportFile(export));
+            File.Delete(export);
+            Assert.Equal("Gate Exit", Assert.Single(Assert.Single(imported.GetDeviceInfoList()).cameranameslist).name);
+        }
+
+        [Fact]
+        public void AlarmInLinksReadBackAndSaveWithoutDevice()
+        {
+            ConfAlarmInLinkData link = new ConfAlarmInLinkData { deviceid = 3, alarmid = 1 };
+            link.link[0] = 2;
+            new ConfAlarmInSetup().SaveToEncryptFileWithRecordList(new ConfAlarmInLinkDataList { link });
+            ConfAlarmInSetup setup = new ConfAlarmInSetup();
+            Assert.True(setup.ReadFromEncFile());
+            ConfAlarmInLinkData read = Assert.Single(setup.GetAlarmInLinkDataList());
+            Assert.Equal(new[] { 3, 1, 2 }, new[] { read.deviceid, read.alarmid, read.link[0] });
+
+            using (Form host = new Form())
+            {
+                AlarmInPanel page = new AlarmInPanel();
+                host.Controls.Add(page);
+                host.Show();
+                page.OnShow();
+                Assert.Equal(DALBENOAppString.Information, Click(page, "btUpdate"));
+            }
+        }
+
+        [Fact]
+        public void EventTriggersReadBack()
+        {
+            ConfEventTriggerData trigger = new ConfEventTriggerData { eventtype = (int)DorreBex.ENUM_EVENTTYPE.EVENT_MOTIONDETECTON, iscritical = 1, beep = true, email = true };
+            new ConfEventTriggerSetup().SaveEventTriggerToEncryptFileWithRecordList(new ConfEventTriggerDataList { trigger });
+            ConfEventTriggerSetup setup = new ConfEventTriggerSetup();
+            Assert.True(setup.ReadEventTriggerFromEncFile());
+            ConfEventTriggerData read = Assert.Single(setup.GetEventTriggerDataList());
+            Assert.Equal(trigger.eventtype, read.eventtype);
+            Assert.Equal(1, read.iscritical);
+            Assert.Equal(0x14, read.GetTriggerValue());
+        }
+
+        [Fact]
+        public void NetworkPortsAreCheckedBeforeTheyAreSaved()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.pnNetwork.Visible = true;
+                form.pnNetwork.CommandPort = form.pnNetwork.EventPort = 7000;
+                Assert.Equal(DALBENOAppString.Warning, Click(form.pnNetwork, "btUpdate"));
+                form.pnNetwork.EventPort = 999;
+                Assert.Equal(DALBENOAppString.Warning, Click(form.pnNetwork, "btUpdate"));
+                Assert.False(File.Exists(Configs + "setup.cfg"));
+
+                form.pnNetwork.EventPort = 7100;
+                Assert.Equal(DALBENOAppString.Information, Click(form.pnNetwork, "btUpdate"));
+                DorreBex.ConfServerSetup saved = new DorreBex.ConfServerSetup();
+                Assert.True(saved.ReadFromEncFile(null));
+                Assert.Equal(7100, saved.NetworkValue.eventport);
+                form.Close();
+            }
+        }
+    }
+}
