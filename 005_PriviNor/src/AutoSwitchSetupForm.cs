@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using TelveTia;
 using DorreBex;
 using DorreBex.Resources;
-using DorreBex.UserViewObject;
+using static DorreBex.UserViewObject;
 
 namespace PriviNor
 {
@@ -346,7 +346,7 @@ namespace PriviNor
 				{
 					if ((_opt.SiteComboControlSelectedID != Constants.constSelect) && (_opt.ChannelComboControlSelectedID == Constants.constSelect))
 					{
-						Common.DisplayMessageBox(this, DialogType.DialogType_Alert, DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
+						Common.DisplayMessageBox(this, (int)Common.ENUM_MSGBOX.WARNING, DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
 
 						_opt.ChannelComboControl.Focus();
 						_opt.ChannelComboControl.DroppedDown = true;
@@ -356,7 +356,7 @@ namespace PriviNor
 					// Ids are renumbered from 0 over kept rows only, so skipped rows leave no
 					// gaps.
 					_viewDetail.id = save_postion++;
-					_viewDetail.deviceid = (CommonPacket.DEVICE_ID)_opt.SiteComboControlSelectedID;
+					_viewDetail.deviceid = _opt.SiteComboControlSelectedID;
 					_viewDetail.channel = _opt.ChannelComboControlSelectedID;
 					_viewDetail.subtype = _opt.StreamComboControlSelectedID;
 					_list.Add(_viewDetail);

@@ -54,14 +54,14 @@ namespace PriviNor
         {
             if (txtPassword.Text == "" || txtConfirm.Text == "" || txtUser.Text == "")
             {
-                Common.DisplayMessageBox(this, TelveTia2.MESSAGEBOX_TYPE.nOkOnly, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning, "");
+                Common.DisplayMessageBox(this, (int)Common.BUTTON_TYPE.OK_ONLY, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning, "");
                 return;
             }
             // Compares against Tag, the last password typed after Load or the value passed in, not
             // the placeholder text in the box.
             if ((string)txtPassword.Tag != txtConfirm.Text)
             {
-                Common.DisplayMessageBox(this, TelveTia2.MESSAGEBOX_TYPE.nOkOnly, DALBENOAppString.MsgFailToConformPassword, DALBENOAppString.Warning, "");
+                Common.DisplayMessageBox(this, (int)Common.BUTTON_TYPE.OK_ONLY, DALBENOAppString.MsgFailToConformPassword, DALBENOAppString.Warning, "");
                 return;
             }
             DialogResult = DialogResult.OK;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using PriviNor.OptionFormControl;
 using DorreBex;
 
 namespace PriviNor
@@ -17,7 +16,7 @@ namespace PriviNor
         public static void Load(ref List<string> lstContents)
         {
             lstContents.Clear();
-            Language language = (Language)Properties.Settings.Default.Language;
+            ENUM_LANGUAGETYPE language = (ENUM_LANGUAGETYPE)Properties.Settings.Default.Language;
             string strPath = "";
             strPath = Utils.BaseDirectory + "\\configs\\acknowlage\\" + DEF_ACKNOWLAGEFILENAME + ".xml";
             // Creates the folder so users have a place to drop the file, even though a missing

@@ -20,6 +20,70 @@ namespace PriviNor
         public static int constSelectAll = 999;
         public static int constSelect = -1;
 
+        // Event types as the server numbers them (DorreBex ENUM_EVENTTYPE).
+        public const int EVENTTYPE_VIDEOLOCK = (int)ENUM_EVENTTYPE.EVENTTYPE_CAMERAMASK;
+        public const int EVENTTYPE_VIDEOLOSS = (int)ENUM_EVENTTYPE.EVENTTYPE_VIDEOLOSS;
+        public const int EVENTTYPE_ALARMIN = (int)ENUM_EVENTTYPE.EVENTTYPE_ALARMIN;
+        public const int EVENTTYPE_DISKERR = (int)ENUM_EVENTTYPE.EVENTTYPE_DISKERROR;
+
+        /// <summary>
+        /// View types of the new-view combo; the id is stored as the view's DorreBex ENUM_VIEWTYPE.
+        /// </summary>
+        public static class ENUM_VIEWTYPE
+        {
+            public const int VIEWTYPE_NORMAL = (int)DorreBex.ENUM_VIEWTYPE.NORMAL;
+            public const int VIEWTYPE_AUTOSWITCHING = (int)DorreBex.ENUM_VIEWTYPE.SWITCH;
+            public const int VIEWTYPE_POPUP = (int)DorreBex.ENUM_VIEWTYPE.POPUP;
+            public const int VIEWTYPE_VIRTUAL = (int)DorreBex.ENUM_VIEWTYPE.VIRTUALMATRIX;
+        }
+
+        /// <summary>
+        /// 0 is the normal window, 2 shows the viewers alone.
+        /// </summary>
+        public static class ENUM_FULLSCREEN_MODE
+        {
+            public const int FULLSCREEN_NOTFULLSCREEN = 0;
+            public const int FULLSCREEN_ONLYVIEW = 1;
+            public const int FULLSCREEN_ONLYVIEWER = 2;
+        }
+
+        /// <summary>
+        /// BYSITE is also passed as the device id 0 (all devices) to StopStream and StartStream, and
+        /// BYTERMINAL as SwitchUser's try count.
+        /// </summary>
+        public static class ENUM_TREETYPE
+        {
+            public const int TREETYPE_BYSITE = 0;
+            public const int TREETYPE_BYTERMINAL = 1;
+        }
+
+        /// <summary>
+        /// Item types of a name the server changed (ST_DEVICENAME.type, DorreBex ENUM_DEVICEGROUPITEMTYPE).
+        /// </summary>
+        public static class ENUM_DEVICETYPE
+        {
+            public const byte DEVICETYPE_DEVICE = (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_SITE;
+            public const byte DEVICETYPE_CHANNEL = (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_CAMERA;
+        }
+
+        public static class ENUM_EVENTACTION
+        {
+            // An alarm handled on the server: past the on/off actions of DorreBex ENUM_EVENTACTION.
+            public const int EVENTACTION_ALARMPROCESS = (int)DorreBex.ENUM_EVENTACTION.EVENTACTION_OFF + 1;
+        }
+
+        public static class ENUM_POPUPTYPE
+        {
+            // An event type of its own, past the device event types, that names several popup
+            // channels in ST_EVENTDATA.popup.
+            public const int POPUP_TYPE_MULTIPLE = (int)ENUM_EVENTTYPE.EVENTTYPE_MAX;
+        }
+
+        public static class ENUM_GENERALDEVICE_TYPE
+        {
+            public const int GENERALDEVICE_TEERMINAL = (int)ENUM_GENERALIDTYPE.IDTYPE_VIRTUALMATRIX;
+        }
+
         // 공유메모리 사용을 위해
         public static string strTargetName = "DALBENOStreamHost";
         public static string strProcessName = "PriviNorHost";
@@ -49,7 +113,7 @@ namespace PriviNor
         /// Leading and trailing backslashes let these be put straight between a base directory and
         /// a file name.
         /// </summary>
-        public static string strSearchFolder = "\\search\\";
+        public static string strSearchFolder = "\\search\\".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         public static string strSkinFolder = "\\skin\\";
 
         public const string strBasicViewTitle = "UserView{0}";
@@ -317,7 +381,7 @@ namespace PriviNor
             if (!Utils.StartProcess(Utils.BaseDirectory + "\\bin\\" + strProcessExe, ""))
             {
                 string message = string.Format(DALBENOAppString.MsgNotFoundFile, strProcessExe);
-                TelveTia.Common.DisplayMessageBox(null, DALBENOMessageBoxIcon.Error, message, DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(null, Common.dalbenoMessageBoxType.Error, message, DALBENOAppString.Error, "");
                 return false;
             }
             return true;
@@ -331,7 +395,7 @@ namespace PriviNor
             if (!Utils.StartProcess(Utils.BaseDirectory + "\\bin\\" + strServerHostExe, ""))
             {
                 string message = string.Format(DALBENOAppString.MsgNotFoundFile, strServerHostExe);
-                TelveTia.Common.DisplayMessageBox(null, DALBENOMessageBoxIcon.Error, message, DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(null, Common.dalbenoMessageBoxType.Error, message, DALBENOAppString.Error, "");
                 return false;
             }
             return true;

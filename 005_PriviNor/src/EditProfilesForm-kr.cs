@@ -33,7 +33,7 @@ namespace PriviNor
             this.chDefault.Text = DALBENOAppString.Default;
             this.chProfileName.Text = DALBENOAppString.Profile + " " + DALBENOAppString.Name;
 
-            string strImageFolder = Utils.BaseDirectory + "\\images\\";
+            string strImageFolder = (Utils.BaseDirectory + "\\images\\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
             // Any load failure is swallowed. The list then has no checkmark image, so default
             // profiles show no mark.
             try
@@ -96,7 +96,7 @@ namespace PriviNor
                     // were.
                     if (!UserViewClass.SaveProfile(profileDlg.ProfileName, profileDlg.Default, profileinfo.name, true))
                     {
-                        TelveTia.Common.DisplayMessageBox(this, DALBENOMessageBoxIcon.Error, DALBENOAppString.MsgDuplicate, DALBENOAppString.Error, "");
+                        TelveTia.Common.DisplayMessageBox(this, Common.dalbenoMessageBoxType.Error, DALBENOAppString.MsgDuplicate, DALBENOAppString.Error, "");
                         return;
                     }
                     LoadProfiles();

@@ -106,7 +106,7 @@ namespace PriviNor
             // The custom type plays nothing here, but its flag is still cleared below.
             if (soundtype != (int)ENUM_EVENTSOUND.EVENTSOUND_CUSTOM)
             {
-                Common.EventSound.Play((ENUM_EVENTSOUND)soundtype, strCustomFolder);
+                DorreBex.Common.EventSound.Play((ENUM_EVENTSOUND)soundtype, strCustomFolder);
             }
 
             Interlocked.Exchange(ref m_nBeepFlags[soundtype], 0);

@@ -99,7 +99,7 @@ namespace PriviNor
             {
                 // P2P devices need the relay host, port and key; other device types pass empty
                 // values and port 0.
-                if (logininfo.devicetype == ENUM_DEVICETYPE.SDEVICE_P2P)
+                if (logininfo.devicetype == (byte)ENUM_DEVICETYPE.SDEVICE_P2P)
                 {
                     io.DeviceHandle = LibDeviceSDK.DSDK_CreateDeviceHandleW((ENUM_SDKTYPE)logininfo.protocoltype, (int)logininfo.id, logininfo.address, (uint)logininfo.port, (uint)logininfo.portex[0], logininfo.username, logininfo.password, 1, "p2p.relay.example", 8800, "P2P_APP_KEY_PLACEHOLDER");
                 }
@@ -252,7 +252,7 @@ namespace PriviNor
             }
 
             //일단 스트림 데이터를 전송하고 있는 Manager 에서 일시 중지를 시키도록 하며 스크린 락을 진행함.
-            item.Player.OnStatus(ENUM_WAITINGSTATUS.SEEK,true);
+            item.Player.OnStatus(ENUM_WAITINGSTATUS.WAITINGSEEK,true);
 
             // On failure the seek waiting status set above is not cleared here.
             bool result = LibDeviceSDK.DSDK_SeekPlaybackStream(item.StreamHandle, item.StartTime.Year, item.StartTime.Month, item.StartTime.Day, ts.Hours, ts.Minutes, ts.Seconds,item.StreamType);
@@ -281,7 +281,7 @@ namespace PriviNor
             switch (state)
             {
                 //데이터 패킷
-                case ENUM_STREAMCALLBACKSTATE.NSTREAMCALLBACKSTATE_DATA:
+                case LibDeviceSDK.ENUM_PLAYCALLBACKSTATE.KEYFRAME:
                     // Frames whose stream is not in the list, such as a stream already stopped,
                     // are dropped.
                     InstantPlayObject io = FindInstantPlayObjectByStreamHandle(streamhandle);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DorreBex;
 using TelveTia;
+using Resources = DorreBex.Resources;
 
 namespace PriviNor
 {

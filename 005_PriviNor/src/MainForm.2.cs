@@ -15,7 +15,7 @@ namespace PriviNor
             string username = "";
             string password = "";
             int portControl = 0, portEvent = 0, portVideo = 0;
-            LoginForm dlg_login = new LoginForm();
+            TelveTia.LoginForm dlg_login = new TelveTia.LoginForm();
             dlg_login.Text = DALBENOAppString.Login;
             dlg_login.Icon = this.Icon;
             dlg_login.AutoValidation = true;
@@ -181,7 +181,7 @@ namespace PriviNor
         {
             string username = "";
             string password = "";
-            LoginForm dlg_switchuser = new LoginForm();
+            TelveTia.LoginForm dlg_switchuser = new TelveTia.LoginForm();
             dlg_switchuser.Text = DALBENOAppString.Login;
             dlg_switchuser.Icon = this.Icon;
             dlg_switchuser.AutoValidation = true;
@@ -272,7 +272,7 @@ namespace PriviNor
         {
             string username = "";
             string password = "";
-            LoginForm dlg_logout = new LoginForm();
+            TelveTia.LoginForm dlg_logout = new TelveTia.LoginForm();
             dlg_logout.Text = DALBENOAppString.Logout;
             dlg_logout.Icon = this.Icon;
             dlg_logout.AutoValidation = true;
@@ -371,7 +371,7 @@ namespace PriviNor
         {
             string username = "";
             string password = "";
-            LoginForm dlg_logout = new LoginForm();
+            TelveTia.LoginForm dlg_logout = new TelveTia.LoginForm();
             dlg_logout.Text = DALBENOAppString.Logout;
             dlg_logout.Icon = this.Icon;
             dlg_logout.AutoValidation = true;

@@ -8,15 +8,12 @@ using System.IO;
 using System.Windows.Forms;
 
 using DorreBex;
-using DorreBex.UI;
 using DorreBex.Resources;
 
 using ZalvaTor;
 
 using TelveTia;
-using TelveTia.Classes;
 
-using CheckBoxCombo;
 
 using LibXmlDatabase;
 
@@ -133,7 +130,7 @@ namespace PriviNor
         // Image
         private void LoadImages()
         {
-            string strImageDir = Utils.BaseDirectory + "\\images\\";
+            string strImageDir = (Utils.BaseDirectory + "\\images\\").Replace('\\', Path.DirectorySeparatorChar);
 
             // Only a missing file is caught; any image after the missing one is left unloaded, and
             // the form carries on with partly filled image lists.
@@ -197,7 +194,7 @@ namespace PriviNor
                 m_ImageListEvent.ImageSize = new Size(24, 20);
                 m_ImageListEvent.ColorDepth = ColorDepth.Depth32Bit;
 
-                string strImageButtonDir = strImageDir + "toolbar\\";
+                string strImageButtonDir = strImageDir + "toolbar" + Path.DirectorySeparatorChar;
 
                 m_ImageListEvent.Images.Add("haveimage", Image.FromFile(strImageDir + "haveimage.png"));
                 m_ImageListEvent.Images.Add("havememo", Image.FromFile(strImageDir + "havememo.png"));
@@ -266,7 +263,7 @@ namespace PriviNor
                 m_ImageListViewStatus.Images.Add("status_all", Image.FromFile(strImageButtonDir + "status_all.png"));
 
                 // PTZ
-                string strImagePtzDir = strImageDir + "ptz\\";
+                string strImagePtzDir = strImageDir + "ptz" + Path.DirectorySeparatorChar;
 
                 m_ImagePTZBack = Image.FromFile(strImagePtzDir + "ptzback.png");
 
@@ -300,7 +297,7 @@ namespace PriviNor
                     m_ImageListPTZEx.Images.Add(Constants.strPtzPlusMinusHoverKeys[i], Image.FromFile(strImagePtzDir + Constants.strPtzPlusMinusHoverKeys[i] + ".png"));
 
                 // New PTZ Preset
-                string strImagePtzPresetDir = strImagePtzDir + "keypad\\";
+                string strImagePtzPresetDir = strImagePtzDir + "keypad" + Path.DirectorySeparatorChar;
 
                 m_ImageListPTZPreset.ImageSize = new Size(48, 48);
                 m_ImageListPTZPreset.ColorDepth = ColorDepth.Depth32Bit;
@@ -663,13 +660,13 @@ namespace PriviNor
                     device.channelnames[channel] = newname;
             }
 
-            TreeNode tnCamera = dtByGroup.FindTreeNodeByCamera(deviceid, channel);
+            TreeNode tnCamera = dtBySite.FindTreeNodeByCamera(deviceid, channel);
             if (tnCamera != null &&  tnCamera.Name == "camera")
             {
                 // Skips the tree update when the group item already carries the new name.
                 if (DeviceTreeView.GetGroupItemDataByTreeNode(tnCamera).Name == newname) return;
 
-                dtByGroup.UpdateGroupItemName(tnCamera, newname);
+                dtBySite.UpdateGroupItemName(tnCamera, newname);
             }
         }
     }

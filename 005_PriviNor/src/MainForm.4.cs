@@ -10,7 +10,7 @@ namespace PriviNor
     {
         public void EventCallback(System.IntPtr ctx, System.IntPtr handle, int command, System.IntPtr data, int length, System.IntPtr subdata, int subdatacount)
         {
-            switch (command)
+            switch ((ENUM_COMMAND)command)
             {
                 //
                 // 이벤트 수신
@@ -67,7 +67,7 @@ namespace PriviNor
             int subdatacount3
             )
         {
-            switch (command)
+            switch ((ENUM_COMMAND)command)
             {
                 //
                 // 라이센스 통지
@@ -605,7 +605,7 @@ namespace PriviNor
                         deviceitem.itemindex = (short)index++;
                         deviceitem.itemname = strChName;
                         deviceitem.periid = -1;
-                        deviceitem.peritype = (int)EnumGroupItemType.CAMERA;
+                        deviceitem.peritype = GroupItemData.ITEMTYPE_CAMERA;
 
 
                         GroupItemData data = new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.cameraname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", 0, 0);
@@ -633,7 +633,7 @@ namespace PriviNor
                 deviceitem.itemindex = (short)index++;
                 deviceitem.itemname = ddd.DeviceInfo.inputnames[i];
                 deviceitem.itemid = deviceitem.periid = (short)i;
-                deviceitem.peritype = (int)EnumGroupItemType.ALARMIN;
+                deviceitem.peritype = GroupItemData.ITEMTYPE_INPUT;
                 listLayer1.Add(new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.itemname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", i, 0));
             }
 
@@ -649,7 +649,7 @@ namespace PriviNor
                 deviceitem.itemindex = (short)index++;
                 deviceitem.itemname = ddd.DeviceInfo.outputnames[i];
                 deviceitem.itemid = deviceitem.periid = (short)i;
-                deviceitem.peritype = (int)EnumGroupItemType.ALARMOUT;
+                deviceitem.peritype = GroupItemData.ITEMTYPE_OUTPUT;
                 listLayer1.Add(new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.itemname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", i, 0));
             }
             {
@@ -711,7 +711,7 @@ namespace PriviNor
                         deviceitem.itemindex = (short)index++;
                         deviceitem.itemname = strChName;
                         deviceitem.periid = -1;
-                        deviceitem.peritype = (int)EnumGroupItemType.CAMERA;
+                        deviceitem.peritype = GroupItemData.ITEMTYPE_CAMERA;
                         GroupItemData data = new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.cameraname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", 0, 0);
                         listLayer1.Add(data);
                         if (i < deviceinfo.channelnames.Length)
@@ -733,7 +733,7 @@ namespace PriviNor
                 deviceitem.itemindex = (short)index++;
                 deviceitem.itemname = "";
                 deviceitem.itemid = deviceitem.periid = (short)i;
-                deviceitem.peritype = (int)EnumGroupItemType.ALARMIN;
+                deviceitem.peritype = GroupItemData.ITEMTYPE_INPUT;
                 listLayer1.Add(new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.itemname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", i, 0));
             }
 
@@ -749,7 +749,7 @@ namespace PriviNor
                 deviceitem.itemindex = (short)index++;
                 deviceitem.itemname = "";
                 deviceitem.itemid = deviceitem.periid = (short)i;
-                deviceitem.peritype = (int)EnumGroupItemType.ALARMOUT;
+                deviceitem.peritype = GroupItemData.ITEMTYPE_OUTPUT;
                 listLayer1.Add(new GroupItemData((int)deviceitem.itemid, (int)deviceitem.itemindex, deviceitem.cameraname, null, (int)deviceitem.peritype, "", -1, "", (int)deviceitem.deviceid, deviceitem.devicename, -1, "", i, 0));
             }
             TreeNode tn = dtBySite.FindGroupTreeNodeByDeviceID(dataSite.ID);
@@ -763,7 +763,7 @@ namespace PriviNor
         /// </summary>
         private void AddDeviceGroupList(DorreBex.ST_DEVICEGROUPDETAIL devicedetail, System.IntPtr subdata, int subdatacount)
         {
-            GroupItemData parent = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, (int)EnumGroupItemType.GROUP, "", 0, "", 0, "", -1, "", 0, 0);
+            GroupItemData parent = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, GroupItemData.ITEMTYPE_GROUP, "", 0, "", 0, "", -1, "", 0, 0);
             
             GroupItemDataList childrenItems = null;
             if (subdata != System.IntPtr.Zero)

@@ -3,10 +3,10 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Threading.Tasks;
 using ZalvaTor;
-using ZalvaTor.ViewerControl;
 using System.Collections.Generic;
 using System.Linq;
 using DorreBex;
+using Resources = DorreBex.Resources;
 using TelveTia;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -374,20 +374,20 @@ namespace PriviNor
             }
             DoEventAction(eventdataex);
 
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_BEEP))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.BEEP))
             {
                 Beeping(eventdataex.eventdata.trigger);
             }
 
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_POPUP))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.POPUP))
             {
                 PushPopup(eventdataex);
             }
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_DISPLAYMESSAGE))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.ALERTMESSAGE))
             {
                 ShowEventMessageForm(eventdataex);
             }
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_BLINKMESSAGE))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.DISPLAYALERTMESSAGE))
             {
                 // The blinking message is shown only on start or action-less events, never on an
                 // end.
@@ -420,11 +420,11 @@ namespace PriviNor
             Beeping(eventdataex.eventdata.trigger);
             PushPopup(eventdataex);
 
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_DISPLAYMESSAGE))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.ALERTMESSAGE))
             {
                 ShowEventMessageForm(eventdataex);
             }
-            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGERTYPE.EVENT_TRIGGER_BLINKMESSAGE))
+            if (Utils.IsBitwiseValue(eventdataex.eventdata.trigger, (int)ENUM_EVENTTRIGGER.DISPLAYALERTMESSAGE))
             {
                 for (int i = 0; i < m_lstViewForm.Count; i++)
                 {
@@ -888,13 +888,13 @@ namespace PriviNor
         private void mnitemOutputOn_Click(object sender, EventArgs e)
         {
             NodeTag tag = (NodeTag)mnOutput.Tag;
-            OnOuputControl(tag, (int)ENUM_IOCONTROLTYPE.IOCONTROLTYPE_ON);
+            OnOuputControl(tag, (int)ENUM_IOACTION.IOACTION_ON);
         }
 
         private void mnitemOutputOff_Click(object sender, EventArgs e)
         {
             NodeTag tag = (NodeTag)mnOutput.Tag;
-            OnOuputControl(tag, (int)ENUM_IOCONTROLTYPE.IOCONTROLTYPE_OFF);
+            OnOuputControl(tag, (int)ENUM_IOACTION.IOACTION_OFF);
         }
 
         private void OnOuputControl(NodeTag nodetag, int action)
@@ -913,7 +913,7 @@ namespace PriviNor
             }
             int deviceid = 0, ioindex = -1, modeindex = -1;
             GroupItemData itemdata = (GroupItemData)nodetag.Extra;
-            if (itemdata.Type != (int)ENUM_PERIPHERALCOMTYPE.PERIPHERALCOMTYPE_OUTPUT)
+            if (itemdata.Type != GroupItemData.ITEMTYPE_OUTPUT)
             {
                 return;
             }

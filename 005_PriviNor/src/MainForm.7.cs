@@ -659,7 +659,7 @@ namespace PriviNor
         private void tsMainAboutAbout_Click(object sender, EventArgs e)
         {
             AboutForm dlg = new AboutForm();
-            string strImageDirectory = Utils.BaseDirectory + "\\images\\";
+            string strImageDirectory = (Utils.BaseDirectory + "\\images\\").Replace('\\', Path.DirectorySeparatorChar);
             dlg.LogoImage = Image.FromFile(strImageDirectory + "smalllogo.png");
             dlg.Icon = this.Icon;
             dlg.Text = tsMainAboutAbout.Text;

@@ -702,7 +702,7 @@ namespace PriviNor
             }
 
             // Time sync and reboot are enabled only for devices using the DALBENO protocol.
-            mnitemSiteSynchTime.Enabled = mnitemSiteReboot.Enabled = dd.deviceinfo.protocoltype == (byte)ENUM_PROTOCOLCODE.PROTOCOL_DALBENO ? true : false; // DALBENO Device Only Reboot.. and Open
+            mnitemSiteSynchTime.Enabled = mnitemSiteReboot.Enabled = dd.deviceinfo.protocoltype == (byte)ENUM_SDKTYPE.SDKTYPE_MELNOLIOSDK ? true : false; // DALBENO Device Only Reboot.. and Open
             mnitemSiteOpenSetup.Enabled = (string.IsNullOrEmpty(dd.deviceinfo.setupurl) == false) ? true : false;
         }
 

@@ -568,7 +568,7 @@ namespace PriviNor
             this.dtByGroup.DisabledEventsSiteForeColor = System.Drawing.Color.Gray;
             this.dtByGroup.DisabledSiteForeColor = System.Drawing.Color.Red;
             this.dtByGroup.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dtByGroup.DragMode = TelveTia.DeviceTreeView.ENUM_DRAGMODE.No;
+            this.dtByGroup.DragMode = TelveTia.DeviceTreeView.ENUM_DRAGMODE.NODE;
             this.dtByGroup.DynamicLoad = false;
             this.dtByGroup.EnabledCameraForeColor = System.Drawing.Color.Black;
             this.dtByGroup.EnabledDragCamera = true;
@@ -668,7 +668,7 @@ namespace PriviNor
             this.dtBySite.DisabledEventsSiteForeColor = System.Drawing.Color.Gray;
             this.dtBySite.DisabledSiteForeColor = System.Drawing.Color.Red;
             this.dtBySite.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dtBySite.DragMode = TelveTia.DeviceTreeView.ENUM_DRAGMODE.No;
+            this.dtBySite.DragMode = TelveTia.DeviceTreeView.ENUM_DRAGMODE.NODE;
             this.dtBySite.DynamicLoad = false;
             this.dtBySite.EnabledCameraForeColor = System.Drawing.Color.Black;
             this.dtBySite.EnabledDragCamera = true;

@@ -14,8 +14,7 @@ using DorreBex.Data;
 using DorreBex.Configs;
 using ZalvaTor;
 using TelveTia;
-using DorreBex.Data.EventData;
-using DorreBex.Services;
+using static DorreBex.Data.Structurs;
 
 namespace PriviNor
 {
@@ -48,6 +47,10 @@ namespace PriviNor
         private MovingMessage m_MovingMessage = new MovingMessage();
 
         private IntPtr m_handle = IntPtr.Zero;
+        // Set by the command callback when the server has answered a login or logout, and by
+        // WndProc when the stream host reports back after the server info.
+        private ManualResetEvent m_waitHandle = new ManualResetEvent(false);
+        private ManualResetEvent m_waitStreamHostHandle = new ManualResetEvent(false);
 
         private LoginInfoForm m_LoginInfoForm = new LoginInfoForm();
 
@@ -107,8 +110,8 @@ namespace PriviNor
         /// </summary>
         private int m_nChangeFlag = 0x00;
 
-        public object m_objTalkChild = null;
-        public object m_objAudioChild = null;
+        public ZalvaTor.Viewer m_objTalkChild = null;
+        public ZalvaTor.Viewer m_objAudioChild = null;
 
         private GroupItemDataList m_lstGroupItemData = new GroupItemDataList();
         private GroupItemDataList m_lstCameraGroupItemData = new GroupItemDataList();

@@ -114,7 +114,7 @@ namespace PriviNor
             this.vgLiveView.EnablePlayback = false;
             this.vgLiveView.EnhancedDisplayOnly = false;
             this.vgLiveView.FrameCountRefreshTime = ((long)(0));
-            this.vgLiveView.InitialPlayMode = ZalvaTor.ENUM_PLAYMODE.LIVEVIEW;
+            this.vgLiveView.InitialPlayMode = ZalvaTor.ENUM_PLAYMODE.LIVE;
             this.vgLiveView.Location = new System.Drawing.Point(0, 0);
             this.vgLiveView.LowQualityOnly = false;
             this.vgLiveView.Name = "vgLiveView";

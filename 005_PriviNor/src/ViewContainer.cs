@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DorreBex;
+using ENUM_SUBSTREAM = DorreBex.ENUM_STREAM_TYPE;
 using DorreBex.Resources;
 using ZalvaTor;
 using TelveTia;
@@ -158,7 +159,7 @@ namespace PriviNor
 
         public bool IsOneFillMode
         {
-            get { return (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.ONEFILL); }
+            get { return (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.SCREENMODE_ONEFILL); }
         }
 
         public bool IsOriginalRatio
@@ -253,7 +254,7 @@ namespace PriviNor
             tsViewVirtualMatrix.Renderer = new FlatToolStripRenderer();
             tsViewVMSwitch.Renderer = new FlatToolStripRenderer();
 
-            vgLiveView.InitialPlayMode = ENUM_PLAYMODE.LIVEVIEW;
+            vgLiveView.InitialPlayMode = ENUM_PLAYMODE.LIVE;
             vgLiveView.EnabledDrag = true;
             vgLiveView.UseImageProcess = false;
             vgLiveView.AutoLiveMode = true;
@@ -765,7 +766,7 @@ namespace PriviNor
 
         private void btVTDelete_Click(object sender, EventArgs e)
         {
-            BaseForm.DeleteView(this);
+            BaseForm.DeleteView(this, false);
         }
 
         private void btVTSetDefault_Click(object sender, EventArgs e)
@@ -888,7 +889,7 @@ namespace PriviNor
             {
                 // Instant playback runs through the main form. It is stopped there first, whether
                 // the viewer is then cleared or only has its stream stopped.
-                if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYER)
+                if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYBACK)
                 {
                     m_frmMain.StopInstantPlayback(viewer);
                 }
@@ -897,7 +898,7 @@ namespace PriviNor
                     // Clearing empties the viewer and resets it to live mode, so the next camera
                     // placed there starts as live view.
                     viewer.Clear();
-                    viewer.PlayMode = ENUM_PLAYMODE.LIVEVIEW;
+                    viewer.PlayMode = ENUM_PLAYMODE.LIVE;
                 }
                 else
                 {
@@ -931,7 +932,7 @@ namespace PriviNor
 
         public int GetOnScreenModeViewerIndex()
         {
-            if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.ONEFILL)
+            if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.SCREENMODE_ONEFILL)
             {
                 return -1;
             }
@@ -945,14 +946,14 @@ namespace PriviNor
         {
             // The group is taken out of single-viewer mode before a layout change. The enlarged
             // viewer's quality button is turned off so it goes back to the sub stream.
-            if (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.ONEFILL)
+            if (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.SCREENMODE_ONEFILL)
             {
                 Viewer viewer = vgLiveView.GetOneScreenModeViewer();
                 if (viewer != null)
                 {
                     viewer.QualityButton.Checked = false;
                 }
-                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.NORMALFILL, null);
+                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, null);
             }
             ToolStripItem item = sender as ToolStripItem;
             System.Console.WriteLine("btVTSplitMenu_Click.... {0}", (int)item.Tag);
@@ -1072,9 +1073,9 @@ namespace PriviNor
         public void OnRemoteDragDrop(List<TreeNode> nodes)
         {
             View_DragDropEx(null, nodes);
-            if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.NORMALFILL)
+            if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL)
             {
-                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.NORMALFILL, null);
+                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, null);
             }
         }
 
@@ -1098,9 +1099,9 @@ namespace PriviNor
                 m_frmMain.GetDeviceInfoStringByID(childOrigin.DeviceID, childOrigin.Channel, out chName, out devName);
                 child.SetItemDataEx(childOrigin.DeviceID, chName, childOrigin.Channel, devName, -1, -1);
                 child.RequestStartStream();
-                if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.NORMALFILL)
+                if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL)
                 {
-                    vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.NORMALFILL, null);
+                    vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, null);
                 }
             }
         }
@@ -1174,9 +1175,9 @@ namespace PriviNor
                         m_frmMain.GetDeviceInfoStringByID(eventdataex.eventdata.deviceid, eventdataex.eventdata.channel, out chName, out devName);
                         child.SetItemDataEx(eventdataex.eventdata.deviceid, chName, eventdataex.eventdata.channel, devName, -1, -1);
                         child.RequestStartStream();
-                        if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.NORMALFILL)
+                        if (vgLiveView.ScreenMode != ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL)
                         {
-                            vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.NORMALFILL, null);
+                            vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, null);
                         }
                         // This dereferences BaseForm without a null check, so popup views are
                         // expected to be hosted in a parent form.
@@ -1569,7 +1570,7 @@ namespace PriviNor
                     count++;
                 }
             }
-            else if (group.Type == 0 || (group.Type == 99 && group.SubType == (int)ENUM_SUBITEMTYPE.DEVICE))
+            else if (group.Type == 0 || (group.Type == 99 && group.SubType == (int)DeviceTreeView.ENUM_DEVICEGROUPITEM_SUBTYPE.GROUP_BY_DEVICE))
             {
                 // multiple cameras
                 for (int i = 0; i < nodes[0].Nodes.Count; i++)
@@ -1730,7 +1731,7 @@ namespace PriviNor
         {
             Viewer viewer = sender as Viewer;
             string message = "";
-            if (viewer.SaveSnapshotImageWithDefaultName((int)ImageFileType.JPEG, false, ref message) == false)
+            if (viewer.SaveSnapshotImageWithDefaultName((int)ImageFileType.JPEG, false, out message) == false)
             {
                 Common.DisplayMessageBox(this, (int)Common.ENUM_MSGBOX.ERROR, DALBENOAppString.MsgErrorSnapshot, DALBENOAppString.Error, "");
             }
@@ -1766,7 +1767,7 @@ namespace PriviNor
             // viewer shows a not-found status.
             if (m_frmMain.CheckCameraAvailability(deviceid, channel) == false)
             {
-                viewer.OnStatus(ENUM_WAITINGSTATUS.CLIENTINFONOTFOUND, true);
+                viewer.OnStatus(ENUM_WAITINGSTATUS.FAILUNAVAILABLE, true);
                 return false;
             }
 
@@ -1790,7 +1791,7 @@ namespace PriviNor
             }
             else
             {
-                m_frmMain.WriteRemoteLog(ENUM_LOGCATEGORY.USERVIEW, (int)ENUM_REMOTELOGEVENTSTATUS.SUCCESS, deviceid, channel, subtype, 0, 0, 0);
+                m_frmMain.WriteRemoteLog(ENUM_LOGCATEGORY.USERVIEW, (int)ENUM_LOGACTIVE.LOGACTIVE_ACCESSS_LIVESTREAM, deviceid, channel, subtype, 0, 0, 0);
                 System.Console.WriteLine("[S] OnViewerStartStream ========================================== {0} {1} {2} SUCCESS", deviceid, channel, subtype);
                 return true;
             }
@@ -1834,9 +1835,9 @@ namespace PriviNor
         private void vgLiveView_OnViewerDoubleClick(object sender, EventArgs e)
         {
             Viewer viewer = sender as Viewer;
-            if (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.NORMALFILL)
+            if (vgLiveView.ScreenMode == ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL)
             {
-                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.ONEFILL, viewer);
+                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_ONEFILL, viewer);
                 // Going to single-viewer mode switches that viewer to high quality, and going back
                 // switches it to low quality, unless the keep-quality toggle is on.
                 if (btVTKeepQuality.Checked == false)
@@ -1858,7 +1859,7 @@ namespace PriviNor
             }
             else
             {
-                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.NORMALFILL, viewer);
+                vgLiveView.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, viewer);
                 if (btVTKeepQuality.Checked == false)
                 {
                     viewer.QualityButton.Checked = false;
@@ -1917,7 +1918,7 @@ namespace PriviNor
             if (this.mnViewChild.Tag == null) return;
 
             Viewer viewer = (Viewer)this.mnViewChild.Tag;
-            if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYER)
+            if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYBACK)
             {
                 viewer.GoToLiveMode();
             }
@@ -2042,7 +2043,7 @@ namespace PriviNor
             {
                 mnitemViewChildGoTo.Visible = false;
             }
-            if (source.PlayMode == ENUM_PLAYMODE.LIVEVIEW)
+            if (source.PlayMode == ENUM_PLAYMODE.LIVE)
             {
                 mnitemViewChildSnapshot.Visible = true;
                 mnitemViewChildQuality.Visible = true;
@@ -2277,7 +2278,7 @@ namespace PriviNor
         private void vgLiveView_OnViewerPauseClick(object sender, EventArgs e)
         {
             Viewer viewer = sender as Viewer;
-            if (viewer.PlayMode == ENUM_PLAYMODE.LIVEVIEW)
+            if (viewer.PlayMode == ENUM_PLAYMODE.LIVE)
             {
                 viewer.RequestStopStream();
                 return;
@@ -2289,7 +2290,7 @@ namespace PriviNor
         {
 
             Viewer viewer = sender as Viewer;
-            if (viewer.PlayMode == ENUM_PLAYMODE.LIVEVIEW)
+            if (viewer.PlayMode == ENUM_PLAYMODE.LIVE)
             {
                 viewer.RequestStartStream(true);
                 return;
@@ -2323,14 +2324,14 @@ namespace PriviNor
         {
             Viewer viewer = sender as Viewer;
             MainForm parent = m_frmMain;
-            if (viewer.PlayMode == ENUM_PLAYMODE.LIVEVIEW)
+            if (viewer.PlayMode == ENUM_PLAYMODE.LIVE)
             {
                 return;
             }
             // Playback is stopped through the main form before the viewer goes back to live and
             // starts streaming again.
             parent.StopInstantPlayback(viewer);
-            viewer.PlayMode = ENUM_PLAYMODE.LIVEVIEW;
+            viewer.PlayMode = ENUM_PLAYMODE.LIVE;
             viewer.RequestStartStream();
         }
 
@@ -2338,7 +2339,7 @@ namespace PriviNor
         {
             Viewer viewer = sender as Viewer;
             MainForm parent = m_frmMain;
-            if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYER)
+            if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYBACK)
             {
                 return;
             }
@@ -2348,7 +2349,7 @@ namespace PriviNor
             {
                 viewer.RequestStopStream();
             }
-            viewer.PlayMode = ENUM_PLAYMODE.INSTANTPLAYER;
+            viewer.PlayMode = ENUM_PLAYMODE.INSTANTPLAYBACK;
             parent.StartInstantPlayback(viewer, viewer.DeviceID, viewer.Channel, (int)value);
         }
 

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DorreBex.Configurations.UserMsg;
 using DorreBex.Resources;
 using TelveTia;
 
@@ -147,7 +146,7 @@ namespace PriviNor
 			if (bForce == false)
 			{
 				// 경고메세지 출력
-				if (Common.DisplayMessageBox(this, DialogType.DialogType_YesNo, DALBENOAppString.MsgDeleteView,
+				if (Common.DisplayMessageBox(this, (int)Common.ENUM_MSGBOX.YESNO, DALBENOAppString.MsgDeleteView,
 						DALBENOAppString.TitleDeleteView, "") == DialogResult.No)
 				{
 					return false;

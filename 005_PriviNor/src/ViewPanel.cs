@@ -4,7 +4,6 @@ using System.Drawing;
 using DorreBex;
 using TelveTia;
 using DorreBex.Resources;
-using DorreBex.UserViewObject;
 
 namespace PriviNor
 {

@@ -329,6 +329,7 @@ namespace PriviNor
                     
                 case Win32API.WM_USER_SHAREMESSAGE:
                     Console.WriteLine("Receive WM_USER_SHAREMESSAGE");
+                    m_waitStreamHostHandle.Set();
                     break;
 
                 case Win32API.WM_USER_SHOWEVENTDETAIL:
@@ -398,10 +399,10 @@ namespace PriviNor
 
         private void mnitemSiteRefreshDevices_Click(object sender, EventArgs e)
         {
-            // Refresh works on groups only; device nodes are ignored, and a non-positive parent id
+            // Refresh works on sites and groups; camera (device item) nodes are ignored, and a non-positive parent id
             // means there is no group to refresh.
             GroupItemData data = (GroupItemData)((NodeTag)mnSite.Tag).Extra;
-            if (data.Type == (int)ENUM_ITEMDATATYPE.eIT_Device)
+            if (data.Type == GroupItemData.ITEMTYPE_CAMERA)
                 return;
 
             int groupid = data.ParentID;
@@ -968,7 +969,7 @@ namespace PriviNor
             // "server_" logs in list mode.
             strPath = strPath.Replace(" ", "%20");
 
-            string strParam = string.Format("/f{0} /h{1} /m{2}", strPath, "server_", (int)ENUM_LOGVIEWOPEN.OPEN_LIST);
+            string strParam = string.Format("/f{0} /h{1} /m{2}", strPath, "server_", (int)ENUM_LOGOPENMODE.LOGOPENMODE_READ);
             if(!Utils.StartProcess(Utils.BaseDirectory + @"\bin\" + Constants.strLogViewerExe, strParam))
             {
                 string strMessage = string.Format(DorreBex.Resources.DALBENOAppString.MsgNotFoundFile, Constants.strLogViewerExe);

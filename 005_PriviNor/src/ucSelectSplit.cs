@@ -32,7 +32,7 @@ namespace PriviNor
 
 			string strKey = "", strDownKey = "";
 			ConfUserViewTemplate.ST_USERVIEWTEMPLATE pt = new ConfUserViewTemplate.ST_USERVIEWTEMPLATE();
-			string path = Utils.BaseDirectory + "\\images\\";
+			string path = (Utils.BaseDirectory + "\\images\\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 			for (int nCount = 0; nCount < confUserViewTemplate.GetCount(); nCount++)
 			{
 				if (confUserViewTemplate.GetDataByIndex(nCount, ref pt))

@@ -108,7 +108,7 @@ namespace DorreBex
 
             // For GRAYTHEME this gives "<BaseDirectory>\images\\skin\gray\". skindata.xml and the
             // banner PNGs are looked up in that folder.
-            string strImageDir = Utils.BaseDirectory + @"\images\" + @"\skin\" + strDir + @"\";
+            string strImageDir = (Utils.BaseDirectory + @"\images\" + @"\skin\" + strDir + @"\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 
             CXmlDatabase xmlDB = new CXmlDatabase();
             string xmlStrings = "";

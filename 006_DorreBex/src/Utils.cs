@@ -298,7 +298,7 @@ namespace DorreBex
                     return false;
                 }
 
-                Process proc = Process.Start(ProcessName, Argument);
+                Process proc = Process.Start(ProcessName.Replace('\\', Path.DirectorySeparatorChar), Argument);
 
                 if (proc == null) return false; ;
 

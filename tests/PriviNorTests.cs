@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TelveTia;
+using Xunit;
+
+namespace SuiteTests
+{
+    /// <summary>
+    /// PriviNor's main window against the server stand-in (stubs/vms-data.txt) and the host stand-ins:
+    /// the start's login dialog, the device tree, the logout on close. Not shown, so no timer of its own runs.
+    /// </summary>
+    public class PriviNorTests
+    {
+        // Answers the login dialogs with the next password (the user is admin), closes message boxes,
+        // and keeps their titles.
+        static void AnswerDialogs(Queue<string> passwords, List<string> boxes)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            {
+                TelveTia.LoginForm login = form as TelveTia.LoginForm;
+                if (login == null)
+                {
+                    boxes.Add(form.Text);
+                    form.DialogResult = DialogResult.OK;
+                }
+                else if (passwords.Count > 0)
+                {
+                    login.LoginNamePanel.Text = "admin";
+                    login.LoginPasswordPanel.Text = passwords.Dequeue();
+                    login.OKButton.PerformClick();
+                }
+            }
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void LogsInAfterARefusedPasswordAndShowsTheSitesAndCameras()
+        {
+            Queue<string> passwords = new Queue<string>(new[] { "wrong", "admin", "admin" });
+            List<string> boxes = new List<string>();
+            List<string> tree = new List<string>();
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) => AnswerDialogs(passwords, boxes);
+                    timer.Start();
+                    using (PriviNor.MainForm main = new PriviNor.MainForm())
+                    {
+                        DeviceTreeView sites = Find<DeviceTreeView>(main, "dtBySite");
+                        for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && sites.TreeView.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count) < 7; )
+                            Application.DoEvents();
+                        foreach (TreeNode site in sites.TreeView.Nodes)
+                            tree.Add(site.Text + ": " + string.Join(", ", site.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+                        main.Close();
+                    }
+                    timer.Dispose();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(120000));
+            Assert.Null(error);
+            // The wrong password is refused with an error and the dialog comes again; the logout takes the last one.
+            Assert.Equal(new[] { DorreBex.Resources.DALBENOAppString.Error }, boxes);
+            Assert.Empty(passwords);
+            Assert.Equal(new[] { "Main Gate: Gate Entrance, Gate Exit, Parking, I/O devices", "Office: Lobby, Corridor, I/O devices" }, tree.OrderBy(t => t));
+        }
+    }
+}
