@@ -4,9 +4,13 @@
 // (SHARECOMMANDDATA: open, close, reconfigure). It opens each camera's live stream through DorreBex's
 // JalveVanDeviceSDKManager with writeinmemory, so the frames land in shared memory where ZalvaTor's live viewers
 // read them, and posts WM_USER_SETFAILVIEW to PriviNor's window when a stream cannot start. Message 2029 ends it.
-// The manager keeps one stream per device id (the id names the shared memory too): one camera per device at a time.
+// The manager keeps one stream per device id (the id names the shared memory too) and the device library's
+// callbacks are process-wide, so each camera runs in a child process of this program (arguments: the device's
+// login info, channel, sub type, format), which ends when its standard input closes (closed here, or this host
+// is gone) and exits with 1 when its stream cannot start.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DorreBex;
@@ -16,19 +20,18 @@ namespace PriviNorHost
 {
     public class StreamHost : Form
     {
-        JalveVanDeviceSDKManager m_manager = new JalveVanDeviceSDKManager();
         fCommandCallbackEx m_cb;
         IntPtr m_server, m_client;
         Dictionary<int, ST_DEVICELOGININFO> m_devices = new Dictionary<int, ST_DEVICELOGININFO>();
         // cameras asked for before their device's login info came
         List<SHARECOMMANDDATA> m_pending = new List<SHARECOMMANDDATA>();
+        Dictionary<Tuple<int, int>, Process> m_cameras = new Dictionary<Tuple<int, int>, Process>();
 
         public StreamHost()
         {
             Text = Constants.strClientHostName;
             ShowInTaskbar = false;
             WindowState = FormWindowState.Minimized;
-            m_manager.Initialize();
             m_cb = OnServerReply;
             LibClientSDK.CSDK_InitializeEx(m_cb, IntPtr.Zero);
         }
@@ -108,37 +111,64 @@ namespace PriviNorHost
                 m_pending.Add(camera);
                 return;
             }
-            StreamHandleData open = m_manager.GetData(camera.nDeviceID);
-            if (open != null && open.StreamConnectionData.Channel == camera.nChannel)
+            Tuple<int, int> key = Tuple.Create(camera.nDeviceID, camera.nChannel);
+            Process child;
+            if (m_cameras.TryGetValue(key, out child) && !child.HasExited)
                 return;
-            JalveVanDeviceSDKManager.ENUM_ERRORDEFINE error;
-            if (!m_manager.Open(device.id, 0, device.protocoltype, device.address, device.port, device.portex[0], device.username, device.password,
-                    camera.nChannel, camera.nSubType, out error, camera.nFormat, 0, true) && m_client != IntPtr.Zero)
-                Win32API.PostMessage(m_client, Win32API.WM_USER_SETFAILVIEW, camera.nDeviceID, camera.nChannel);
+            child = new Process { EnableRaisingEvents = true };
+            child.StartInfo = new ProcessStartInfo(Application.ExecutablePath, string.Format("{0} {1} {2} {3} {4} {5} {6} \"{7}\" \"{8}\" \"{9}\"",
+                device.id, device.protocoltype, device.port, device.portex[0], camera.nChannel, camera.nSubType, camera.nFormat, device.address, device.username, device.password))
+                { UseShellExecute = false, RedirectStandardInput = true };
+            child.Exited += delegate
+            {
+                if (child.ExitCode != 0 && m_client != IntPtr.Zero)
+                    Win32API.PostMessage(m_client, Win32API.WM_USER_SETFAILVIEW, camera.nDeviceID, camera.nChannel);
+            };
+            child.Start();
+            m_cameras[key] = child;
         }
 
         void Close(SHARECOMMANDDATA camera)
         {
             m_pending.RemoveAll(p => p.nDeviceID == camera.nDeviceID && p.nChannel == camera.nChannel);
-            StreamHandleData open = m_manager.GetData(camera.nDeviceID);
-            if (open != null && open.StreamConnectionData.Channel == camera.nChannel)
-                m_manager.Close(camera.nDeviceID);
+            Tuple<int, int> key = Tuple.Create(camera.nDeviceID, camera.nChannel);
+            Process child;
+            if (!m_cameras.TryGetValue(key, out child))
+                return;
+            m_cameras.Remove(key);
+            child.StandardInput.Close();
+            child.WaitForExit(); // a reconfigured camera's new stream writes the same shared memory
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            m_manager.Uninitialize();
             if (m_server != IntPtr.Zero)
                 LibClientSDK.CSDK_DeleteHandle(m_server);
             LibClientSDK.CSDK_Uninitialize();
             base.OnFormClosed(e);
         }
 
-        [STAThread]
-        static void Main()
+        // A child: id protocoltype port1 port2 channel subtype format address username password.
+        static int Stream(string[] a)
         {
+            Func<int, int> n = i => int.Parse(a[i]);
+            JalveVanDeviceSDKManager manager = new JalveVanDeviceSDKManager();
+            JalveVanDeviceSDKManager.ENUM_ERRORDEFINE error;
+            if (!manager.Initialize() || !manager.Open(n(0), 0, n(1), a[7], n(2), n(3), a[8], a[9], n(4), n(5), out error, n(6), 0, true))
+                return 1;
+            Console.In.ReadToEnd();
+            manager.Uninitialize();
+            return 0;
+        }
+
+        [STAThread]
+        static int Main(string[] args)
+        {
+            if (args.Length > 0)
+                return Stream(args);
             Win32API.FindWindow(null, null); // loads the user32 stand-in, whose shared region WM_COPYDATA's data arrive in
             Application.Run(new StreamHost());
+            return 0;
         }
     }
 }
