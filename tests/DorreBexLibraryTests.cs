@@ -191,6 +191,7 @@ namespace SuiteTests
             finally
             {
                 saver.Kill();
+                saver.WaitForExit();
             }
         }
 

@@ -41,6 +41,7 @@ namespace SuiteTests
             finally
             {
                 saver.Kill();
+                saver.WaitForExit();
             }
         }
 
