@@ -1015,8 +1015,8 @@ namespace TelveTia
             {
                 TimeDuration td = tdlist[i];
 
-                dtStart = new DateTime(year, month, day, td.StartTime.Hours, td.StartTime.Minutes, td.StartTime.Seconds);
-                dtEnd = new DateTime(year, month, day, td.EndTime.Hours, td.EndTime.Minutes, td.EndTime.Seconds);
+                dtStart = new DateTime(year, month, day).Add(td.StartTime);
+                dtEnd = new DateTime(year, month, day).Add(td.EndTime);
 
                 if (DateTime.Compare(dtStart, dtAvaiable) <= 0 && DateTime.Compare(dtEnd, dtAvaiable) >= 0)
                 {

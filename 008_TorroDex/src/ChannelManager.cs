@@ -293,7 +293,7 @@ namespace TorroDex
             RowIndex = rowindex;
         }
 
-        public void StartSearch(ENUM_CHANNELSEARCHMODE mode, DateTime dt)
+        public void StartSearch(ENUM_CHANNELSEARCHMODE mode = ENUM_CHANNELSEARCHMODE.NONE, DateTime dt = default(DateTime))
         {
             // The old task and its token source are released only if it ran to completion or was
             // canceled. With any other status the slot stays taken and this call starts nothing.

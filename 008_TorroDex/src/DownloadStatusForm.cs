@@ -66,6 +66,9 @@ namespace TorroDex
         int m_nSaveFormat;
         private string m_backupdirectory = "";        
         private ST_DOWLOADINFO m_stDownloadInfo;
+        // Every row added by AddDownloadInfoEx; m_stDownloadInfo is the one being downloaded.
+        private List<ST_DOWLOADINFO> m_lstDownloadInfo = new List<ST_DOWLOADINFO>();
+        private int m_nDownloadIndex = 0;
 
         Timer m_tmStart;
         bool m_bAllDone;
@@ -137,7 +140,8 @@ namespace TorroDex
             downloadinfo.channelitem = item;
 
             m_protocoltype = downloadinfo.logininfo.protocoltype;
-            m_stDownloadInfo = downloadinfo;
+            m_lstDownloadInfo.Add(downloadinfo);
+            m_stDownloadInfo = m_lstDownloadInfo[0];
         }
 
 
@@ -240,6 +244,7 @@ namespace TorroDex
                     }
                     else
                     {
+                        if (StartNextDownload()) return;
                         m_tmStart.Enabled = false;
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -275,10 +280,30 @@ namespace TorroDex
                     {
                         Console.WriteLine("[Exception] tmStart_Tick : {0}", ex.Message);
                     }
+                    if (StartNextDownload()) return;
                     this.DialogResult = DialogResult.OK;
                     this.Close();
                 }
             }
+        }
+
+        /// <summary>
+        /// Keeps the finished row with its file name and sets up the next row to start on the
+        /// next tick. False once every row is done.
+        /// </summary>
+        private bool StartNextDownload()
+        {
+            StopDownload();
+            m_lstDownloadInfo[m_nDownloadIndex] = m_stDownloadInfo;
+            if (++m_nDownloadIndex >= m_lstDownloadInfo.Count)
+                return false;
+            m_stDownloadInfo = m_lstDownloadInfo[m_nDownloadIndex];
+            m_protocoltype = m_stDownloadInfo.logininfo.protocoltype;
+            m_bAllDone = false;
+            m_nTotalSum = m_nDownloadSum = 0;
+            m_tmStart.Tag = 0;
+            m_tmStart.Enabled = true;
+            return true;
         }
 
         private void StartDownload()
@@ -356,7 +381,7 @@ namespace TorroDex
                 }
 
                 mainform.WriteRemoteLog(DorreBex.ENUM_LOGCATEGORY.LOG_DOWNLOAD,
-                                        (int)ConstantAppDefine.LOGDOWNLOAD_LOGIN,
+                                        (int)ENUM_LOGACTIVE.LOGACTIVE_ACCESSS_BACKUP,
                                         m_stDownloadInfo.channelitem.DeviceID,
                                         m_stDownloadInfo.channel, -1, 0, 0, 0);
                 
@@ -385,7 +410,7 @@ namespace TorroDex
                     // The error code is read from the duplicate device handle used for the
                     // download, not from the main handle, so it refers to the call that failed.
                     uint nerrorcode = LibDeviceSDK.DSDK_GetSDKLastError(m_stDownloadInfo.downloaddevicehandle);
-                    if ((nerrorcode == (uint)GLOBAL_ERROR.ERR_TNPAPI_NO_DOWNLOAD_DATA_EXIST))
+                    if ((nerrorcode == LibDeviceSDK.CONST_DAHUAERROR_NO_DATA))
                     {
                         errormssage = String.Format("There is no data to download for the camera {0} in the selected time period.", m_stDownloadInfo.channel + 1);
                     }
@@ -397,7 +422,7 @@ namespace TorroDex
                     ProcessError(m_stDownloadInfo.channel, errormssage);
                 }
                 mainform.WriteRemoteLog(DorreBex.ENUM_LOGCATEGORY.LOG_DOWNLOAD,
-                                      (int)ConstantAppDefine.LOGDOWNLOAD_LOGIN,
+                                      (int)ENUM_LOGACTIVE.LOGACTIVE_ACCESSS_BACKUP,
                                       m_stDownloadInfo.channelitem.DeviceID,
                                       m_stDownloadInfo.channel, -1, 0, 0, 0);
             }
@@ -416,7 +441,7 @@ namespace TorroDex
                 lstDetail.Items.Add(item);                
             }));
 
-            Common.DisplayMessageBox(this, (int)MSG_TYPE.E_INFORM, errormssage, DALBENOAppString.Error, "");
+            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, errormssage, DALBENOAppString.Error, "");
 
             this.Invoke(new Action(() =>
             {
@@ -604,23 +629,26 @@ namespace TorroDex
         public bool GetDownloadChannelList(out DownloadChannelList list)
         {
             list = new DownloadChannelList();
-            DownloadChannel dnchannel = new DownloadChannel();
-            dnchannel.DeviceID = (int)m_stDownloadInfo.logininfo.id;
+            foreach (ST_DOWLOADINFO info in m_lstDownloadInfo)
+            {
+                DownloadChannel dnchannel = new DownloadChannel();
+                dnchannel.DeviceID = (int)info.logininfo.id;
 
-            // A device without a name is listed by its address.
-            dnchannel.DeviceName = (m_stDownloadInfo.logininfo.name == null || 
-                                    m_stDownloadInfo.logininfo.name == "") ? 
-                                    m_stDownloadInfo.logininfo.address : m_stDownloadInfo.logininfo.name;
+                // A device without a name is listed by its address.
+                dnchannel.DeviceName = (info.logininfo.name == null || 
+                                        info.logininfo.name == "") ? 
+                                        info.logininfo.address : info.logininfo.name;
 
-            dnchannel.Channel = m_stDownloadInfo.channel;
+                dnchannel.Channel = info.channel;
                 
-            list.Add(dnchannel);      
+                list.Add(dnchannel);
+            }
             return true;
         }
 
         /// <summary>
-        /// For UDP every list row is one saved file, with its path in the tag. For TCP only the
-        /// last file name is returned: the raw stream, or the AVI once it has been converted.
+        /// For UDP every list row is one saved file, with its path in the tag. For TCP each
+        /// downloaded row gives its last file name: the raw stream, or the AVI once converted.
         /// </summary>
         public bool GetDownloadFileList(out DownloadFileList list)
         {
@@ -639,10 +667,13 @@ namespace TorroDex
             }
             else
             {
-                DownloadFile dfile = new DownloadFile();
-                dfile.filename = m_stDownloadInfo.filename;
+                foreach (ST_DOWLOADINFO info in m_lstDownloadInfo)
+                {
+                    DownloadFile dfile = new DownloadFile();
+                    dfile.filename = info.filename;
 
-                list.Add(dfile);
+                    list.Add(dfile);
+                }
             }            
             return true;
         }

@@ -24,7 +24,7 @@ namespace TorroDex
 
             // This concatenation yields a doubled backslash before "search", which Windows path
             // handling accepts.
-            string imgPath = Utils.BaseDirectory + @"\images\" + @"\search\";
+            string imgPath = (Utils.BaseDirectory + @"\images\" + @"\search\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 
             // Image.FromFile throws if a file is missing or unreadable, so the panel's constructor
             // fails. The file also stays locked while the image is alive.

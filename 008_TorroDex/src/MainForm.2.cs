@@ -51,11 +51,11 @@ namespace TorroDex
             if (tsPlayTimelineMode.Checked)
             {
                 // Timeline mode makes clicks set marks instead of selecting rows.
-                listTimeline.SelectMode = TimelineList.ENUM_SELECTMODE.MARK;
+                listTimeline.SelectMode = TimelineList.ENUM_SELECTMODE.SYNCHRONOUS;
             }
             else
             {
-                listTimeline.SelectMode = TimelineList.ENUM_SELECTMODE.SELECT;
+                listTimeline.SelectMode = TimelineList.ENUM_SELECTMODE.ASYNCHRONOUS;
             }
         }
 
@@ -410,7 +410,7 @@ namespace TorroDex
                         else if (state == LibDeviceSDK.ENUM_PLAYCALLBACKSTATE.FIELDEND)
                         {}
                         else if (state == LibDeviceSDK.ENUM_PLAYCALLBACKSTATE.FIELDEXIT)
-                            vgMainSearch.SetStatus(index, ENUM_WAITINGSTATUS.NOVIDEO, true);
+                            vgMainSearch.SetStatus(index, ENUM_WAITINGSTATUS.NODATA, true);
 
                         // The timeline mark uses only the time of day, so the date part of the
                         // frame is ignored here.
@@ -441,7 +441,7 @@ namespace TorroDex
 
             System.Console.WriteLine("id = {0}, channelcount = {1}, alarmin = {2}, alarmout = {3}", devicedetail.id, devicedetail.channelcount, devicedetail.alarminputcount, devicedetail.alarmoutputcount);
 
-            GroupItemData groupitem = new GroupItemData((int)devicedetail.id, 0, devicedetail.name, null, 0, "", (int)devicedetail.devicetype, "", (int)devicedetail.id, devicedetail.name, -1, "", 0, 0);
+            GroupItemData groupitem = new GroupItemData((int)devicedetail.id, 0, devicedetail.name, devicedetail, 0, "", (int)devicedetail.devicetype, "", (int)devicedetail.id, devicedetail.name, -1, "", 0, 0);
             groupitem.UID = (int)devicedetail.id;
 
             TelveTia.GroupItemDataList childList = null;
@@ -479,7 +479,7 @@ namespace TorroDex
                         item.itemindex = (short)(nitemindex++);
                         item.itemname = cameraname;
                         item.periid = -1;
-                        item.peritype = (short)PERIETYPE.IPCAMERA;
+                        item.peritype = (short)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_CAMERA;
                         childList.Add(new GroupItemData((int)item.itemid, (int)item.itemindex, item.cameraname, null, (int)item.peritype, "", -1, "", (int)item.deviceid, item.devicename, -1, "", 0, 0));
                     }
                 }
@@ -710,7 +710,7 @@ namespace TorroDex
                 ChannelItem citem = new ChannelItem(siteid, cameraid, i);
                 citem.StartSearchEvent += ChannelItem_StartSearchEvent;
                 m_ChannelManager.AddChannel(citem);
-                citem.StartSearch(ENUM_CHANNELSEARCHMODE.NEW_SEARCH);
+                citem.StartSearch(ENUM_CHANNELSEARCHMODE.NONE);
             }
 
             DisplayStatusText(DALBENOAppString.MsgStatusProcessing);

@@ -10,6 +10,8 @@ using System.Drawing;
 
 using DorreBex;
 using TelveTia;
+using ZalvaTor;
+using Resources = DorreBex.Resources;
 
 namespace TorroDex
 {
@@ -22,7 +24,7 @@ namespace TorroDex
             Console.WriteLine("ChannelItem_StartSearchEvent {0}-{1}", item.DeviceID, item.Channel);
 
             // INFO MESSAGE
-            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.PROGRESS);
+            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.WAITING);
 
             // Create Device Handle if not exist
             IntPtr pHandle = IntPtr.Zero;
@@ -53,24 +55,24 @@ namespace TorroDex
             if (pHandle == IntPtr.Zero)
             {
                 item.Error = ENUM_SEARCHERROR.DEVICEHANDLE_ERROR;
-                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAIL_TO_CONNECT);
+                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAILTOCONNECT);
                 return;
             }
             item.DeviceHandle = pHandle;
 
             // Quering Calendar
-            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.OP_GET_CALENDAR);
-            // Only a full search or a channel change re-queries the calendar. A false result here
+            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.WATINGPLAYBACKINFORMATION);
+            // Only a full search or a month change re-queries the calendar. A false result here
             // covers both a query failure (Error is set) and a selected day that has no recordings
             // (Error is NO_ERROR).
-            if (mode == ENUM_CHANNELSEARCHMODE.NONE || mode == ENUM_CHANNELSEARCHMODE.CHANGE_CHANNEL)
+            if (mode == ENUM_CHANNELSEARCHMODE.NONE || mode == ENUM_CHANNELSEARCHMODE.CHANGE_MONTH)
             {
                 if (!SetCalendarDatesByChannelItem(item))
                 {
                     // This relies on every error value ordering above NO_ERROR.
                     if (item.Error > ENUM_SEARCHERROR.NO_ERROR)
                     {
-                        vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAIL_TO_GET_CALENDAR);
+                        vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAILTOGETPLAYBACKINFORMATION);
                     }
                     else
                     {
@@ -81,7 +83,7 @@ namespace TorroDex
             }
 
             // RECORD SEARCHING
-            if (mode == ENUM_CHANNELSEARCHMODE.NONE || mode == ENUM_CHANNELSEARCHMODE.CHANGE_CHANNEL || mode == ENUM_CHANNELSEARCHMODE.CHANGE_DATE)
+            if (mode == ENUM_CHANNELSEARCHMODE.NONE || mode == ENUM_CHANNELSEARCHMODE.CHANGE_MONTH || mode == ENUM_CHANNELSEARCHMODE.CHANGE_DAY)
             {
                 if (!SetRecordedDataByChannelItem(item))
                 {
@@ -91,14 +93,14 @@ namespace TorroDex
                     }
                     else
                     {
-                        vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAIL_TO_GET_CALENDAR);
+                        vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAILTOGETPLAYBACKINFORMATION);
                     }
                     return;
                 }
             }
 
             // Playback Start
-            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.OP_NEW_PLAYBACK);
+            vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.WAITINGPLAYBACK);
             // StartPlaybackByChannelItem also returns false without an error when the channel has
             // no data. Then bError stays false and PLAYBACK_FAILED is shown.
             bool bError = false;
@@ -106,11 +108,11 @@ namespace TorroDex
             {
                 if (bError)
                 {
-                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.PLAYBACK_MEMORY_ERROR);
+                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.OUTOFMEMORY);
                 }
                 else
                 {
-                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.PLAYBACK_FAILED);
+                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAIL);
                 }
                 return;
             }
@@ -118,10 +120,10 @@ namespace TorroDex
             // Playback Seek for Time
             if (mode == ENUM_CHANNELSEARCHMODE.CHANGE_TIME)
             {
-                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.OP_CHANGE_TIME);
+                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.WAITINGSEEK);
                 if (!SeekPlaybackByChannelItem(item, dt))
                 {
-                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.PLAYBACK_FAILED);
+                    vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.FAIL);
                 }
             }
         }
@@ -130,7 +132,7 @@ namespace TorroDex
             IntPtr pHandle = IntPtr.Zero;
             // Only the internet device type passes the relay server settings. Other types pass
             // empty strings and a port of 0.
-            if (logininfo.devicetype == (int)DEVICETYPE.W_INTERNET)
+            if (logininfo.devicetype == (int)ENUM_DEVICETYPE.SDEVICE_P2P)
             {
                 pHandle = LibDeviceSDK.DSDK_CreateDeviceHandleW((ENUM_SDKTYPE)logininfo.protocoltype, assigndevicehandle, logininfo.address, (uint)logininfo.port, (uint)logininfo.portex[0],
                     logininfo.username, logininfo.password, 1, "p2p.remotesearch.example", 8800, "<P2P_SERVER_KEY>");
@@ -147,7 +149,7 @@ namespace TorroDex
         {
             if (item.PlayHandle != IntPtr.Zero)
             {
-                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.OP_CHANGE_TIME);
+                vgMainSearch.SetStatus(item.RowIndex, ENUM_WAITINGSTATUS.WAITINGSEEK);
                 int streamType = GetCurrentStreamType();
 
                 // The seek is tried up to three times with no delay. The device's last error is
@@ -548,6 +550,17 @@ namespace TorroDex
                 ViewTemplate viewTemplate = new ViewTemplate(4, 4, "", null);
                 vgMainSearch.ViewTemplate = viewTemplate;
             }
+        }
+        /// <summary>
+        /// After a search changes the view template and the timeline rows: scrolls the timeline
+        /// back to the first row and lays out and repaints the viewers and the timeline.
+        /// </summary>
+        private void UpdateViewArea()
+        {
+            listTimeline.FirstVisibleRow = 0;
+            vgMainSearch.PerformLayout();
+            vgMainSearch.Refresh();
+            listTimeline.Refresh();
         }
         private void SetViewerData()
         {

@@ -11,15 +11,10 @@ using System.Xml.Serialization;
 using System.Diagnostics;
 
 using DorreBex;
-using DorreBex.Components;
 using DorreBex.Resources;
-using DorreBex.WCF;
-using DorreBex.WCF.Service.Types;
-using DorreBex.WCF.Client;
 
 using ZalvaTor;
 using TelveTia;
-using TelveTia.Extra;
 
 #endregion
 
@@ -232,7 +227,7 @@ namespace TorroDex
             string strSave = string.Format("{0}P-{1}-{2}-{3:0000}{4:00}{5:00}-{6:00}{7:00}{8:00}-{9:000}.jpg",
                 strDirectory, item.DeviceID, item.Channel + 1, dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, dt.Millisecond);
 
-            if (objViewer.SaveSnapshotImage(strSave, false, ref saveFileName))
+            if (objViewer.SaveSnapshotImage(strSave, false, out saveFileName))
             {
                 GetDeviceLoginInfo(item.DeviceID, out ST_DEVICELOGININFO info);
 
@@ -386,10 +381,10 @@ namespace TorroDex
 
         private void vgMainSearch_OnViewerDoubleClick(object sender, EventArgs e)
         {
-            if (vgMainSearch.ScreenMode == ViewerGroup.ENUM_SCREENMODE.MULTI)
-                vgMainSearch.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SINGLE, (Viewer)sender);
+            if (vgMainSearch.ScreenMode == ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL)
+                vgMainSearch.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_ONEFILL, (Viewer)sender);
             else
-                vgMainSearch.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.MULTI, (Viewer)sender);
+                vgMainSearch.SetScreenMode(ViewerGroup.ENUM_SCREENMODE.SCREENMODE_NORMAL, (Viewer)sender);
         }
 
         private void tvBySite_MouseDown(object sender, MouseEventArgs e)
@@ -405,7 +400,7 @@ namespace TorroDex
                 if (tag == null)
                     return;
 
-                ST_DEVICEDETAIL detail = (ST_DEVICEDETAIL)tag;
+                ST_DEVICEDETAIL detail = (ST_DEVICEDETAIL)((GroupItemData)tag).DetailObject;
                 Console.WriteLine("site url : {0}", detail.setupurl);
                 mnSiteSetup.Tag = detail;
                 mnSite.Show(tvBySite, e.Location);
@@ -440,11 +435,11 @@ namespace TorroDex
                 return;
 
             TreeNode node = null;
-            if (type == (byte)ENUM_SITE_TYPE.SITE)
+            if (type == (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_SITE)
             {
                 node = tvBySite.ChangeDeviceName(newname, deviceid);
             }
-            else if (type == (byte)ENUM_SITE_TYPE.CAMERA)
+            else if (type == (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_CAMERA)
             {
                 if(subid >= 0)
                     node = tvBySite.ChangeDeviceName(newname, deviceid, subid);
@@ -847,7 +842,7 @@ namespace TorroDex
 
                     vgMainSearch.SetSubTitle(index, Utils.ConvertSystemTimeToString(param.time));
 
-                    if (param.state == (int)PLAYBACK_STATE.PLAYBACK_SHOW_I_FRAME)
+                    if (param.state == LibDeviceSDK.ENUM_PLAYCALLBACKSTATE.KEYFRAME)
                     {
                         if (!item.GotFirstData)
                         {
@@ -856,9 +851,9 @@ namespace TorroDex
 
                         vgMainSearch.SetImageData(index, param.width, param.height, param.size, param.pixelformat, param.buffer, dt);
                     }
-                    else if (param.state == (int)PLAYBACK_STATE.PLAYBACK_END)
+                    else if (param.state == LibDeviceSDK.ENUM_PLAYCALLBACKSTATE.FIELDEXIT)
                     {
-                        vgMainSearch.SetStatus(index, ENUM_WAITINGSTATUS.NO_INPUT_VIDEO, true);
+                        vgMainSearch.SetStatus(index, ENUM_WAITINGSTATUS.NODATA, true);
                     }
 
                     // The timeline mark moves for every dequeued packet, whether it shows an

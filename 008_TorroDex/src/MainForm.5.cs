@@ -54,12 +54,12 @@ namespace TorroDex
         {
             if (tvBySite.SearchedCount == 0)
             {
-                Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Information, "No items match your search", "Find result", "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, "No items match your search", "Find result", "");
             }
             else
             {
                 string strError = string.Format("{0} item(s) are found!", tvBySite.SearchedCount);
-                Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Information, strError, "Find result", "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, strError, "Find result", "");
             }
 
             // After a hit, Find stays disabled and hidden while Next and Clear take over. After a
@@ -94,13 +94,13 @@ namespace TorroDex
             
             if (tnList.Count == 0)
             {
-                Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Warning, DALBENOAppString.MsgSelectCamera, DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgSelectCamera, DALBENOAppString.Warning);
                 return;
             }
             else if (tnList.Count > 1)
             {
                 string strTitle = string.Format(DALBENOAppString.MsgMaxSelection, 1);
-                Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Warning, strTitle + " " + DALBENOAppString.MsgTryAgain , DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, strTitle + " " + DALBENOAppString.MsgTryAgain , DALBENOAppString.Warning);
                 return;
             }
 
@@ -113,7 +113,7 @@ namespace TorroDex
             if (duration.TotalMinutes <= 0)
             {
                 {
-                    Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Warning, DALBENOAppString.MsgTimeInvalid, DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgTimeInvalid, DALBENOAppString.Warning);
                     return;
                 }
             }
@@ -197,7 +197,7 @@ namespace TorroDex
                         string strPlayerPath = DorreBex.Utils.BaseDirectory + "\\backupplayers\\";
                         try
                         {
-                            if (downloadInfo.PlayerType == (int)ENUM_PLAYERTYPE.QUICKPLAYER)
+                            if (downloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.DAHUA)
                             {
                                 Console.WriteLine("Copy {0} to {1}", strPlayerPath + "QuickPlayer.exe", DCF.BackupDirectory + "QuickPlayer.exe");
                                 // File.Copy without overwrite throws if QuickPlayer.exe already
@@ -207,7 +207,7 @@ namespace TorroDex
                                 //update playerpath
                                 downloadInfo.PlayerPath = DCF.BackupDirectory + "QuickPlayer.exe";
                             }
-                            else if (downloadInfo.PlayerType == (int)ENUM_PLAYERTYPE.NETFLOW)
+                            else if (downloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.NUUO)
                             {
                                 Console.WriteLine("Copy {0} to {1}", strPlayerPath + "Netflow Playback", DCF.BackupDirectory);
 
@@ -222,7 +222,7 @@ namespace TorroDex
                         catch (Exception ex)
                         {
                             Console.WriteLine(ex.Message);
-                            Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Error, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgCopyPlayer), DALBENOAppString.Error);
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgCopyPlayer), DALBENOAppString.Error);
                         }
                     }
 
@@ -232,11 +232,11 @@ namespace TorroDex
                     // the index has been written.
                     SendCommandToSnapshotSaver(ENUM_SHARECOMMAND.COMMAND_REQUEST, 0, 0, "", strFullPath);
 
-                    Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Information, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Download), DALBENOAppString.Information);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Download), DALBENOAppString.Information);
                 }
                 else
                 {
-                    Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Warning, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
 
                     //Cleanup if failed
                     DownloadIndexFileUtil.Delete(DF.BackupTitle, DF.BackupRootDirectory);
@@ -244,7 +244,7 @@ namespace TorroDex
             }
             else if (DCF.DialogResult == System.Windows.Forms.DialogResult.Abort)
             {
-                Common.DisplayMessageBox(this, (int)ENUM_MSGBOXICON.Warning, string.Format(DALBENOAppString.MsgAbortedWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, string.Format(DALBENOAppString.MsgAbortedWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
                 DownloadIndexFileUtil.Delete(DF.BackupTitle, DF.BackupRootDirectory);
             }
         }

@@ -8,16 +8,10 @@ using System.Globalization;
 using DorreBex;
 using DorreBex.Data;
 using DorreBex.Configs;
-using DorreBex.ClientSDK;
-using DorreBex.DeviceSDK;
 using DorreBex.Resources;
-using DorreBex.AESEncryption;
-using DorreBex.WebRequest;
-using DorreBex.IpTimeServer;
 
 using ZalvaTor;
 
-using TelveTia.ThreadSafe;
 using TelveTia;
 using System.Collections.Concurrent;
 
@@ -141,7 +135,7 @@ namespace TorroDex
 
             vgMainSearch.SetEnablePlayback(true);
             vgMainSearch.ShowStatusMessage = true;
-            vgMainSearch.InitialPlayMode = ZalvaTor.ENUM_PLAYMODE.PLAY_FORWARD;
+            vgMainSearch.InitialPlayMode = ZalvaTor.ENUM_PLAYMODE.PLAYBACK;
             vgMainSearch.VisibleDigitalZoomButton = true;
             vgMainSearch.VisibleMagnifierButton = true;
             vgMainSearch.VisibleShapshotButton = true;
@@ -166,11 +160,11 @@ namespace TorroDex
             // At most 16 cameras can be checked in either tree at once.
             tvBySite.MaxCheckSelection = 16;
             tvBySite.ShowDeviceType = false;
-            tvBySite.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.Camera;
+            tvBySite.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.MULTISITE;
 
             tvByGroup.CheckBoxes = true;
             tvByGroup.MaxCheckSelection = 16;
-            tvByGroup.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.Camera;
+            tvByGroup.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.MULTISITE;
             tvByGroup.ShowDeviceType = false;
             tvByGroup.ShowParentName = true;
 
@@ -246,6 +240,8 @@ namespace TorroDex
             ceImageToolPanel.Collapse(true);
 
             listTimeline.VisibleZoomControl = true;
+            // A download drag may span several rows (listTimeline_OnTableTimelineSelected).
+            listTimeline.TimelineTable.TimelineGrid.EnabledSelectMutipleRows = true;
 
             btClear.Text = DALBENOAppString.Clear;
             btFind.Text = DALBENOAppString.Find;
@@ -403,10 +399,10 @@ namespace TorroDex
         /// </summary>
         private void LoadImages()
         {
-            string strPath = Utils.BaseDirectory + "\\images\\" + "\\search\\";
+            string strPath = (Utils.BaseDirectory + "\\images\\" + "\\search\\").Replace('\\', Path.DirectorySeparatorChar);
             try
             {
-                tsMainLogo.Image = Image.FromFile(Utils.BaseDirectory + "\\images\\logo.png");
+                tsMainLogo.Image = Image.FromFile((Utils.BaseDirectory + "\\images\\logo.png").Replace('\\', Path.DirectorySeparatorChar));
                 tsMainLogo.Width = tsMainLogo.Image.Width;
 				// Images are scaled to the ImageList size when added: 48x48 for the main toolbar,
 				// 24x24 for the player toolbar and 16x16 for the viewer buttons.
@@ -459,7 +455,7 @@ namespace TorroDex
 				tsPlayDownload.ImageKey = "backup";
 
                 ImageList toolImgList = new ImageList();
-				string strToolbarPath = Utils.BaseDirectory + "\\images\\toolbar\\";
+				string strToolbarPath = (Utils.BaseDirectory + "\\images\\toolbar\\").Replace('\\', Path.DirectorySeparatorChar);
 				
                 toolImgList.ColorDepth = ColorDepth.Depth32Bit;
                 toolImgList.ImageSize = new Size(16, 16);

@@ -16,6 +16,15 @@ namespace TorroDex
         UNKNWON
     }
 
+    /// <summary>
+    /// The idtype of DeviceTreeView.AddGroupEx: NODEVICE (0) finds a group's members by master id,
+    /// not by device id, so the sites stay at the root of the site tree.
+    /// </summary>
+    public enum ENUM_REFRESHMODE
+    {
+        NODEVICE = 0,
+    }
+
     public enum ENUM_CHANNELSEARCHMODE
     {
         NONE,

@@ -132,7 +132,11 @@ void *FindWindowEx(void *parent, void *after, const char *cls, const char *title
     int i = 0;
     if (after) while (i < n && list[i++] != (Window)after) ;
     for (; i < n && !found; i++)
-        if (!title || title_is(d, list[i], title)) found = list[i];
+    {
+        XWindowAttributes wa;
+        /* listing all (no title) gives the windows on screen, as a process's main window is */
+        if (title ? title_is(d, list[i], title) : XGetWindowAttributes(d, list[i], &wa) && wa.map_state == IsViewable) found = list[i];
+    }
     end(old);
     return (void *)found;
 }
