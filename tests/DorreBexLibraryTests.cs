@@ -147,13 +147,10 @@ namespace SuiteTests
                 Assert.True(fr.ReadFromEncFileEx(folder + "/") && fr.IsValidDatabseValue());
                 Assert.Equal(new object[] { "dbhost", "127.0.0.1", 6401 }, new object[] { fr.DatabaseValue.server, fr.NetworkValue.frnetwork, fr.NetworkValue.frport });
 
-                string acknowledge = Path.Combine(Utils.BaseDirectory, "configs", "acknowlage", "preacknowlage.xml");
-                Directory.CreateDirectory(Path.GetDirectoryName(acknowledge));
-                File.WriteAllText(acknowledge, "<acknowlage><items text=\"Checked on site\"/><items text=\"False alarm\"/></acknowlage>");
+                // The acknowledge texts that ship in out/configs/acknowlage/preacknowlage.xml.
                 List<string> texts = new List<string>();
                 ConfAcknowlage.Load(ref texts);
-                File.Delete(acknowledge);
-                Assert.Equal(new[] { "Checked on site", "False alarm" }, texts);
+                Assert.Equal(new[] { "Checked on site, no action needed", "False alarm", "Security called" }, texts);
 
                 BlockingCollection<string> work = new BlockingCollection<string>();
                 int caller = Thread.CurrentThread.ManagedThreadId;

@@ -93,7 +93,7 @@ namespace PriviNor
         /// derived exe names below.
         /// </summary>
         public static string strProcessExe = strProcessName + ".exe";
-        public static string strServerSetupExe = "DALBENOServerConfig.exe";
+        public static string strServerSetupExe = "IxdeDex.exe";
         public static string strQuickPlaybackPlayerExe = "QuickPlaybackPlayer.exe";
         public static string strServerHostProcessName = "DALBENOServerHost";
         /// <summary>

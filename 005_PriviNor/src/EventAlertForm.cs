@@ -31,6 +31,9 @@ namespace PriviNor
             InitializeComponent();
 
             this.Text = DALBENOAppString.EventAlert;
+            // Mono's scrolling panel keeps the scroll area of its tallest content, and the bottom-up
+            // flow then puts the rows below a list that shrank: each new height lays them out afresh.
+            fwLayout.SizeChanged += (s, e) => { fwLayout.AutoScroll = false; fwLayout.AutoScroll = true; };
         }
 
         private void EventAlertForm_Load(object sender, EventArgs e)

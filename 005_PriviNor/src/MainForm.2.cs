@@ -516,7 +516,7 @@ namespace PriviNor
                 TabPage newPage = new TabPage(strTitle);
                 newPage.Name = strKey;
                 newPage.Controls.Add(newForm);
-                tabView.TabPages.Insert(index, newPage);
+                InsertViewPage(index, newPage);
                 newForm.BaseForm = this;
             }
             if (stUserView.fullscreenmode > 0)

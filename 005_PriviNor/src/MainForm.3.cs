@@ -79,7 +79,17 @@ namespace PriviNor
             tsMainAboutSetting.Text = DALBENOAppString.Setting;
             tsMainAboutAbout.Text = DALBENOAppString.About;
             tsMainAutoSwitch.ToolTipText = DALBENOAppString.AutoSwitch;
-           
+
+            // Mono's ToolStrip hands no drag to its items: the strip takes it and gives the drop to
+            // the user-view button under the mouse.
+            tsMainToolbar.AllowDrop = true;
+            tsMainToolbar.DragEnter += item_DragEnter;
+            tsMainToolbar.DragDrop += (s, e) =>
+            {
+                ToolStripItem item = tsMainToolbar.GetItemAt(tsMainToolbar.PointToClient(new Point(e.X, e.Y)));
+                if (item != null && item.AllowDrop)
+                    item_DragDrop(item, e);
+            };
         }
 
         // Event
@@ -375,7 +385,7 @@ namespace PriviNor
             // Virtual matrix views have no tab page, so they are only notified of the float or
             // dock.
             if (!vsView.IsVirtualMatrixView)
-                tabView.TabPages.RemoveByKey(vsView.Title);
+                RemoveViewPage(vsView.Title);
 
             vsView.OnFloated();
         }
@@ -404,7 +414,7 @@ namespace PriviNor
                 if (!vsView.Default)
                     nInsertIndex = tabView.TabPages.Count - 1;
 
-                tabView.TabPages.Insert(nInsertIndex, pageControl);
+                InsertViewPage(nInsertIndex, pageControl);
                 tabView.SelectedIndex = nInsertIndex;
 
                 vsView.BaseForm = this;
@@ -412,10 +422,37 @@ namespace PriviNor
             }
         }
 
+        /// <summary>
+        /// Inserts a view's page and keeps the selected page selected, as the Windows tab control does
+        /// (Mono's keeps the selected index, so the new page would count as selected while the old one shows).
+        /// </summary>
+        private void InsertViewPage(int index, TabPage page)
+        {
+            TabPage selected = tabView.SelectedTab;
+            tabView.TabPages.Insert(index, page);
+            if (selected != null)
+                tabView.SelectedTab = selected;
+        }
+
+        /// <summary>
+        /// Removes a view's page; when it was the selected one, the first page is selected, as on Windows
+        /// (Mono keeps the index and shows no page).
+        /// </summary>
+        private void RemoveViewPage(string strKey)
+        {
+            int index = tabView.TabPages.IndexOfKey(strKey);
+            if (index < 0)
+                return;
+            bool selected = (index == tabView.SelectedIndex);
+            tabView.TabPages.RemoveAt(index);
+            if (selected)
+                tabView.SelectedIndex = 0;
+        }
+
         public void NotifyDeleteView(ViewContainer vsView)
         {
             // Remove from list
-            tabView.TabPages.RemoveByKey(vsView.Title);
+            RemoveViewPage(vsView.Title);
 
             m_lstViewForm.Remove(vsView);
 
@@ -448,7 +485,7 @@ namespace PriviNor
 
             // Inserting at 0 pushes the old default view to index 1, which the title reset below
             // depends on.
-            tabView.TabPages.Insert(0, pageControl);
+            InsertViewPage(0, pageControl);
 
             // DefaultView Variable Reset...
             vsView.Default = true;

@@ -427,6 +427,30 @@ namespace PriviNor
                         }
                         break;
                     }
+                //
+                // Event detail: the event's snapshot and its memos
+                //
+                case DorreBex.ENUM_COMMAND.COMMAND_GETEVENTSNAPSHOT:
+                    {
+                        DorreBex.ST_SNAPSHOT snapshot = (DorreBex.ST_SNAPSHOT)(System.Runtime.InteropServices.Marshal.PtrToStructure(data, typeof(DorreBex.ST_SNAPSHOT)));
+                        // An event without a snapshot is answered without image data.
+                        if (subdatacount > 0)
+                        {
+                            byte[] imagedata = new byte[subdatacount];
+                            System.Runtime.InteropServices.Marshal.Copy(subdata, imagedata, 0, subdatacount);
+                            OnReceiveSnapshot(snapshot.eventid, imagedata);
+                        }
+                        break;
+                    }
+                case DorreBex.ENUM_COMMAND.COMMAND_GETEVENTMEMOHISTORY:
+                    {
+                        if (length > 0)
+                        {
+                            DorreBex.ST_EVENTMEMO eventmemo = (DorreBex.ST_EVENTMEMO)(System.Runtime.InteropServices.Marshal.PtrToStructure(data, typeof(DorreBex.ST_EVENTMEMO)));
+                            OnEventMemoHistory(eventmemo);
+                        }
+                        break;
+                    }
             }
         }
         /// <summary>

@@ -635,7 +635,8 @@ namespace PriviNor
                 // Spaces are replaced with %20 so each value stays a single command-line argument.
                 string args = "/s"+m_LoginInfo.serveraddress.Replace(" ", "%20")+" /p"+m_LoginInfo.serverport.ToString()+
                     " /u" + m_LoginInfo.loginid.Replace(" ", "%20") + " /x" + m_LoginInfo.password.Replace(" ", "%20");
-                string path = Utils.BaseDirectory + "\\bin\\" + Constants.strRemoteSearchExe;
+                // Mono takes the program's folder from this path to find its libraries, so it needs the platform's separator.
+                string path = (Utils.BaseDirectory + "\\bin\\" + Constants.strRemoteSearchExe).Replace('\\', Path.DirectorySeparatorChar);
 
                 Process p = new Process();
                 p.StartInfo.FileName = path;

@@ -18,6 +18,8 @@ namespace PriviNor
         public PanelEventAlert()
         {
             Size = new Size(Constants.constMessageFormDefWidth, Constants.constMessageFormDefHeight);
+            // Rows sit edge to edge: the alert form sizes its list at 80 pixels a row.
+            Margin = Padding.Empty;
             pbAlert.Dock = DockStyle.Left;
             pbAlert.Width = Height;
             pbAlert.SizeMode = PictureBoxSizeMode.Zoom;

@@ -24,7 +24,7 @@ namespace PriviNor
             ClientSize = new Size(280, 100);
             txtName.SetBounds(10, 10, 260, 20);
             ckDefault.SetBounds(10, 38, 260, 20);
-            ckDefault.Text = DALBENOAppString.SetAsDefault;
+            ckDefault.Text = DALBENOAppString.SetDefault;
             btOK.SetBounds(110, 68, 75, 23);
             btOK.Text = DALBENOAppString.OK;
             btOK.DialogResult = DialogResult.OK;

@@ -16,7 +16,7 @@ namespace PriviNor
 
         public RenameViewForm()
         {
-            Text = DALBENOAppString.RenameTitle;
+            Text = DALBENOAppString.Rename;
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.Manual;
             ClientSize = new Size(280, 70);

@@ -1468,6 +1468,8 @@ namespace PriviNor
             }
 
             Viewer viewer = sender as Viewer;
+            // The opening reads the viewer from Tag: Mono's Show(control, point) sets no SourceControl.
+            mnViewChild.Tag = viewer;
             mnViewChild.Show(viewer, e.Location);
         }
 
@@ -1992,7 +1994,7 @@ namespace PriviNor
         private void mnViewChild_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.mnViewChild.ImageList = this.vgLiveView.ViewerImageList;
-            Viewer source = (Viewer)this.mnViewChild.SourceControl;
+            Viewer source = (Viewer)this.mnViewChild.Tag;
             // The viewer that opened the menu is kept in Tag. Every item handler reads it from
             // there and does nothing if it is null.
             this.mnViewChild.Tag = source;

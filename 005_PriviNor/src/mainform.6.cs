@@ -79,6 +79,11 @@ namespace PriviNor
         }
 
         /// <summary>
+        /// The server handle of the session, for the event detail's requests.
+        /// </summary>
+        public IntPtr ClientHandle { get { return m_handle; } }
+
+        /// <summary>
         /// Every receiver gets its own Clone of the decoded image, so the alert form and the detail
         /// form never share one Image instance.
         /// </summary>
@@ -417,7 +422,7 @@ namespace PriviNor
             // Spaces become %20 so that each value stays one argument after the /s, /p and /u
             // switches.
             string strParam = "/s" + m_LoginInfo.serveraddress.Replace(" ", "%20") + " /p" + m_LoginInfo.serverport + " /u" + m_LoginInfo.loginid.Replace(" ", "%20");
-            string strPath = Utils.BaseDirectory + @"\bin\" + Constants.strServerSetupExe;
+            string strPath = (Utils.BaseDirectory + @"\bin\" + Constants.strServerSetupExe).Replace('\\', System.IO.Path.DirectorySeparatorChar);
 
             Process p = new System.Diagnostics.Process();
             p.StartInfo.FileName = strPath;
@@ -749,10 +754,15 @@ namespace PriviNor
             if (IsRunWithAlarmCenter())
                 return;
 
-            int eventheight = m_EventAlertForm.DisplayEventMessage(0, eventdataex);
-            // The alert form is 280 wide and docks to the bottom-right of the work area at the
-            // height the message needs.
-            SetFormLocationBySize(m_EventAlertForm, 280, eventheight);
+            // The normal and critical event threads both come here: the height of one row added
+            // must not be applied after the next one's.
+            lock (m_EventAlertForm)
+            {
+                int eventheight = m_EventAlertForm.DisplayEventMessage(0, eventdataex);
+                // The alert form is 280 wide and docks to the bottom-right of the work area at the
+                // height the message needs.
+                SetFormLocationBySize(m_EventAlertForm, 280, eventheight);
+            }
         }
 
         void EventAlertForm_OnRemoveItem(ST_EVENTDATAEX eventdataex)

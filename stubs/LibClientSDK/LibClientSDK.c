@@ -2,7 +2,8 @@
  * It serves users, sites, cameras and groups from the stand-ins' data file (VMS_STANDIN_DATA, else
  * stubs/vms-data.txt), answers each request through the registered callbacks from its worker thread,
  * raises live events only from lines appended to the events file (VMS_STANDIN_EVENTS, else
- * out/vms-events.txt; line format in the README) and reports an unpaid TRIAL licence that has expired.
+ * out/vms-events.txt; line format in the README; a line "disconnect" drops the listening clients, more than
+ * MAXBURST new lines at one look overflow) and reports an unpaid TRIAL licence that has expired.
  * Event memos and e-maps that clients save are kept while the library runs; an event's snapshot is computed. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -25,14 +26,14 @@ enum {
     COMMAND_LOGIN = 1, COMMAND_GETDEVICELIST = 2, COMMAND_GETDEVICEINFO = 3, COMMAND_NOTIFYLICENSE = 19,
     COMMAND_SECURELOGIN = 39, COMMAND_GETDEVICEINFOFORCLIENT = 40, COMMAND_GETONLINETERMINALLIST = 53,
     COMMAND_GETGENERALDEVICELIST = 55, COMMAND_GETDEVICETIME = 69, COMMAND_SETDEVICETIME = 70,
-    COMMAND_REBOOTDEVICE = 71, COMMAND_SERVERCONNECTED = 80, COMMAND_NOTIFYEVENT = 112,
-    COMMAND_GETEVENTHISTORYLIST = 113, COMMAND_GETCAMERASTATUS = 116, COMMAND_GETSENSORSTATUS = 117,
+    COMMAND_REBOOTDEVICE = 71, COMMAND_SERVERCONNECTED = 80, COMMAND_SERVERDISCONNECTED = 81, COMMAND_NOTIFYEVENT = 112,
+    COMMAND_GETEVENTHISTORYLIST = 113, COMMAND_RECEIVEDEVENTOVERFLOW = 114, COMMAND_GETCAMERASTATUS = 116, COMMAND_GETSENSORSTATUS = 117,
     COMMAND_GETCAMERASTATUSEX = 118, COMMAND_GETSUPPORTED = 119, COMMAND_GETSYSTEMINFO = 120,
     COMMAND_GETDEVICEGROUPLIST = 128, COMMAND_GETCAMERAGROUPLIST = 131, COMMAND_UPDATECAMERANAME = 18,
     COMMAND_GETEVENTSNAPSHOT = 32, COMMAND_GETEVENTMEMOHISTORY = 33, COMMAND_SAVEEVENTMEMO = 35,
     COMMAND_SETEMAPEX = 148, COMMAND_GETEMAPEX = 149,
 };
-enum { LICENSETYPE_TRIAL = 2, TRIALDAYS = 30, CAMERAEVENTSTATUS_ENABLE = 1 << 7 };
+enum { LICENSETYPE_TRIAL = 2, TRIALDAYS = 30, CAMERAEVENTSTATUS_ENABLE = 1 << 7, MAXBURST = 100 };
 
 #pragma pack(push, 1)
 typedef struct { u16 wYear, wMonth, wDayOfWeek, wDay, wHour, wMinute, wSecond, wMilliseconds; } SYSTEMTIME;
@@ -71,10 +72,11 @@ typedef struct { int id, port, portex, devtype, proto, inputs, outputs; char add
 typedef struct { int site, ch, enabled; char name[192]; } Cam;
 typedef struct { int id, camera; char name[192]; } Group;
 typedef struct { int group, site, ch; } Member;
+typedef struct { int type, critical, bits; } Trigger;
 static struct {
     char version[32];
-    User users[32]; Site sites[64]; Cam cams[512]; Group groups[64]; Member members[512];
-    int nuser, nsite, ncam, ngroup, nmember;
+    User users[32]; Site sites[64]; Cam cams[512]; Group groups[64]; Member members[512]; Trigger triggers[64];
+    int nuser, nsite, ncam, ngroup, nmember, ntrigger;
 } D;
 
 typedef struct Handle {
@@ -184,6 +186,9 @@ static void load(void)
             g->camera = !strcmp(kind, "camera"); snprintf(g->name, sizeof g->name, "%s", l + n); D.ngroup++;
         } else if (D.nmember < 512 && sscanf(l, "member %d %d %d", &m->group, &m->site, &m->ch) == 3)
             D.nmember++;
+        else if (D.ntrigger < 64 && sscanf(l, "trigger %d %d %x", &D.triggers[D.ntrigger].type,
+                                           &D.triggers[D.ntrigger].critical, &D.triggers[D.ntrigger].bits) == 3)
+            D.ntrigger++;
     }
     fclose(f);
 }
@@ -272,6 +277,12 @@ static void event_line(const char *l)
 {
     ST_EVENTDATA e = {0};
     int n = 0, y, mo, d, hh, mi, ss;
+    if (!strcmp(l, "disconnect")) {
+        /* The connection drops: listening clients are told so and hear no more events until they connect again. */
+        for (Handle *h = handles; h; h = h->next)
+            if (h->ecb) { purge(h, 1); h->ecb = NULL; put(h, 0, COMMAND_SERVERDISCONNECTED, NULL, 0, NULL, 0, 0); }
+        return;
+    }
     if (sscanf(l, "%d %d %d %n", &e.deviceid, &e.channel, &e.eventtype, &n) < 3) return;
     l += n;
     e.eventtime = systime(time(NULL));
@@ -285,6 +296,10 @@ static void event_line(const char *l)
     e.eventcategory = t <= 2 ? 0 : t <= 5 ? 1 : t <= 11 ? 2 : t == 12 ? 3 : 4;
     e.ioindex = -1;
     if (e.eventcategory == 1) { e.ioindex = e.channel; e.channel = -1; }
+    /* What the server's event setup says for this type: critical, trigger bits (sound index << 16). */
+    for (int i = 0; i < D.ntrigger; i++)
+        if (D.triggers[i].type == t) { e.iscritical = (uint8_t)D.triggers[i].critical; e.trigger = D.triggers[i].bits; }
+    e.existsnapshot = e.channel >= 0;
     e.id = nseen + 1;
     e.eventaction = 1;
     e.recdeviceid = e.deviceid; e.recchannel = e.channel;
@@ -311,11 +326,15 @@ static void poll_events(void)
     char l[1024];
     if (!f) return;
     fseek(f, evoff, SEEK_SET);
+    int n = 0;
     while (fgets(l, sizeof l, f) && strchr(l, '\n')) {
         evoff += strlen(l);
         l[strcspn(l, "\r\n")] = 0;
-        event_line(l);
+        if (++n <= MAXBURST) event_line(l);
     }
+    /* More new lines than one look takes: the rest are dropped and the listening clients are told. */
+    for (Handle *h = handles; n > MAXBURST && h; h = h->next)
+        if (h->ecb) put(h, 1, COMMAND_RECEIVEDEVENTOVERFLOW, NULL, 0, NULL, 0, 0);
     fclose(f);
 }
 

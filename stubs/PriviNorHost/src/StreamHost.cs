@@ -4,6 +4,7 @@
 // (SHARECOMMANDDATA: open, close, reconfigure). It opens each camera's live stream through DorreBex's
 // JalveVanDeviceSDKManager with writeinmemory, so the frames land in shared memory where ZalvaTor's live viewers
 // read them, and posts WM_USER_SETFAILVIEW to PriviNor's window when a stream cannot start. Message 2029 ends it.
+// It answers the server info with WM_USER_SHAREMESSAGE, which PriviNor waits for when it restarts the host.
 // The manager keeps one stream per device id (the id names the shared memory too) and the device library's
 // callbacks are process-wide, so each camera runs in a child process of this program (arguments: the device's
 // login info, channel, sub type, format), which ends when its standard input closes (closed here, or this host
@@ -40,6 +41,9 @@ namespace PriviNorHost
         {
             if (m.Msg == 2029)
             {
+                // A second host (PriviNor starts one when its server info finds no host window yet) ends with this one.
+                for (IntPtr h = IntPtr.Zero; (h = Win32API.FindWindowEx(IntPtr.Zero, h, null, Text)) != IntPtr.Zero; )
+                    Win32API.PostMessage(h, 2029, 0, 0);
                 Close();
             }
             else if (m.Msg == Win32API.WM_COPYDATA)
@@ -49,6 +53,7 @@ namespace PriviNorHost
                 {
                     m_client = m.WParam;
                     Connect((SERVERINFO)Marshal.PtrToStructure(data.lpData, typeof(SERVERINFO)));
+                    Win32API.PostMessage(m_client, Win32API.WM_USER_SHAREMESSAGE, 0, 0); // the host has the server info
                 }
                 else
                 {

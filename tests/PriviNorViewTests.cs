@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DorreBex;
+using TelveTia;
+using Xunit;
+using ZalvaTor;
+
+namespace SuiteTests
+{
+    /// <summary>
+    /// PriviNor's viewing jobs on the shown main window, against the server, stream host and device stand-ins
+    /// (stubs/vms-data.txt). Profiles and settings go to a folder of the test's own.
+    /// </summary>
+    public class PriviNorViewTests : IDisposable
+    {
+        readonly string m_data = Path.GetTempFileName();
+        readonly string m_config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public PriviNorViewTests()
+        {
+            // The shown window closes itself unless the server's version is the program's (here the test host's).
+            string data = File.ReadAllText(Path.Combine(Utils.BaseDirectory, "..", "stubs", "vms-data.txt"));
+            File.WriteAllText(m_data, data.Replace("\nserver 1.0.0.0", "\nserver " + Application.ProductVersion));
+            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", m_data);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_config);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            File.Delete(m_data);
+            Directory.Delete(m_config, true);
+        }
+
+        static bool Until(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (done())
+                    return true;
+            }
+            return false;
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static object Field(PriviNor.MainForm main, string name)
+        {
+            return typeof(PriviNor.MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        }
+
+        // Logs in as admin and shows the window with its default view; a timer answers the login and logout
+        // dialogs, names a new profile "Evening" and says OK to the other dialogs.
+        static void Run(Action<PriviNor.MainForm> job)
+        {
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        {
+                            TelveTia.LoginForm login = form as TelveTia.LoginForm;
+                            if (login != null)
+                            {
+                                login.LoginNamePanel.Text = login.LoginPasswordPanel.Text = "admin";
+                                login.OKButton.PerformClick();
+                                continue;
+                            }
+                            if (form is PriviNor.ProfileForm)
+                                ((PriviNor.ProfileForm)form).ProfileName = "Evening";
+                            form.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    timer.Start();
+                    // The stream host of an earlier window may still be closing: this window's server info must reach its own.
+                    Assert.True(Until(() => Win32API.FindWindow(null, DorreBex.Constants.strClientHostName) == IntPtr.Zero));
+                    using (PriviNor.MainForm main = new PriviNor.MainForm())
+                    {
+                        main.Show();
+                        Assert.True(Until(() => Find<DeviceTreeView>(main, "dtBySite").TreeView.Nodes.Count == 2 && Find<TabControl>(main, "tabView").TabCount == 2));
+                        job(main);
+                        main.Close();
+                    }
+                    timer.Dispose();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(120000));
+            Assert.Null(error);
+        }
+
+        static PriviNor.ViewContainer View(PriviNor.MainForm main, string title)
+        {
+            return Find<TabControl>(main, "tabView").TabPages.Cast<TabPage>().Select(p => p.Controls.OfType<PriviNor.ViewContainer>().FirstOrDefault())
+                .Single(v => v != null && v.Title == title);
+        }
+
+        // A new one-camera view from the "New" page, with the Office's Lobby camera dropped into it from the tree.
+        static Viewer LobbyView(PriviNor.MainForm main)
+        {
+            TabControl tabs = Find<TabControl>(main, "tabView");
+            tabs.SelectedIndex = tabs.TabCount - 1;
+            Find<TextBox>(main, "txtTitle").Text = "Lobby view";
+            Find<PriviNor.ucSelectSplit>(main, "pnSelectSplit").SelectedIndex = 0;
+            Find<Button>(main, "btApply").PerformClick();
+            TreeNode lobby = Find<DeviceTreeView>(main, "dtBySite").TreeView.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Lobby");
+            PriviNor.ViewContainer view = View(main, "Lobby view");
+            view.OnRemoteDragDrop(new List<TreeNode> { lobby });
+            return Find<ViewerGroup>(view, "vgLiveView").GetViewerByIndex(0);
+        }
+
+        [Fact]
+        public void ACameraDroppedIntoANewViewShowsItsLiveFrames()
+        {
+            Run(main =>
+            {
+                Viewer viewer = LobbyView(main);
+                Assert.True(Until(() => viewer.GetImageDateTime() != default(DateTime)));
+                DateTime first = viewer.GetImageDateTime();
+                Assert.True(Until(() => viewer.GetImageDateTime() > first));
+                Assert.Equal(new[] { 2, 0 }, new[] { viewer.DeviceID, viewer.Channel });
+            });
+        }
+
+        [Fact]
+        public void AProfileSavedAsNewLoadsBackWithItsViews()
+        {
+            Run(main =>
+            {
+                LobbyView(main);
+                ((ToolStripItem)Field(main, "tsMainProfileNew")).PerformClick();
+                main.DeleteView(View(main, "Lobby view"), true);
+
+                ToolStripMenuItem load = (ToolStripMenuItem)Field(main, "tsMainProfileLoad");
+                ToolStripItem evening = load.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("Evening"));
+                typeof(PriviNor.MainForm).GetMethod("tsMainProfileLoad_DropDownItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(main, new object[] { load, new ToolStripItemClickedEventArgs(evening) });
+                Viewer viewer = Find<ViewerGroup>(View(main, "Lobby view"), "vgLiveView").GetViewerByIndex(0);
+                Assert.Equal(new[] { 2, 0 }, new[] { viewer.DeviceID, viewer.Channel });
+            });
+        }
+
+        [Fact]
+        public void APtzPadPressGoesToTheSelectedCamera()
+        {
+            Run(main =>
+            {
+                main.OnViewSelectionChanged(LobbyView(main));
+                StringWriter trace = new StringWriter();
+                TextWriter console = Console.Out;
+                Console.SetOut(trace);
+                try
+                {
+                    // The pad's up arrow pressed: PriviNor traces the command just before CSDK_CommandPtzControl.
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Find<Control>(main, "btArrow0"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+                Assert.Contains(string.Format("DeviceID = 2, Channel = 0, Command = {0}, Action = {1}, Speed = 4", ENUM_PTZCOMMAND.UP, ENUM_PTZACTION.PRESS), trace.ToString());
+            });
+        }
+
+        static string Command(string process)
+        {
+            try
+            {
+                return File.ReadAllText(Path.Combine(process, "cmdline")).Replace('\0', ' ');
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        [Fact]
+        public void RemoteSearchStartsTorroDexWithTheLogin()
+        {
+            Run(main =>
+            {
+                ((ToolStripItem)Field(main, "tsMainRemoteSearch")).PerformClick();
+                string[] torrodex = null;
+                Assert.True(Until(() => (torrodex = Directory.GetDirectories("/proc").Select(d => new[] { Path.GetFileName(d), Command(d) })
+                    .FirstOrDefault(c => c[1].Contains("TorroDex.exe"))) != null));
+                System.Diagnostics.Process.GetProcessById(int.Parse(torrodex[0])).Kill();
+                Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /xadmin ", torrodex[1]);
+            });
+        }
+    }
+}
