@@ -136,6 +136,10 @@ namespace SuiteTests
         public void Dispose()
         {
             m_App.Close();
+            // Closes the SnapshotSaver that a download notice started (WM_CLOSE), so later tests don't find it.
+            IntPtr saver;
+            for (int i = 0; i < 50 && (saver = Utils.FindWindowHandle("SnapshotSaver", "", "")) != IntPtr.Zero; i++, Thread.Sleep(200))
+                Win32API.PostMessage(saver, 0x10, 0, 0);
             if (Directory.Exists(m_strFolder)) Directory.Delete(m_strFolder, true);
         }
 
@@ -236,7 +240,6 @@ namespace SuiteTests
         [Fact]
         public void TimeRangeDownloadOfTwoRowsWritesTheFilesAndAnIndex()
         {
-            Process[] savers = Process.GetProcessesByName("SnapshotSaver");
             DateTime day = Day.AddDays(2);
             m_App.Get((m, a) =>
             {
@@ -250,8 +253,6 @@ namespace SuiteTests
             Assert.Equal("08:00:00-12:00:00", m_App.Get(Recorded, "Lobby"));
             // A drag over both rows of the timeline, 09:00 to 09:05.
             m_App.Get((m, a) => TorroDexApp.Call(m, "listTimeline_OnTableTimelineSelected", null, 0, 1, new TimeSpan(9, 0, 0), new TimeSpan(9, 5, 0)));
-            foreach (Process saver in Process.GetProcessesByName("SnapshotSaver").Where(p => savers.All(s => s.Id != p.Id)))
-                saver.Kill();
             string title = Path.GetFileName(Directory.GetDirectories(m_strFolder).Single());
             DownloadIndexFileUtil index = new DownloadIndexFileUtil();
             Assert.True(index.ReadFromFile(Path.Combine(m_strFolder, title, title + ".xml")));
