@@ -13,6 +13,9 @@ namespace DALBENOServerHost
             Text = "DALBENOServerHost";
             ShowInTaskbar = false;
             WindowState = FormWindowState.Minimized;
+            // Where Windows keeps minimized windows: off screen, also with no window manager to minimize it.
+            StartPosition = FormStartPosition.Manual;
+            Location = new System.Drawing.Point(-32000, -32000);
         }
 
         protected override void WndProc(ref Message m)

@@ -33,6 +33,9 @@ namespace PriviNorHost
             Text = Constants.strClientHostName;
             ShowInTaskbar = false;
             WindowState = FormWindowState.Minimized;
+            // Where Windows keeps minimized windows: off screen, also with no window manager to minimize it.
+            StartPosition = FormStartPosition.Manual;
+            Location = new System.Drawing.Point(-32000, -32000);
             m_cb = OnServerReply;
             LibClientSDK.CSDK_InitializeEx(m_cb, IntPtr.Zero);
         }
