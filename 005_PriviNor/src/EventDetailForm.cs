@@ -48,7 +48,7 @@ namespace PriviNor
             gbAcknowlage.Height = 50;
             cbMemo.Dock = DockStyle.Fill;
             List<string> lstContents = new List<string>();
-            ConfAcknowlage.Load(ref lstContents);
+            DorreBex.Configs.ConfAcknowlage.Load(ref lstContents);
             cbMemo.Items.AddRange(lstContents.ToArray());
             btSave.Text = DALBENOAppString.Save;
             btSave.Dock = DockStyle.Right;

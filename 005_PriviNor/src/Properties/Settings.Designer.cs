@@ -34,17 +34,5 @@ namespace PriviNor.Properties {
                 this["FrameCountRefreshTime"] = value;
             }
         }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
-        public int Language {
-            get {
-                return ((int)(this["Language"]));
-            }
-            set {
-                this["Language"] = value;
-            }
-        }
     }
 }
