@@ -2,12 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using DorreBex;
 using DorreBex.Resources;
 using TelveTia;
 using Xunit;
+using static SuiteTests.PriviNorApp;
 
 namespace SuiteTests
 {
@@ -19,14 +19,10 @@ namespace SuiteTests
     public class PriviNorEventTests : IDisposable
     {
         readonly string m_events = Path.GetTempFileName();
-        readonly string m_data = Path.GetTempFileName();
+        readonly string m_data = PriviNorApp.DataFile("trigger 2 1 0\n");
 
         public PriviNorEventTests()
         {
-            // The server's version is the program's (here the test host's), or the client closes itself.
-            string data = File.ReadAllText(Path.Combine(Utils.BaseDirectory, "..", "stubs", "vms-data.txt"));
-            File.WriteAllText(m_data, data.Replace("\nserver 1.0.0.0", "\nserver " + Application.ProductVersion) + "trigger 2 1 0\n");
-            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", m_data);
             Environment.SetEnvironmentVariable("VMS_STANDIN_EVENTS", m_events);
         }
 
@@ -38,17 +34,6 @@ namespace SuiteTests
             File.Delete(m_events);
         }
 
-        static bool Until(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (done())
-                    return true;
-            }
-            return false;
-        }
-
         static T Find<T>(Control parent, Func<T, bool> match) where T : Control
         {
             return parent.Controls.Cast<Control>().Select(c => c as T != null && match((T)c) ? (T)c : Find(c, match)).FirstOrDefault(c => c != null);
@@ -58,52 +43,19 @@ namespace SuiteTests
         // the window, waits for its tree and its event socket, appends the event line, waits for its row.
         void WithEvent(string line, Action<PriviNor.MainForm, ListViewItem> check)
         {
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            PriviNorApp.Run(PriviNorApp.LogIn, main =>
             {
-                try
-                {
-                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                        {
-                            TelveTia.LoginForm login = form as TelveTia.LoginForm;
-                            if (login == null)
-                                form.DialogResult = DialogResult.OK;
-                            else
-                            {
-                                login.LoginNamePanel.Text = login.LoginPasswordPanel.Text = "admin";
-                                login.OKButton.PerformClick();
-                            }
-                        }
-                    };
-                    timer.Start();
-                    using (PriviNor.MainForm main = new PriviNor.MainForm())
-                    {
-                        main.Show();
-                        DeviceTreeView sites = Find<DeviceTreeView>(main, c => c.Name == "dtBySite");
-                        Assert.True(Until(() => sites.TreeView.Nodes.Count == 2));
-                        Assert.True(Until(() => false == (bool)typeof(PriviNor.MainForm).GetField("m_bNeedToConnectEventSocket", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main)));
-                        File.AppendAllText(m_events, line + "\n");
-                        ListView list = Find<ListView>(main, c => c.Name == "listEvent");
-                        Assert.True(Until(() => list.Items.Count > 0));
-                        check(main, list.Items[0]);
-                        foreach (Form detail in Application.OpenForms.OfType<PriviNor.EventDetailForm>().ToList())
-                            detail.Close();
-                        main.Close();
-                    }
-                    timer.Dispose();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
+                main.Show();
+                DeviceTreeView sites = PriviNorApp.Find<DeviceTreeView>(main, "dtBySite");
+                Assert.True(Until(() => sites.TreeView.Nodes.Count == 2));
+                Assert.True(Until(() => false == (bool)PriviNorApp.Field(main, "m_bNeedToConnectEventSocket")));
+                File.AppendAllText(m_events, line + "\n");
+                ListView list = PriviNorApp.Find<ListView>(main, "listEvent");
+                Assert.True(Until(() => list.Items.Count > 0));
+                check(main, list.Items[0]);
+                foreach (Form detail in Application.OpenForms.OfType<PriviNor.EventDetailForm>().ToList())
+                    detail.Close();
             });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(120000));
-            Assert.Null(error);
         }
 
         // The detail form of the row's event, opened as a list double-click opens it.
@@ -128,7 +80,7 @@ namespace SuiteTests
         {
             WithEvent("2 0 2 video loss", (main, item) =>
             {
-                TreeNode office = Find<DeviceTreeView>(main, c => c.Name == "dtBySite").TreeView.Nodes.Cast<TreeNode>().Single(n => n.Text == "Office");
+                TreeNode office = PriviNorApp.Find<DeviceTreeView>(main, "dtBySite").TreeView.Nodes.Cast<TreeNode>().Single(n => n.Text == "Office");
                 Assert.True(Until(() => office.ForeColor == DorreBex.Constants.crBlinkForeColor));
             });
         }
@@ -155,8 +107,8 @@ namespace SuiteTests
                 Find<Button>(OpenDetail(main, item), b => b.Text == DALBENOAppString.Playback).PerformClick();
                 // The player started with this window as its caller, found by its command line.
                 string proc = null, caller = "/h" + main.Handle;
-                Assert.True(Until(() => (proc = Directory.GetDirectories("/proc").FirstOrDefault(d => CommandLine(d).Contains(caller))) != null));
-                string[] args = CommandLine(proc);
+                Assert.True(Until(() => (proc = Directory.GetDirectories("/proc").FirstOrDefault(d => PriviNorApp.CommandLine(d).Contains(caller))) != null));
+                string[] args = PriviNorApp.CommandLine(proc);
                 Process.GetProcessById(int.Parse(Path.GetFileName(proc))).Kill();
 
                 QuickPlaybackPlayer.ST_PLAYBACKPARAM p = QuickPlaybackPlayer.MainForm.ParseCommandLine(args.SkipWhile(a => !a.EndsWith(".exe")).ToArray());
@@ -165,10 +117,5 @@ namespace SuiteTests
             });
         }
 
-        static string[] CommandLine(string proc)
-        {
-            try { return File.ReadAllText(proc + "/cmdline").Split('\0'); }
-            catch (Exception) { return new string[0]; }
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using TelveTia;
 using Xunit;
@@ -16,28 +15,20 @@ namespace SuiteTests
     {
         // Answers the login dialogs with the next password (the user is admin), closes message boxes,
         // and keeps their titles.
-        static void AnswerDialogs(Queue<string> passwords, List<string> boxes)
+        static void AnswerDialogs(Form form, Queue<string> passwords, List<string> boxes)
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+            TelveTia.LoginForm login = form as TelveTia.LoginForm;
+            if (login == null)
             {
-                TelveTia.LoginForm login = form as TelveTia.LoginForm;
-                if (login == null)
-                {
-                    boxes.Add(form.Text);
-                    form.DialogResult = DialogResult.OK;
-                }
-                else if (passwords.Count > 0)
-                {
-                    login.LoginNamePanel.Text = "admin";
-                    login.LoginPasswordPanel.Text = passwords.Dequeue();
-                    login.OKButton.PerformClick();
-                }
+                boxes.Add(form.Text);
+                form.DialogResult = DialogResult.OK;
             }
-        }
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
+            else if (passwords.Count > 0)
+            {
+                login.LoginNamePanel.Text = "admin";
+                login.LoginPasswordPanel.Text = passwords.Dequeue();
+                login.OKButton.PerformClick();
+            }
         }
 
         [Fact]
@@ -46,34 +37,13 @@ namespace SuiteTests
             Queue<string> passwords = new Queue<string>(new[] { "wrong", "admin", "admin" });
             List<string> boxes = new List<string>();
             List<string> tree = new List<string>();
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            PriviNorApp.Run(form => AnswerDialogs(form, passwords, boxes), main =>
             {
-                try
-                {
-                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-                    timer.Tick += (s, e) => AnswerDialogs(passwords, boxes);
-                    timer.Start();
-                    using (PriviNor.MainForm main = new PriviNor.MainForm())
-                    {
-                        DeviceTreeView sites = Find<DeviceTreeView>(main, "dtBySite");
-                        for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && sites.TreeView.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count) < 7; )
-                            Application.DoEvents();
-                        foreach (TreeNode site in sites.TreeView.Nodes)
-                            tree.Add(site.Text + ": " + string.Join(", ", site.Nodes.Cast<TreeNode>().Select(n => n.Text)));
-                        main.Close();
-                    }
-                    timer.Dispose();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
+                DeviceTreeView sites = PriviNorApp.Find<DeviceTreeView>(main, "dtBySite");
+                PriviNorApp.Until(() => sites.TreeView.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count) >= 7);
+                foreach (TreeNode site in sites.TreeView.Nodes)
+                    tree.Add(site.Text + ": " + string.Join(", ", site.Nodes.Cast<TreeNode>().Select(n => n.Text)));
             });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(120000));
-            Assert.Null(error);
             // The wrong password is refused with an error and the dialog comes again; the logout takes the last one.
             Assert.Equal(new[] { DorreBex.Resources.DALBENOAppString.Error }, boxes);
             Assert.Empty(passwords);

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DorreBex;
 using TelveTia;
 using Xunit;
+using static SuiteTests.PriviNorApp;
 using ZalvaTor;
 
 namespace SuiteTests
@@ -18,15 +18,11 @@ namespace SuiteTests
     /// </summary>
     public class PriviNorViewTests : IDisposable
     {
-        readonly string m_data = Path.GetTempFileName();
+        readonly string m_data = PriviNorApp.DataFile();
         readonly string m_config = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public PriviNorViewTests()
         {
-            // The shown window closes itself unless the server's version is the program's (here the test host's).
-            string data = File.ReadAllText(Path.Combine(Utils.BaseDirectory, "..", "stubs", "vms-data.txt"));
-            File.WriteAllText(m_data, data.Replace("\nserver 1.0.0.0", "\nserver " + Application.ProductVersion));
-            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", m_data);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_config);
         }
 
@@ -38,74 +34,23 @@ namespace SuiteTests
             Directory.Delete(m_config, true);
         }
 
-        static bool Until(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (done())
-                    return true;
-            }
-            return false;
-        }
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        static object Field(PriviNor.MainForm main, string name)
-        {
-            return typeof(PriviNor.MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-        }
-
         // Logs in as admin and shows the window with its default view; a timer answers the login and logout
         // dialogs, names a new profile "Evening" and says OK to the other dialogs.
         static void Run(Action<PriviNor.MainForm> job)
         {
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            // The stream host of an earlier window may still be closing: this window's server info must reach its own.
+            Assert.True(Until(() => Win32API.FindWindow(null, DorreBex.Constants.strClientHostName) == IntPtr.Zero));
+            PriviNorApp.Run(form =>
             {
-                try
-                {
-                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                        {
-                            TelveTia.LoginForm login = form as TelveTia.LoginForm;
-                            if (login != null)
-                            {
-                                login.LoginNamePanel.Text = login.LoginPasswordPanel.Text = "admin";
-                                login.OKButton.PerformClick();
-                                continue;
-                            }
-                            if (form is PriviNor.ProfileForm)
-                                ((PriviNor.ProfileForm)form).ProfileName = "Evening";
-                            form.DialogResult = DialogResult.OK;
-                        }
-                    };
-                    timer.Start();
-                    // The stream host of an earlier window may still be closing: this window's server info must reach its own.
-                    Assert.True(Until(() => Win32API.FindWindow(null, DorreBex.Constants.strClientHostName) == IntPtr.Zero));
-                    using (PriviNor.MainForm main = new PriviNor.MainForm())
-                    {
-                        main.Show();
-                        Assert.True(Until(() => Find<DeviceTreeView>(main, "dtBySite").TreeView.Nodes.Count == 2 && Find<TabControl>(main, "tabView").TabCount == 2));
-                        job(main);
-                        main.Close();
-                    }
-                    timer.Dispose();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
+                if (form is PriviNor.ProfileForm)
+                    ((PriviNor.ProfileForm)form).ProfileName = "Evening";
+                LogIn(form);
+            }, main =>
+            {
+                main.Show();
+                Assert.True(Until(() => Find<DeviceTreeView>(main, "dtBySite").TreeView.Nodes.Count == 2 && Find<TabControl>(main, "tabView").TabCount == 2));
+                job(main);
             });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(120000));
-            Assert.Null(error);
         }
 
         static PriviNor.ViewContainer View(PriviNor.MainForm main, string title)
@@ -182,18 +127,6 @@ namespace SuiteTests
             });
         }
 
-        static string Command(string process)
-        {
-            try
-            {
-                return File.ReadAllText(Path.Combine(process, "cmdline")).Replace('\0', ' ');
-            }
-            catch (Exception)
-            {
-                return "";
-            }
-        }
-
         [Fact]
         public void RemoteSearchStartsTorroDexWithTheLogin()
         {
@@ -201,7 +134,7 @@ namespace SuiteTests
             {
                 ((ToolStripItem)Field(main, "tsMainRemoteSearch")).PerformClick();
                 string[] torrodex = null;
-                Assert.True(Until(() => (torrodex = Directory.GetDirectories("/proc").Select(d => new[] { Path.GetFileName(d), Command(d) })
+                Assert.True(Until(() => (torrodex = Directory.GetDirectories("/proc").Select(d => new[] { Path.GetFileName(d), string.Join(" ", CommandLine(d)) })
                     .FirstOrDefault(c => c[1].Contains("TorroDex.exe"))) != null));
                 System.Diagnostics.Process.GetProcessById(int.Parse(torrodex[0])).Kill();
                 Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /xadmin ", torrodex[1]);
