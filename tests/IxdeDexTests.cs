@@ -105,6 +105,52 @@ namespace SuiteTests
         }
 
         [Fact]
+        public void CameraInformationGivesTheDevicesOwnInputsAndOutputs()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.pnDevice.Visible = true;
+                // Fills in the registration dialog, gets the camera information, then Done.
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms)
+                    {
+                        if (!(dialog is RegisterForm)) continue;
+                        Func<string, Control> find = name => dialog.Controls.Find(name, true)[0];
+                        if (find("flLayoutCamera").Controls.Count > 0)
+                        {
+                            timer.Stop();
+                            ((Button)find("btOK")).PerformClick();
+                        }
+                        else if (find("txtIPAddress").Text.Length == 0)
+                        {
+                            find("txtIPAddress").Text = "127.0.0.1";
+                            find("txtPort1").Text = "9000";
+                            find("txtUsername").Text = find("txtPassword").Text = "admin";
+                            ((Button)find("btTest")).PerformClick();
+                        }
+                        break;
+                    }
+                };
+                timer.Start();
+                foreach (Control row in form.pnDevice.Controls)
+                {
+                    foreach (Control button in row.Controls)
+                        if (button.Text == DALBENOAppString.New) ((Button)button).PerformClick();
+                }
+                timer.Dispose();
+                Assert.True(form.pnDevice.SaveDatabase());
+                form.Close();
+            }
+            ConfDeviceSetup setup = new ConfDeviceSetup();
+            Assert.True(setup.ReadDeviceInfoFromEncFile());
+            ConfDeviceInfoData device = Assert.Single(setup.GetDeviceInfoList());
+            Assert.Equal(new[] { 4, 2, 1 }, new[] { device.channels, device.inputs, device.outputs });
+        }
+
+        [Fact]
         public void AlarmInLinksReadBackAndSaveWithoutDevice()
         {
             ConfAlarmInLinkData link = new ConfAlarmInLinkData { deviceid = 3, alarmid = 1 };
@@ -136,6 +182,25 @@ namespace SuiteTests
             Assert.Equal(trigger.eventtype, read.eventtype);
             Assert.Equal(1, read.iscritical);
             Assert.Equal(0x14, read.GetTriggerValue());
+        }
+
+        [Fact]
+        public void CriticalEventKeepsNoTickOfTheEventShownBefore()
+        {
+            new ConfEventTriggerSetup().SaveEventTriggerToEncryptFileWithRecordList(new ConfEventTriggerDataList {
+                new ConfEventTriggerData { eventtype = (int)DorreBex.ENUM_EVENTTYPE.EVENTTYPE_MOTION, alertmessage = true, email = true },
+                new ConfEventTriggerData { eventtype = (int)DorreBex.ENUM_EVENTTYPE.EVENTTYPE_VIDEOLOSS, iscritical = 1, beep = true, email = true } });
+            using (Form host = new Form())
+            {
+                EventTriggerPanel page = new EventTriggerPanel();
+                host.Controls.Add(page);
+                host.Show();
+                ((ListBox)page.Controls.Find("lstEvent", true)[0]).SelectedIndex = 2;
+                Assert.Equal(DALBENOAppString.Information, Click(page, "btUpdate"));
+            }
+            ConfEventTriggerSetup setup = new ConfEventTriggerSetup();
+            Assert.True(setup.ReadEventTriggerFromEncFile());
+            Assert.Equal(0x14, setup.GetEventTriggerDataList().Find(t => t.eventtype == (int)DorreBex.ENUM_EVENTTYPE.EVENTTYPE_VIDEOLOSS).GetTriggerValue());
         }
 
         [Fact]

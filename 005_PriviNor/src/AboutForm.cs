@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -29,7 +28,7 @@ namespace PriviNor
             lblVersion.SetBounds(84, 34, 266, 20);
             lblCopyRight.SetBounds(84, 58, 266, 20);
             llWebSite.SetBounds(84, 82, 266, 20);
-            llWebSite.LinkClicked += (s, e) => Process.Start(WebSiteLink);
+            llWebSite.LinkClicked += (s, e) => DorreBex.Utils.StartUrl(WebSiteLink);
             btClose.SetBounds(275, 135, 75, 23);
             btClose.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { pbLogo, lblProductName, lblVersion, lblCopyRight, llWebSite, btClose });

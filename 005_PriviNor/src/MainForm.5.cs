@@ -962,7 +962,7 @@ namespace PriviNor
             }
             try
             {
-                System.Diagnostics.Process.Start(setupUri.AbsoluteUri);
+                Utils.StartUrl(setupUri.AbsoluteUri);
             }
             catch (InvalidOperationException)
             {

@@ -255,6 +255,15 @@ namespace DorreBex
         }
 
         /// <summary>
+        /// Opens a web address in the desktop's browser: through the shell on Windows, through
+        /// xdg-open elsewhere, where Mono's Process.Start takes an address for a file name.
+        /// </summary>
+        public static Process StartUrl(string url)
+        {
+            return Path.DirectorySeparatorChar == '\\' ? Process.Start(url) : Process.Start("xdg-open", "\"" + url + "\"");
+        }
+
+        /// <summary>
         /// ProcessName must be a file path, because File.Exists is checked first. Returns false if
         /// the file is missing, the start throws, or Process.Start returns null.
         /// </summary>

@@ -1096,6 +1096,8 @@ namespace TelveTia
             finally
             {
                 this.EndUpdate();
+                // Mono's EndUpdate doesn't repaint, so the owner-drawn selection is redrawn here.
+                this.Invalidate();
             }
         }
 

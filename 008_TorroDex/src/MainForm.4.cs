@@ -413,7 +413,7 @@ namespace TorroDex
 
             try
             {
-                System.Diagnostics.Process.Start(url);
+                Utils.StartUrl(url);
             }
             catch(InvalidOperationException)
             {

@@ -112,6 +112,9 @@ namespace IxdeDex
                 // stored flags, so the stored popup, snapshot and similar flags are ignored here.
                 if (eventtriggerdata.iscritical > 0)
                 {
+                    // The boxes are cleared first, so a box this event doesn't offer keeps no
+                    // tick from the event shown before.
+                    ckPopup.Checked = ckSnapshot.Checked = ckBeep.Checked = ckAlertMessage.Checked = ckEmail.Checked = ckDisplayAlertMessage.Checked = false;
                     ckCritical.Checked = true;
                     // Checked is set to true here, but that raises CheckedChanged only when the
                     // value changes. The handler is called directly so the action boxes are still

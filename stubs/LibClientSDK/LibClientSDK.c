@@ -67,7 +67,7 @@ _Static_assert(sizeof(ST_DEVICELOGININFO) == 788 && sizeof(ST_DEVICEDETAIL) == 3
 
 /* ---- data file ---- */
 typedef struct { char id[64], pw[64], name[192]; uint32_t auth; } User;
-typedef struct { int id, port, portex, devtype, proto, inputs, outputs; char addr[64], user[64], pw[64], name[192];
+typedef struct { int id, port, portex, devtype, proto, inputs, outputs; char addr[64], user[64], pw[64], name[192], url[128];
                  time_t toff; } Site;
 typedef struct { int site, ch, enabled; char name[192]; } Cam;
 typedef struct { int id, camera; char name[192]; } Group;
@@ -149,13 +149,16 @@ static void paths(void)
     else snprintf(eventspath, sizeof eventspath, "%s/../vms-events.txt", dir);
 }
 
-/* Offset of the name in a site or camera line (-1 for other lines); *id = site id, *ch = channel. */
+/* Offset of the name in a site or camera line (-1 for other lines); *id = site id, *ch = channel; a site's
+ * setup URL, if any, stands before its name. */
 static int nameat(const char *l, Site *s, Cam *c)
 {
-    int n = -1;
-    if (!strncmp(l, "site ", 5))
+    int n = -1, u = 0;
+    if (!strncmp(l, "site ", 5)) {
         sscanf(l, "site %d %63s %d %d %63s %63s %d %d %d %d %n", &s->id, s->addr, &s->port, &s->portex, s->user,
                s->pw, &s->devtype, &s->proto, &s->inputs, &s->outputs, &n);
+        if (n > 0 && !strncmp(l + n, "http", 4) && sscanf(l + n, "%127s %n", s->url, &u) == 1) n += u;
+    }
     else if (!strncmp(l, "camera ", 7))
         sscanf(l, "camera %d %d %d %n", &c->site, &c->ch, &c->enabled, &n);
     return n;
@@ -504,6 +507,7 @@ static int deviceinfo(void *h, int id, int cmd)
         if (id && s->id != id) continue;
         ST_DEVICELOGININFO d = { .id = s->id, .port = s->port, .portex = { s->portex }, .devicetype = s->devtype, .protocoltype = s->proto };
         w16(d.address, s->addr, 64); w16(d.name, s->name, 64); w16(d.username, s->user, 64); w16(d.password, s->pw, 64);
+        w16(d.setupurl, s->url, 128);
         put(h, 0, cmd, &d, sizeof d, NULL, 0, 0);
     }
     put(h, 0, cmd, NULL, 0, NULL, 0, 0);
@@ -529,7 +533,7 @@ int CSDK_CommandGetDeviceList(void *h, int id)
         }
         ST_DEVICEDETAIL d = { .id = s->id, .devicetype = s->devtype, .channelcount = n, .alarminputcount = s->inputs,
                               .alarmoutputcount = s->outputs, .length = n * sizeof *ch };
-        w16(d.name, s->name, 64);
+        w16(d.name, s->name, 64); w16(d.setupurl, s->url, 128);
         put(h, 0, COMMAND_GETDEVICELIST, &d, sizeof d, ch, n, n * sizeof *ch);
     }
     put(h, 0, COMMAND_GETDEVICELIST, NULL, 0, NULL, 0, 0);

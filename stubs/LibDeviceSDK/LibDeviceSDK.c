@@ -8,7 +8,7 @@
  * Playback runs over the recorded spans of the request and follows play, pause, seek, skip, next frame and speed.
  * Downloads write real files: a stream file (".dav": one text line naming device, channel and span, then I420
  * frames) or an uncompressed AVI; DSDK_StartAviConvert turns a stream file into an AVI. A live stream tells the
- * notify callback that its device is connected. PTZ and audio answer success; the device time is kept per device.
+ * notify callback that its device is connected. PTZ and audio answer success.
  * A snapshot (DSDK_CatchSnapshot) writes the picture a stream shows as a BMP file.
  * Only the functions the suite calls are exported; BOOL results are int 0/1, strings both ways are UTF-16.
  * After a Stop or Delete returns, that stream or download makes no more callbacks.
@@ -50,7 +50,6 @@ typedef struct device {
     struct device *next;
     int id, refs, site, type, protocol, inputs, outputs, channels, nrec;
     uint32_t lasterror;
-    int64_t timeoffset;
     span rec[MAXSPANS];
 } device;
 
@@ -61,7 +60,6 @@ typedef struct job {
     pthread_t thread;
     device *dev;            /* only compared: the thread reads the copies below */
     int site, devid, ch, width, height, pixfmt;
-    int64_t timeoffset;
     void *userdata;
     /* playback */
     int nspan, paused, step, show, dir, level, ended, total;
@@ -147,16 +145,20 @@ static int load_device(device *d, const char *address, unsigned port, const char
     FILE *f = open_data();
     if (!f) return 0;
     char line[512], addr[256], u[128], p[128];
-    int found = 0, site, ch, type, y1, m1, d1, h1, i1, s1, y2, m2, d2, h2, i2, s2;
+    int found = 0, site, ch, type, protocol, inputs, outputs, y1, m1, d1, h1, i1, s1, y2, m2, d2, h2, i2, s2;
     unsigned sport, portex;
     while (fgets(line, sizeof line, f))
     {
         if (sscanf(line, "site %d %255s %u %u %127s %127s %d %d %d %d", &site, addr, &sport, &portex, u, p,
-                   &d->type, &d->protocol, &d->inputs, &d->outputs) == 10 && !found && sport == port && !strcmp(addr, address))
+                   &type, &protocol, &inputs, &outputs) == 10 && !found && sport == port && !strcmp(addr, address))
         {
             if (strcmp(u, user) || strcmp(p, password)) break;
             found = 1;
             d->site = site;
+            d->type = type;
+            d->protocol = protocol;
+            d->inputs = inputs;
+            d->outputs = outputs;
         }
         else if (found && sscanf(line, "camera %d %d", &site, &ch) == 2 && site == d->site && ch >= d->channels)
             d->channels = ch + 1;
@@ -329,7 +331,7 @@ static void *run(void *arg);
 static job *start_job(job *j, device *d)
 {
     j->dev = d;
-    if (d) { j->site = d->site; j->devid = d->id; j->timeoffset = d->timeoffset; }
+    if (d) { j->site = d->site; j->devid = d->id; }
     j->refs = 2;
     j->next = j->kind == CONVERT ? NULL : jobs;
     if (j->kind == CONVERT) converter = j;
@@ -376,7 +378,7 @@ static void stream_loop(job *j)
         double clock;
         pthread_mutex_lock(&lock);
         if (j->stop) { pthread_mutex_unlock(&lock); break; }
-        if (j->kind == LIVE) { j->clock = local_now() + j->timeoffset; emit = 1; }
+        if (j->kind == LIVE) { j->clock = local_now(); emit = 1; }
         else if (!j->ended && (!j->paused || j->step || j->show))
         {
             if (j->show) ;  /* a new start, seek or skip: the frame at that time */
@@ -768,7 +770,7 @@ int DSDK_CatchSnapshot(void *h, const uint16_t *filename)
     pthread_mutex_lock(&lock);
     job *j = find_job(h, LIVE) ? find_job(h, LIVE) : find_job(h, PLAYBACK);
     int w = j ? j->width : 0, ht = j ? j->height : 0, ch = j ? j->ch : 0;
-    double clock = !j ? 0 : j->kind == LIVE ? local_now() + j->timeoffset : j->clock;
+    double clock = !j ? 0 : j->kind == LIVE ? local_now() : j->clock;
     pthread_mutex_unlock(&lock);
     FILE *f = j && strrchr(path, '.') > strrchr(path, '/') ? fopen(path, "wb") : NULL;
     if (!f) return 1;
@@ -940,22 +942,4 @@ void DSDK_StopAviConvert(void)
 int DSDK_RequestPTZCommand(void *h, int channel, int command, int action, int speed)
 {
     return DSDK_GetChannelCountByDeviceHandle(h) > channel;
-}
-
-int DSDK_GetDeviceTime(void *h, SYSTEMTIME *time)  /* DSDKRESULT */
-{
-    pthread_mutex_lock(&lock);
-    device *d = find_device(h);
-    if (d && time) *time = to_systemtime(local_now() + d->timeoffset);
-    pthread_mutex_unlock(&lock);
-    return d && time ? 0 : 1;
-}
-
-int DSDK_SetDeviceTime(void *h, const SYSTEMTIME *time)
-{
-    pthread_mutex_lock(&lock);
-    device *d = find_device(h);
-    if (d && time) d->timeoffset = from_systemtime(time) - (int64_t)local_now();
-    pthread_mutex_unlock(&lock);
-    return d && time ? 0 : 1;
 }
