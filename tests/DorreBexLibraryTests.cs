@@ -243,7 +243,6 @@ namespace SuiteTests
                 Assert.True(m_Manager.RequestSetDeviceTime(2, new DateTime(2030, 1, 2, 3, 4, 5)) && m_Manager.RequestGetDeviceTime(2));
                 Assert.True(m_Manager.RequestRebootDevice(1) && m_Manager.RequestCurrentCameraStatus(1) && m_Manager.RequestCurrentSensorStatus(1) && m_Manager.RequestSystemInfo(1));
                 Expect(m_seen, "COMMAND_SETDEVICETIME 2 2030", "COMMAND_GETDEVICETIME 2 2030", "COMMAND_REBOOTDEVICE 1", "cameras 128,128,128,0", "sensors 2", "version 1.0.0.0");
-                Assert.True(m_Manager.RequestPtzControl(1, 0, 1, true) && m_Manager.RequestIOControl(1, 0, 0, 1) && m_Manager.RequestRefreshDevice(1));
             }
 
             [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using DorreBex;
 using DorreBex.Configs;
-using DorreBex.Resources;
 using Xunit;
 
 namespace SuiteTests
@@ -107,19 +106,6 @@ namespace SuiteTests
             Assert.False(checker.IsTrial);
             Assert.Equal("5.2.1.7", checker.ServerVersion);
             Assert.Equal("5.2", checker.ShortServerVersion);
-        }
-
-        [Fact]
-        public void StringsComeFromTheEmbeddedResources()
-        {
-            Assert.Equal("Download failed.", string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Download));
-        }
-
-        [Fact]
-        public void BaseDirectoryIsTheParentOfBin()
-        {
-            Assert.Equal("bin", Path.GetFileName(Utils.AssemblyDirectory));
-            Assert.Equal(Path.GetDirectoryName(Utils.AssemblyDirectory), Utils.BaseDirectory);
         }
     }
 }

@@ -95,5 +95,21 @@ namespace SuiteTests
             try { return File.ReadAllText(proc + "/cmdline").Split('\0'); }
             catch (Exception) { return new string[0]; }
         }
+
+        // The /proc folder of a process that this test process started (its parent id, the fourth field of
+        // /proc/<pid>/stat, is ours) and whose command line holds the text; null while there is none.
+        public static string Child(string text)
+        {
+            string self = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+            return Directory.GetDirectories("/proc").FirstOrDefault(d =>
+            {
+                try
+                {
+                    string stat = File.ReadAllText(d + "/stat");
+                    return stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1] == self && string.Join(" ", CommandLine(d)).Contains(text);
+                }
+                catch (Exception) { return false; }
+            });
+        }
     }
 }

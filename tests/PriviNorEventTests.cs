@@ -106,8 +106,8 @@ namespace SuiteTests
             {
                 Find<Button>(OpenDetail(main, item), b => b.Text == DALBENOAppString.Playback).PerformClick();
                 // The player started with this window as its caller, found by its command line.
-                string proc = null, caller = "/h" + main.Handle;
-                Assert.True(Until(() => (proc = Directory.GetDirectories("/proc").FirstOrDefault(d => PriviNorApp.CommandLine(d).Contains(caller))) != null));
+                string proc = null;
+                Assert.True(Until(() => (proc = PriviNorApp.Child("/h" + main.Handle)) != null));
                 string[] args = PriviNorApp.CommandLine(proc);
                 Process.GetProcessById(int.Parse(Path.GetFileName(proc))).Kill();
 

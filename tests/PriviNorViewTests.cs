@@ -133,11 +133,11 @@ namespace SuiteTests
             Run(main =>
             {
                 ((ToolStripItem)Field(main, "tsMainRemoteSearch")).PerformClick();
-                string[] torrodex = null;
-                Assert.True(Until(() => (torrodex = Directory.GetDirectories("/proc").Select(d => new[] { Path.GetFileName(d), string.Join(" ", CommandLine(d)) })
-                    .FirstOrDefault(c => c[1].Contains("TorroDex.exe"))) != null));
-                System.Diagnostics.Process.GetProcessById(int.Parse(torrodex[0])).Kill();
-                Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /xadmin ", torrodex[1]);
+                string torrodex = null;
+                Assert.True(Until(() => (torrodex = Child("TorroDex.exe")) != null));
+                string[] line = CommandLine(torrodex);
+                System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(torrodex))).Kill();
+                Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /xadmin ", string.Join(" ", line));
             });
         }
     }

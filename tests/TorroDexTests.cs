@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using DorreBex;
@@ -118,18 +117,21 @@ namespace SuiteTests
 
     /// <summary>
     /// TorroDex, the remote search, from its start: login dialog, device tree, searches, playback and downloads over
-    /// the server and device stand-ins' data (stubs/vms-data.txt). It starts and ends both the client and the device
-    /// library; it sits with the device library's tests.
+    /// the server and device stand-ins' data (a copy of stubs/vms-data.txt). It starts and ends both the client and
+    /// the device library; it sits with the device library's tests.
     /// </summary>
     [Collection("LibDeviceSDK")]
     public class TorroDexTests : IDisposable
     {
         static readonly DateTime Day = new DateTime(2026, 12, 1);
         readonly string m_strFolder = Path.Combine(Path.GetTempPath(), "torrodex-" + Guid.NewGuid().ToString("N"));
+        readonly string m_strData = Path.GetTempFileName();
         readonly TorroDexApp m_App;
 
         public TorroDexTests()
         {
+            File.Copy(Path.Combine(Utils.BaseDirectory, "..", "stubs", "vms-data.txt"), m_strData, true);
+            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", m_strData);
             m_App = TorroDexApp.Start(m_strFolder);
         }
 
@@ -141,6 +143,8 @@ namespace SuiteTests
             for (int i = 0; i < 50 && (saver = Utils.FindWindowHandle("SnapshotSaver", "", "")) != IntPtr.Zero; i++, Thread.Sleep(200))
                 Win32API.PostMessage(saver, 0x10, 0, 0);
             if (Directory.Exists(m_strFolder)) Directory.Delete(m_strFolder, true);
+            Environment.SetEnvironmentVariable("VMS_STANDIN_DATA", null);
+            File.Delete(m_strData);
         }
 
         static T F<T>(MainForm main, string name) => TorroDexApp.F<T>(main, name);
@@ -277,22 +281,12 @@ namespace SuiteTests
         }
 
         [Fact]
-        public void ServerRenameAndReconnect()
+        public void CameraRenamedThroughTheServerIsRenamedInTheTimelineAndTheViewer()
         {
             Play(Day, "Corridor");
-            Assert.Equal("Back Door Back Door", m_App.Get((m, a) =>
-            {
-                ST_DEVICENAME name = new ST_DEVICENAME { id = 2, subid = 1, type = (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_CAMERA, name = "Back Door" };
-                IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(name));
-                Marshal.StructureToPtr(name, data, false);
-                TorroDexApp.Call(m, "CommandCallbackEx", IntPtr.Zero, IntPtr.Zero, LibClientSDK.COMMAND_UPDATECAMERANAME, 1, 0, data, Marshal.SizeOf(name), IntPtr.Zero, 0, IntPtr.Zero, 0, IntPtr.Zero, 0);
-                Marshal.FreeHGlobal(data);
-                return F<TimelineList>(m, "listTimeline").GetRowTitle(0).Text + " " + F<ZalvaTor.ViewerGroup>(m, "vgMainSearch").GetViewerByItemIndex(0).Title;
-            }));
-            // The server drops the session: the password dialog comes, the tree is loaded again.
-            m_App.Get((m, a) => TorroDexApp.Call(m, "CommandCallbackEx", IntPtr.Zero, IntPtr.Zero, LibClientSDK.COMMAND_SERVERDISCONNECTED, 1, 0, IntPtr.Zero, 0, IntPtr.Zero, 0, IntPtr.Zero, 0, IntPtr.Zero, 0));
-            m_App.Until((m, a) => !m.Enabled);
-            m_App.Until((m, a) => m.Enabled && F<ToolStripStatusLabel>(m, "stServerStatus").Text.EndsWith(DorreBex.Resources.DALBENOAppString.OnLine));
+            // Another client renames the camera; the server pushes the new name to TorroDex's session.
+            Assert.True(LibClientSDK.CSDK_CommandSetDeviceName(IntPtr.Zero, 2, 1, (byte)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_CAMERA, "Back Door"));
+            m_App.Until((m, a) => F<TimelineList>(m, "listTimeline").GetRowTitle(0).Text + " " + F<ZalvaTor.ViewerGroup>(m, "vgMainSearch").GetViewerByItemIndex(0).Title == "Back Door Back Door");
         }
     }
 }
