@@ -51,10 +51,17 @@ namespace DorreBex
         restartdevice       = (1 << 15),
         groupmanagement		= (1 << 16),
 
-        LIVE = liveview, AUTHORITYINDEX_PLAYBACK = playback, SUPPORT_REMOTESEARCH = playback, eAI_PTZImaging = pantilt,
-        AUTHORITYINDEX_MANUALOUTPUT = alarmout, EVENTSENDFILE = eventaction, LIVEVIEWCONFIG = serverconfig,
-        USERAUTHORITY = useraccount, eAI_LogView = querylog, AUTH_RENAME_CAMERA = changedevicename,
-        AUTH_REFRESH_SITE = restartdevice,
+        LIVE                = liveview,
+        AUTHORITYINDEX_PLAYBACK = playback,
+        SUPPORT_REMOTESEARCH = playback,
+        eAI_PTZImaging      = pantilt,
+        AUTHORITYINDEX_MANUALOUTPUT = alarmout,
+        EVENTSENDFILE       = eventaction,
+        LIVEVIEWCONFIG      = serverconfig,
+        USERAUTHORITY       = useraccount,
+        eAI_LogView         = querylog,
+        AUTH_RENAME_CAMERA  = changedevicename,
+        AUTH_REFRESH_SITE   = restartdevice,
     }
 
     /// <summary>
@@ -75,8 +82,11 @@ namespace DorreBex
         CAMERAEVENTSTATUS_NOTSUPPORT_RECORD  = (1 << 9),
         CAMERAEVENTSTATUS_NOTSUPPORT_ENABLED  = (1 << 15),
 
-        NONE = CAMERAEVENTSTATUS_NONE, VIDEOLOSS = CAMERAEVENTSTATUS_LOSS, CAMERAEVENTSTATUS_SIGNALLOST = CAMERAEVENTSTATUS_LOSS,
-        DISCONNECTED = CAMERAEVENTSTATUS_DISCONNECTED, CAMERAEVENTSTATUS_DISCONNECT = CAMERAEVENTSTATUS_DISCONNECTED,
+        NONE                                = CAMERAEVENTSTATUS_NONE,
+        VIDEOLOSS                           = CAMERAEVENTSTATUS_LOSS,
+        CAMERAEVENTSTATUS_SIGNALLOST        = CAMERAEVENTSTATUS_LOSS,
+        DISCONNECTED                        = CAMERAEVENTSTATUS_DISCONNECTED,
+        CAMERAEVENTSTATUS_DISCONNECT        = CAMERAEVENTSTATUS_DISCONNECTED,
     }
 
     /// <summary>
@@ -237,8 +247,8 @@ namespace DorreBex
     /// </summary>
     public enum ENUM_GROUPTHREETIER
     {
-        CAMERA_GROUP_CAMGRP                 = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
-        CAMERA_GROUP_OFGRP                  = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
+        CAMERA_GROUP_CAMGRP = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
+        CAMERA_GROUP_OFGRP = (int)ENUM_DEVICEGROUPITEMTYPE.DEVICEGROUPITEMTYPE_GROUP,
     }
 
     public enum ENUM_DEVICESUPPORT
@@ -252,8 +262,8 @@ namespace DorreBex
     /// </summary>
     public enum ENUM_SUPPORT
     {
-        AUDIO                               = (1 << 0),
-        REPLAYILLEGALCHANNEL                = (1 << 1),
+        AUDIO = (1 << 0),
+        REPLAYILLEGALCHANNEL = (1 << 1),
     }
     /// <summary>
     /// IPCAMERA and NVR are written as bits (1, 2), but DVR, HYBRID and IPVR are plain 3, 4 and 5.
@@ -302,7 +312,7 @@ namespace DorreBex
         DSDKRESULT_NOTSUPPORT						= 3,
         DSDKRESULT_NOTINITIALIZED					= 4,
 
-        DSDK_NOERROR = DSDKRESULT_SUCCESS,
+        DSDK_NOERROR                                = DSDKRESULT_SUCCESS,
     }
     //------------------------------------------------------------
     //EventInfo
@@ -325,7 +335,7 @@ namespace DorreBex
         EVENTACTION_ON				= 1,
         EVENTACTION_OFF				= 2,
 
-        EVENTACTION_START = EVENTACTION_ON,
+        EVENTACTION_START           = EVENTACTION_ON,
     }
 
     public enum ENUM_EVENTCATEGORY
@@ -360,12 +370,22 @@ namespace DorreBex
         PREDEFINED_10				= 15,
         CUSTOMDEFINE				= 16,
 
-        EVENTSOUND_ASTERISK = WINDOWSOUND_ASTERISK, EVENTSOUND_BEEP = WINDOWSOUND_BEEP, EVENTSOUND_EXCLAMATION = WINDOWSOUND_EXCLAMATION,
-        EVENTSOUND_HAND = WINDOWSOUND_HAND, BUILTIN_SOUND_TTS = VOICEMESSAGE, EVENTSOUND_CUSTOM = CUSTOMDEFINE,
-        EVENTSOUND_EVENT1 = PREDEFINED_1, EVENTSOUND_EVENT2 = PREDEFINED_2, EVENTSOUND_EVENT3 = PREDEFINED_3,
-        EVENTSOUND_EVENT4 = PREDEFINED_4, EVENTSOUND_EVENT5 = PREDEFINED_5, EVENTSOUND_EVENT6 = PREDEFINED_6,
-        EVENTSOUND_EVENT7 = PREDEFINED_7, EVENTSOUND_EVENT8 = PREDEFINED_8, EVENTSOUND_EVENT9 = PREDEFINED_9,
-        EVENTSOUND_EVENT10 = PREDEFINED_10,
+        EVENTSOUND_ASTERISK         = WINDOWSOUND_ASTERISK,
+        EVENTSOUND_BEEP             = WINDOWSOUND_BEEP,
+        EVENTSOUND_EXCLAMATION      = WINDOWSOUND_EXCLAMATION,
+        EVENTSOUND_HAND             = WINDOWSOUND_HAND,
+        BUILTIN_SOUND_TTS           = VOICEMESSAGE,
+        EVENTSOUND_CUSTOM           = CUSTOMDEFINE,
+        EVENTSOUND_EVENT1           = PREDEFINED_1,
+        EVENTSOUND_EVENT2           = PREDEFINED_2,
+        EVENTSOUND_EVENT3           = PREDEFINED_3,
+        EVENTSOUND_EVENT4           = PREDEFINED_4,
+        EVENTSOUND_EVENT5           = PREDEFINED_5,
+        EVENTSOUND_EVENT6           = PREDEFINED_6,
+        EVENTSOUND_EVENT7           = PREDEFINED_7,
+        EVENTSOUND_EVENT8           = PREDEFINED_8,
+        EVENTSOUND_EVENT9           = PREDEFINED_9,
+        EVENTSOUND_EVENT10          = PREDEFINED_10,
     }
 
     /// <summary>
@@ -428,10 +448,13 @@ namespace DorreBex
         EVENT_LRPASSWORDCHANGE_OK           = (37),
         EVENT_LRPASSWORDCHANGE_FAILED       = (38),
         EVENT_PASSWORD_EXPIRED              = (39),
-        EVENTTYPE_MAX						= (40),
+        EVENTTYPE_MAX                       = (40),
 
-        EVENTTYPE_ALARM = EVENTTYPE_ALARMIN, EVENTTYPE_SIGNALLOST = EVENTTYPE_VIDEOLOSS, EVENTTYPE_NODETECTION = EVENTTYPE_IPCOFFLINE,
-        EVENTTYPE_DEVICE_ERROR = EVENTTYPE_DISCONNECTED, EVENT_MOTIONDETECTON = EVENTTYPE_MOTION,
+        EVENTTYPE_ALARM                     = EVENTTYPE_ALARMIN,
+        EVENTTYPE_SIGNALLOST                = EVENTTYPE_VIDEOLOSS,
+        EVENTTYPE_NODETECTION               = EVENTTYPE_IPCOFFLINE,
+        EVENTTYPE_DEVICE_ERROR              = EVENTTYPE_DISCONNECTED,
+        EVENT_MOTIONDETECTON                = EVENTTYPE_MOTION,
     }
     public enum ENUM_GENERALIDTYPE
     {
@@ -504,7 +527,9 @@ namespace DorreBex
         LOGCATEGORY_ETC				                = (6),
         LOGCATEGORY_ACTIVE                          = (7),
 
-        USERVIEW = LOGCATEGORY_ACTIVE, LOGCATEGORY_DATA_PLAYBACK = LOGCATEGORY_ACTIVE, LOG_DOWNLOAD = LOGCATEGORY_ACTIVE,
+        USERVIEW                                    = LOGCATEGORY_ACTIVE,
+        LOGCATEGORY_DATA_PLAYBACK                   = LOGCATEGORY_ACTIVE,
+        LOG_DOWNLOAD                                = LOGCATEGORY_ACTIVE,
     }
     public enum ENUM_LOGCREATETYPE
     {
@@ -644,7 +669,10 @@ namespace DorreBex
         PIXELFORMAT_YUV420	= (0),
         PIXELFORMAT_RGB24	= (1),
 
-        YUV = PIXELFORMAT_YUV420, STANDARD = PIXELFORMAT_YUV420, JPEG = PIXELFORMAT_RGB24, SMALL = PIXELFORMAT_RGB24,
+        YUV                 = PIXELFORMAT_YUV420,
+        STANDARD            = PIXELFORMAT_YUV420,
+        JPEG                = PIXELFORMAT_RGB24,
+        SMALL               = PIXELFORMAT_RGB24,
     }
 
     public enum ENUM_PLAYBACKSPEED
@@ -656,7 +684,9 @@ namespace DorreBex
         PLAYBACKSPEED_NORMAL	= (0),
         PLAYBACKSPEED_FAST		= (1),
 
-        SLOW = PLAYBACKSPEED_SLOW, NORMAL = PLAYBACKSPEED_NORMAL, FAST = PLAYBACKSPEED_FAST,
+        SLOW                    = PLAYBACKSPEED_SLOW,
+        NORMAL                  = PLAYBACKSPEED_NORMAL,
+        FAST                    = PLAYBACKSPEED_FAST,
     }
     public enum ENUM_PTZACTION
     {
@@ -664,7 +694,11 @@ namespace DorreBex
         PTZACTION_MOVE		= (1),
         PTZACTION_STOP		= (2),
 
-        NONE = PTZACTION_NONE, PRESS = PTZACTION_MOVE, ONLYPRESS = PTZACTION_MOVE, RELEASE = PTZACTION_STOP, ONLYRELEASE = PTZACTION_STOP,
+        NONE                = PTZACTION_NONE,
+        PRESS               = PTZACTION_MOVE,
+        ONLYPRESS           = PTZACTION_MOVE,
+        RELEASE             = PTZACTION_STOP,
+        ONLYRELEASE         = PTZACTION_STOP,
     }
 
     public enum ENUM_PTZCOMMAND
@@ -694,10 +728,21 @@ namespace DorreBex
         PTZCOMMAND_PRESET_SET		= 14,
         PTZCOMMAND_PRESET_DELETE    = 15,
 
-        UP = PTZCOMMAND_UP, UPRIGHT = PTZCOMMAND_UP_RIGHT, RIGHT = PTZCOMMAND_RIGHT, DOWNRIGHT = PTZCOMMAND_DOWN_RIGHT,
-        DOWN = PTZCOMMAND_DOWN, DOWNLEFT = PTZCOMMAND_DOWN_LEFT, LEFT = PTZCOMMAND_LEFT, UPLEFT = PTZCOMMAND_UP_LEFT,
-        ZOOM_IN = PTZCOMMAND_ZOOM_IN, ZOOM_OUT = PTZCOMMAND_ZOOM_OUT, FOCUS_IN = PTZCOMMAND_FOCUS_IN, FOCUS_OUT = PTZCOMMAND_FOCUS_OUT,
-        PTZ_GO = PTZCOMMAND_PRESET_MOVE, PTZ_SET = PTZCOMMAND_PRESET_SET, PTZ_DEL = PTZCOMMAND_PRESET_DELETE,
+        UP                          = PTZCOMMAND_UP,
+        UPRIGHT                     = PTZCOMMAND_UP_RIGHT,
+        RIGHT                       = PTZCOMMAND_RIGHT,
+        DOWNRIGHT                   = PTZCOMMAND_DOWN_RIGHT,
+        DOWN                        = PTZCOMMAND_DOWN,
+        DOWNLEFT                    = PTZCOMMAND_DOWN_LEFT,
+        LEFT                        = PTZCOMMAND_LEFT,
+        UPLEFT                      = PTZCOMMAND_UP_LEFT,
+        ZOOM_IN                     = PTZCOMMAND_ZOOM_IN,
+        ZOOM_OUT                    = PTZCOMMAND_ZOOM_OUT,
+        FOCUS_IN                    = PTZCOMMAND_FOCUS_IN,
+        FOCUS_OUT                   = PTZCOMMAND_FOCUS_OUT,
+        PTZ_GO                      = PTZCOMMAND_PRESET_MOVE,
+        PTZ_SET                     = PTZCOMMAND_PRESET_SET,
+        PTZ_DEL                     = PTZCOMMAND_PRESET_DELETE,
     }
 
     public enum ENUM_READERROR
@@ -710,6 +755,8 @@ namespace DorreBex
         READERROR_TIMEOUT			= (5),
         READERROR_UNKNOWN			= (6),
 
-        OK = READERROR_SUCCESS, PAUSED = READERROR_DUPLICATE, READ_TIME_OUT = READERROR_TIMEOUT,
+        OK                          = READERROR_SUCCESS,
+        PAUSED                      = READERROR_DUPLICATE,
+        READ_TIME_OUT               = READERROR_TIMEOUT,
     }
 }

@@ -471,8 +471,17 @@ namespace DorreBex
                     // Mono gives no MainWindowHandle and finds by name only the programs it started
                     // itself: take the topmost window of the program processname.exe.
                     StringBuilder module = new StringBuilder(260);
-                    for (IntPtr h = IntPtr.Zero; hWnd == IntPtr.Zero && (h = Win32API.FindWindowEx(IntPtr.Zero, h, null, null)) != IntPtr.Zero; )
-                        if (Win32API.GetWindowModuleFileName(h, module, 260) > 0 && Path.GetFileNameWithoutExtension(module.ToString()) == processname) hWnd = h;
+                    IntPtr h = IntPtr.Zero;
+                    while (hWnd == IntPtr.Zero)
+                    {
+                        h = Win32API.FindWindowEx(IntPtr.Zero, h, null, null);
+                        if (h == IntPtr.Zero) break;
+
+                        if (Win32API.GetWindowModuleFileName(h, module, 260) > 0 && Path.GetFileNameWithoutExtension(module.ToString()) == processname)
+                        {
+                            hWnd = h;
+                        }
+                    }
                 }
                 else
                 {

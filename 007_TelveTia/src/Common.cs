@@ -7,10 +7,29 @@ namespace TelveTia
     public class Common
     {
         // Kind names callers pass to DisplayMessageBox: 0 error, 1 warning, 2 information, 3 yes/no.
-        public enum ENUM_MSGBOX { ERROR = 0, WARNING = 1, YESNO = 3 }
-        public enum ENUM_DISPLAYTYPE { WARN = 1 }
-        public enum BUTTON_TYPE { OK_ONLY = 0, YES_NO = 3 }
-        public static class dalbenoMessageBoxType { public const int Error = 0, Information = 2; }
+        public enum ENUM_MSGBOX
+        {
+            ERROR = 0,
+            WARNING = 1,
+            YESNO = 3
+        }
+
+        public enum ENUM_DISPLAYTYPE
+        {
+            WARN = 1
+        }
+
+        public enum BUTTON_TYPE
+        {
+            OK_ONLY = 0,
+            YES_NO = 3
+        }
+
+        public static class dalbenoMessageBoxType
+        {
+            public const int Error = 0;
+            public const int Information = 2;
+        }
 
         /// <summary>
         /// Returns null for a null list or an unknown key. ImageList key lookup ignores case.

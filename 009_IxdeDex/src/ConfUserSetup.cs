@@ -203,7 +203,11 @@ namespace IxdeDex
             ReadFromEncFile();
             // Until the first user is saved, the default account logs in with every right.
             if (m_userinfoTable.GetRecordList().Count == 0 && username == Constants.strDefaultUsername)
-                return userauth = eventauth = userpassword == Constants.strDefaultPassword;
+            {
+                userauth = userpassword == Constants.strDefaultPassword;
+                eventauth = userauth;
+                return userauth;
+            }
             var userinfo = m_userinfoTable.GetRecordByFieldValue("name", username);
             if (userinfo == null) return false;
             if (userinfo.GetFieldValue("password") != userpassword) return false;

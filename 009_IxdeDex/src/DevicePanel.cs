@@ -45,8 +45,8 @@ namespace IxdeDex
             AddButton(DALBENOAppString.Edit, btEdit_Click);
             AddButton(DALBENOAppString.Delete, btDelete_Click);
             AddButton(DALBENOAppString.Save, (s, e) => Constants.ShowUpdateResult(this, SaveDatabase()));
-            AddButton("Export", btExport_Click);
-            AddButton("Import", btImport_Click);
+            AddButton(DALBENOAppString.Export, btExport_Click);
+            AddButton(DALBENOAppString.Import, btImport_Click);
         }
 
         private void AddButton(string text, EventHandler click)

@@ -1815,7 +1815,7 @@ namespace ZalvaTor
                         m_pDisplayRGBHandle = LibImageProcess.ISDK_IC_CreateImageConverter();
                     }
                     // The last flag passed to the converter differs between live and playback
-                    // frames. GetImage passes the same values, so keep the two places in step
+                    // frames. GetImage passes the opposite values, so keep the two places in step
                     // when changing either.
                     if (PlayMode == ENUM_PLAYMODE.LIVE)
                         retvalue = LibImageProcess.ISDK_IC_ConvertYUV420ToRGB24(m_pDisplayRGBHandle, width, height, length, data, out outimage, true);
@@ -2312,8 +2312,8 @@ namespace ZalvaTor
             {
                 bool retvalue = false;
                 if(PlayMode == ENUM_PLAYMODE.LIVE)
-                    retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, true);
-                else retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, false);
+                    retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, false);
+                else retvalue = LibImageProcess.ISDK_ConvertYUV420ToRGB24(m_stImage.width, m_stImage.height, m_stImage.length, m_stImage.referdata, out pOutImage, true);
                 if (retvalue)
                 {
                     return CopyFrameBitmap(pOutImage);

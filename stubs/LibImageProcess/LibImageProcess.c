@@ -2,7 +2,8 @@
  * LibImageProcess.dll stand-in (a small working replacement), built into out/bin/libLibImageProcess.so.
  * The image converter: planar YUV420 (Y plane, then U, then V: I420) to RGB24 (B,G,R bytes, rows of width*3 top to
  * bottom, BT.601 video range); reverse = the chroma planes in reverse order (Y, V, U: YV12), the order ZalvaTor's
- * Viewer gives live frames (it draws them as YVU, playback frames as YUV). And the image process ZalvaTor's
+ * Viewer gives live frames (it draws them as YVU, playback frames as YUV). ISDK_ConvertYUV420ToRGB24 reads its flag
+ * the other way round, as the Viewer's GetImage passes it (false for live frames). And the image process ZalvaTor's
  * Viewer drives: load an RGB24 frame, brightness/contrast/sharpness up or down, grayscale, undo, reset, copy back.
  * Only the functions the suite calls are exported; BOOL results are int 0/1.
  */
@@ -38,7 +39,7 @@ static int valid(int width, int height, int length, const void *in)
 int ISDK_ConvertYUV420ToRGB24(int width, int height, int length, void *in, void **out, int reverse)
 {
     if (!out || !valid(width, height, length, in) || !(*out = malloc((size_t)width * height * 3))) return 0;
-    return convert(width, height, length, in, *out, reverse);
+    return convert(width, height, length, in, *out, !reverse);
 }
 
 void ISDK_FreeOutBuffer(void **out)

@@ -21,12 +21,12 @@ namespace PriviNorHost
 {
     public class StreamHost : Form
     {
-        fCommandCallbackEx m_cb;
-        IntPtr m_server, m_client;
-        Dictionary<int, ST_DEVICELOGININFO> m_devices = new Dictionary<int, ST_DEVICELOGININFO>();
+        private fCommandCallbackEx m_cb;
+        private IntPtr m_server, m_client;
+        private Dictionary<int, ST_DEVICELOGININFO> m_devices = new Dictionary<int, ST_DEVICELOGININFO>();
         // cameras asked for before their device's login info came
-        List<SHARECOMMANDDATA> m_pending = new List<SHARECOMMANDDATA>();
-        Dictionary<Tuple<int, int>, Process> m_cameras = new Dictionary<Tuple<int, int>, Process>();
+        private List<SHARECOMMANDDATA> m_pending = new List<SHARECOMMANDDATA>();
+        private Dictionary<Tuple<int, int>, Process> m_cameras = new Dictionary<Tuple<int, int>, Process>();
 
         public StreamHost()
         {
@@ -66,7 +66,7 @@ namespace PriviNorHost
             base.WndProc(ref m);
         }
 
-        void Connect(SERVERINFO info)
+        private void Connect(SERVERINFO info)
         {
             if (m_server != IntPtr.Zero)
                 LibClientSDK.CSDK_DeleteHandle(m_server);
@@ -76,7 +76,7 @@ namespace PriviNorHost
         }
 
         // The server's thread: the login info of each device, then one reply of length 0.
-        void OnServerReply(IntPtr ctx, IntPtr handle, int command, int response, int responsecode, IntPtr data, int length, IntPtr subdata1, int subdatacount1, IntPtr subdata2, int subdatacount2, IntPtr subdata3, int subdatacount3)
+        private void OnServerReply(IntPtr ctx, IntPtr handle, int command, int response, int responsecode, IntPtr data, int length, IntPtr subdata1, int subdatacount1, IntPtr subdata2, int subdatacount2, IntPtr subdata3, int subdatacount3)
         {
             if (command != (int)ENUM_COMMAND.COMMAND_GETDEVICEINFO)
                 return;
@@ -94,7 +94,7 @@ namespace PriviNorHost
             BeginInvoke(new Action(() => m_devices[info.id] = info));
         }
 
-        void OnCameraCommand(ENUM_SHARECOMMAND command, SHARECOMMANDDATA camera)
+        private void OnCameraCommand(ENUM_SHARECOMMAND command, SHARECOMMANDDATA camera)
         {
             switch (command)
             {
@@ -111,7 +111,7 @@ namespace PriviNorHost
             }
         }
 
-        void Open(SHARECOMMANDDATA camera)
+        private void Open(SHARECOMMANDDATA camera)
         {
             ST_DEVICELOGININFO device;
             if (!m_devices.TryGetValue(camera.nDeviceID, out device))
@@ -136,7 +136,7 @@ namespace PriviNorHost
             m_cameras[key] = child;
         }
 
-        void Close(SHARECOMMANDDATA camera)
+        private void Close(SHARECOMMANDDATA camera)
         {
             m_pending.RemoveAll(p => p.nDeviceID == camera.nDeviceID && p.nChannel == camera.nChannel);
             Tuple<int, int> key = Tuple.Create(camera.nDeviceID, camera.nChannel);
@@ -157,12 +157,13 @@ namespace PriviNorHost
         }
 
         // A child: id protocoltype port1 port2 channel subtype format address username password.
-        static int Stream(string[] a)
+        private static int Stream(string[] args)
         {
-            Func<int, int> n = i => int.Parse(a[i]);
+            int id = int.Parse(args[0]), protocoltype = int.Parse(args[1]), port1 = int.Parse(args[2]), port2 = int.Parse(args[3]);
+            int channel = int.Parse(args[4]), subtype = int.Parse(args[5]), format = int.Parse(args[6]);
             JalveVanDeviceSDKManager manager = new JalveVanDeviceSDKManager();
             JalveVanDeviceSDKManager.ENUM_ERRORDEFINE error;
-            if (!manager.Initialize() || !manager.Open(n(0), 0, n(1), a[7], n(2), n(3), a[8], a[9], n(4), n(5), out error, n(6), 0, true))
+            if (!manager.Initialize() || !manager.Open(id, 0, protocoltype, args[7], port1, port2, args[8], args[9], channel, subtype, out error, format, 0, true))
                 return 1;
             Console.In.ReadToEnd();
             manager.Uninitialize();
