@@ -600,6 +600,22 @@ namespace PriviNor
         {
             Console.WriteLine("***************** tabView_Selected : {0}", tabView.SelectedIndex );
 
+            try
+            {
+                // Deactivate the previously active view, on a switch to another view and to the
+                // "New" page alike, so only one view is active at a time.
+                if (m_nCurrentActiveViewTabIndex >= 0)
+                {
+                    // A page with no controls, for example after its view was floated out, is
+                    // skipped.
+                    if(tabView.TabPages[m_nCurrentActiveViewTabIndex].Controls.Count == 1)
+                        ((ViewContainer)tabView.TabPages[m_nCurrentActiveViewTabIndex].Controls[0]).IsActiveView = false;
+                }
+            }
+            catch{
+
+            }
+
             // 
             // Add User ViewContrainer
             //
@@ -631,16 +647,6 @@ namespace PriviNor
             {
                 try
                 {
-                    // Deactivate the previously active view before activating the new one, so only
-                    // one view is active at a time.
-                    if (m_nCurrentActiveViewTabIndex >= 0)
-                    {
-                        // A page with no controls, for example after its view was floated out, is
-                        // skipped.
-                        if(tabView.TabPages[m_nCurrentActiveViewTabIndex].Controls.Count == 1)
-                            ((ViewContainer)tabView.TabPages[m_nCurrentActiveViewTabIndex].Controls[0]).IsActiveView = false;
-                    }
-
                     ((ViewContainer)tabView.TabPages[tabView.SelectedIndex].Controls[0]).IsActiveView = true;
 
                     m_nCurrentActiveViewTabIndex = tabView.SelectedIndex;

@@ -2053,10 +2053,20 @@ namespace ZalvaTor
                         }
                         else
                         {
-                            LibShareMemory.Util_DisplayZoomBitmap(hdc, rcdisplayarea.Left, rcdisplayarea.Top, rcdisplayarea.Width, rcdisplayarea.Height,
-                                rcZoomImageArea.Left, rcZoomImageArea.Top, rcZoomImageArea.Width, rcZoomImageArea.Height,
-                                m_rcRealClientRectangle.Width, m_rcRealClientRectangle.Height,
-                                m_stImage.width, m_stImage.height, m_stImage.referdata, m_stImage.length);
+                            // The zoom area counts its rows from the bottom of the picture area; it is
+                            // turned into the frame's top-down pixels and drawn as the viewer draws
+                            // its RGB frames.
+                            float fScaleX = (float)m_stImage.width / m_rcRealClientRectangle.Width;
+                            float fScaleY = (float)m_stImage.height / m_rcRealClientRectangle.Height;
+                            RectangleF rcZoomFrameArea = new RectangleF(rcZoomImageArea.Left * fScaleX, (m_rcRealClientRectangle.Height - rcZoomImageArea.Bottom) * fScaleY,
+                                rcZoomImageArea.Width * fScaleX, rcZoomImageArea.Height * fScaleY);
+                            tg = m_frmMagnifier.CreateGraphics();
+                            lock (m_lockFrame)
+                            {
+                                using (Bitmap frame = CopyFrameBitmap(m_stImage.referdata))
+                                    tg.DrawImage(frame, rcdisplayarea, rcZoomFrameArea, GraphicsUnit.Pixel);
+                            }
+                            tg.Dispose();
                         }
                     }
                 }

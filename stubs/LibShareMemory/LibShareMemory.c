@@ -5,7 +5,7 @@
  * The writer is DorreBex JalveVanDeviceSDKManager (Open with writeinmemory), the reader ZalvaTor's live thread (Viewer).
  * SM_ReadCurrentImageEx answers ENUM_READERROR: OK when it copied the frame, PAUSED (READERROR_DUPLICATE) when
  * checkserial is set and the frame is the one this handle read last, READ_TIME_OUT when the segment stays locked or
- * the frame is older than nTimecheck ms. Util_DisplayZoomBitmap (the magnifier's) draws nothing and answers FALSE.
+ * the frame is older than nTimecheck ms.
  * Only the functions the suite calls are exported.
  */
 #include <fcntl.h>
@@ -158,9 +158,4 @@ int SM_ReadCurrentImageEx(void *handle, int checkserial, MAPFILEINFOEX *info, vo
     }
     sem_post(h->lock);
     return ret;
-}
-
-int Util_DisplayZoomBitmap(void *hwnd, int zx, int zy, int zw, int zh, int sx, int sy, int sw, int sh, int dw, int dh, int w, int hgt, void *image, int length)
-{
-    return 0;
 }

@@ -7,8 +7,8 @@
 // It answers the server info with WM_USER_SHAREMESSAGE, which PriviNor waits for when it restarts the host.
 // The manager keeps one stream per device id (the id names the shared memory too) and the device library's
 // callbacks are process-wide, so each camera runs in a child process of this program (arguments: the device's
-// login info, channel, sub type, format), which ends when its standard input closes (closed here, or this host
-// is gone) and exits with 1 when its stream cannot start.
+// login info, channel, sub type, format), which ends when its standard input closes (closed here when the camera's
+// last viewer closes it or it is reconfigured, or this host is gone) and exits with 1 when its stream cannot start.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -27,6 +27,8 @@ namespace PriviNorHost
         // cameras asked for before their device's login info came
         private List<SHARECOMMANDDATA> m_pending = new List<SHARECOMMANDDATA>();
         private Dictionary<Tuple<int, int>, Process> m_cameras = new Dictionary<Tuple<int, int>, Process>();
+        // the viewers that show each camera: PriviNor opens and closes a camera once per viewer
+        private Dictionary<Tuple<int, int>, int> m_viewers = new Dictionary<Tuple<int, int>, int>();
 
         public StreamHost()
         {
@@ -96,12 +98,21 @@ namespace PriviNorHost
 
         private void OnCameraCommand(ENUM_SHARECOMMAND command, SHARECOMMANDDATA camera)
         {
+            Tuple<int, int> key = Tuple.Create(camera.nDeviceID, camera.nChannel);
+            int viewers;
+            m_viewers.TryGetValue(key, out viewers);
             switch (command)
             {
                 case ENUM_SHARECOMMAND.CLIENT_CAMOPEN:
+                    m_viewers[key] = viewers + 1;
                     Open(camera);
                     break;
                 case ENUM_SHARECOMMAND.CLIENT_CAMCLOSE:
+                    // The camera stays open until its last viewer closes it.
+                    m_viewers[key] = viewers - 1;
+                    if (viewers > 1)
+                        break;
+                    m_viewers.Remove(key);
                     Close(camera);
                     break;
                 case ENUM_SHARECOMMAND.CLIENT_CAMRECONFIGURE:
