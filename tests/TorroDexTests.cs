@@ -52,9 +52,12 @@ namespace SuiteTests
 
         void Answer(string folder)
         {
-            foreach (Form form in OpenForms().Where(f => f.Modal && f.Visible && !(f is DownloadStatusForm) && m_lstAnswered.Add(f)))
+            foreach (Form form in OpenForms().Where(f => f.Modal && f.Visible && m_lstAnswered.Add(f)))
             {
-                form.BeginInvoke(new Action(() =>
+                // A download that does not end is closed after 30 s, so the test fails instead of waiting for ever.
+                if (form is DownloadStatusForm)
+                    System.Threading.Tasks.Task.Delay(30000).ContinueWith(t => { if (form.Visible) form.BeginInvoke(new Action(form.Close)); });
+                else form.BeginInvoke(new Action(() =>
                 {
                     if (form is LoginForm login)
                     {
@@ -237,10 +240,10 @@ namespace SuiteTests
             m_App.Until((m, a) => (DateTime)Frame(m, new object[] { "Gate Entrance" }) > ((DateTime)a[0]).AddSeconds(1), back);
         }
 
-        [Fact]
-        public void TimeRangeDownloadOfTwoRowsWritesTheFilesAndAnIndex()
+        // A time search of this day over Lobby and Corridor (recorded every day), then a drag over both rows of the
+        // timeline, 09:00 to 09:05: the download's index, with its rows' files that were written.
+        DownloadIndexFileUtil Download(DateTime day)
         {
-            DateTime day = Day.AddDays(2);
             m_App.Get((m, a) =>
             {
                 F<TabControl>(m, "tabSearchTime").SelectedIndex = 1;
@@ -249,16 +252,33 @@ namespace SuiteTests
                 return F<DateTimePicker>(m, "dtTo").Value = ((DateTime)a[0]).AddHours(12);
             }, day);
             m_App.Get(Search, "Lobby", "Corridor");
-            m_App.Until((m, a) => ((DateTime)Frame(m, a)).Date == (DateTime)a[1], "Lobby", day);
-            Assert.Equal("08:00:00-12:00:00", m_App.Get(Recorded, "Lobby"));
-            // A drag over both rows of the timeline, 09:00 to 09:05.
+            m_App.Until((m, a) => ((DateTime)Frame(m, a)).Date == (DateTime)a[1], "Corridor", day);
             m_App.Get((m, a) => TorroDexApp.Call(m, "listTimeline_OnTableTimelineSelected", null, 0, 1, new TimeSpan(9, 0, 0), new TimeSpan(9, 5, 0)));
             string title = Path.GetFileName(Directory.GetDirectories(m_strFolder).Single());
             DownloadIndexFileUtil index = new DownloadIndexFileUtil();
             Assert.True(index.ReadFromFile(Path.Combine(m_strFolder, title, title + ".xml")));
+            Assert.All(index.DownloadFileList, f => Assert.True(new FileInfo(f.filename).Length > 0));
+            return index;
+        }
+
+        [Fact]
+        public void TimeRangeDownloadOfTwoRowsWritesTheFilesAndAnIndex()
+        {
+            DownloadIndexFileUtil index = Download(Day.AddDays(2));
+            Assert.Equal("08:00:00-12:00:00", m_App.Get(Recorded, "Lobby"));
             Assert.Equal(new[] { "Office 0", "Office 1" }, index.DownloadChannelList.Select(c => c.DeviceName + " " + c.Channel).OrderBy(c => c));
-            Assert.Equal(2, index.DownloadFileList.Count(f => File.Exists(f.filename) && new FileInfo(f.filename).Length > 0));
+            Assert.Equal(2, index.DownloadFileList.Count);
             Assert.Equal(new[] { DorreBex.Resources.DALBENOAppString.Information }, m_App.Boxes);
+        }
+
+        // Lobby has no recording that day: its row is reported, Corridor's row downloads, and the download ends with it.
+        [Fact]
+        public void DownloadOverARowWithoutDataEndsWithTheRecordedRow()
+        {
+            DownloadIndexFileUtil index = Download(Day);
+            Assert.Equal(new[] { "Office 1" }, index.DownloadChannelList.Select(c => c.DeviceName + " " + c.Channel));
+            Assert.Single(index.DownloadFileList);
+            Assert.Equal(new[] { DorreBex.Resources.DALBENOAppString.Error, DorreBex.Resources.DALBENOAppString.Information }, m_App.Boxes);
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace SnapshotSaver
         {
             DALBENOAppString.Culture = new CultureInfo(new DorreBex.Data.LanguageTypeData{Value = m_confSetting.ConfigSettingValue.languagetype}.ValueExtraString);
             InitializeComponent();
+            Utils.CraeteBasicDirectories();
             LoadImages();
             flMainLayer.Location = new Point(0, 0);
             btDown.Enabled = true;

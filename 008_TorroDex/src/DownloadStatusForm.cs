@@ -175,6 +175,15 @@ namespace TorroDex
 
                 m_tmStart.Tag = 1;
                 m_tmStart.Enabled = true;
+
+                // A row that could not start has been reported; the next row goes on. After the
+                // last row, the rows that had data end the download.
+                if ((m_stDownloadInfo.downloadhandle == IntPtr.Zero) && !StartNextDownload() && (m_lstDownloadInfo.Count > 0))
+                {
+                    m_tmStart.Enabled = false;
+                    this.DialogResult = DialogResult.OK;
+                    this.Close();
+                }
             }
             else if ((int)m_tmStart.Tag == 1)
             {
@@ -288,13 +297,21 @@ namespace TorroDex
         }
 
         /// <summary>
-        /// Keeps the finished row with its file name and sets up the next row to start on the
-        /// next tick. False once every row is done.
+        /// Keeps the finished row with its file name, or drops a row that could not start (it has
+        /// no download handle), and sets up the next row to start on the next tick. False once
+        /// every row is done.
         /// </summary>
         private bool StartNextDownload()
         {
-            StopDownload();
-            m_lstDownloadInfo[m_nDownloadIndex] = m_stDownloadInfo;
+            if (m_stDownloadInfo.downloadhandle == IntPtr.Zero)
+            {
+                m_lstDownloadInfo.RemoveAt(m_nDownloadIndex--);
+            }
+            else
+            {
+                StopDownload();
+                m_lstDownloadInfo[m_nDownloadIndex] = m_stDownloadInfo;
+            }
             if (++m_nDownloadIndex >= m_lstDownloadInfo.Count)
                 return false;
             m_stDownloadInfo = m_lstDownloadInfo[m_nDownloadIndex];

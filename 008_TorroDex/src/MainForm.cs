@@ -109,6 +109,7 @@ namespace TorroDex
 
         public void Initialize()
         {
+            Utils.CraeteBasicDirectories();
             string strTitle = "MelnoLio VMS " + Application.ProductName + " " + Application.ProductVersion;
 
             this.Text = strTitle;
@@ -207,6 +208,10 @@ namespace TorroDex
             lblDate.Text = DALBENOAppString.Date;
             
             ceGroupPanel.Visible = false;
+            // The hidden group tree gets its window handle here, on the UI thread. Without one,
+            // Mono's InvokeRequired is false for it (Windows asks the form), and the camera groups
+            // would be added on the server's callback thread.
+            IntPtr hGroupTree = tvByGroup.TreeView.Handle;
 
             ceDevicePanel.MinHeight = 25;
             ceGroupPanel.MinHeight = 25;

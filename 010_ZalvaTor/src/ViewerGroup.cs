@@ -56,6 +56,7 @@ namespace ZalvaTor
             public System.Windows.Forms.TableLayoutPanelCellPosition position;
             public int rowspan;
             public int colspan;
+            public Control topleft;
         };
         private ST_CELLPOSITION m_stSavePosition;
 
@@ -2315,6 +2316,7 @@ namespace ZalvaTor
 
             if (value == ENUM_SCREENMODE.SCREENMODE_NORMAL)
             {
+                tblMain.SetCellPosition(m_stSavePosition.topleft, new TableLayoutPanelCellPosition(0, 0));
                 tblMain.SetCellPosition(m_stSavePosition.source, m_stSavePosition.position);
                 tblMain.SetRowSpan(m_stSavePosition.source, m_stSavePosition.rowspan);
                 tblMain.SetColumnSpan(m_stSavePosition.source, m_stSavePosition.colspan);
@@ -2325,6 +2327,9 @@ namespace ZalvaTor
             }
             else
             {
+                // Mono lays out hidden panes too, and the first pane placed at 0,0 keeps that
+                // cell, so the pane at 0,0 takes the chosen pane's cell until normal mode.
+                m_stSavePosition.topleft = tblMain.GetControlFromPosition(0, 0);
                 // All panes are hidden first, then the chosen pane alone is shown.
                 this.InvokeSafeViewerVisible = false;
 
@@ -2334,6 +2339,7 @@ namespace ZalvaTor
                 m_stSavePosition.colspan = tblMain.GetColumnSpan(selectedViewer);
 
                 TableLayoutPanelCellPosition topleft = new TableLayoutPanelCellPosition(0, 0);
+                tblMain.SetCellPosition(m_stSavePosition.topleft, m_stSavePosition.position);
                 tblMain.SetCellPosition(selectedViewer, topleft);
                 tblMain.SetRowSpan(selectedViewer, tblMain.RowCount);
                 tblMain.SetColumnSpan(selectedViewer, tblMain.ColumnCount);
