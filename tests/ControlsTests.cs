@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using DorreBex;
 using TelveTia;
@@ -122,6 +123,25 @@ namespace SuiteTests
                     Assert.True(saved.GetPixel(33, 12).B > 200 && saved.GetPixel(33, 12).R < 50);
                     Assert.True(saved.GetPixel(33, 36).R > 200 && saved.GetPixel(33, 36).B < 50);
                 }
+            }
+        }
+
+        [Fact]
+        public void ViewerAsksForRepaintsFromTheStreamThreadOnTheUiThread()
+        {
+            // Mono's invalid-area list is not thread-safe: a new frame size or status from the stream thread
+            // must repaint through the UI thread.
+            ViewerGroup group = new ViewerGroup { InitialPlayMode = ENUM_PLAYMODE.PLAYBACK, ViewTemplate = new ViewTemplate(1, 1) };
+            using (Host(group))
+            {
+                Viewer viewer = ShowFrame(group, 64, 48);
+                Thread ui = Thread.CurrentThread;
+                int onUi = 0, elsewhere = 0;
+                viewer.Invalidated += (s, e) => { if (Thread.CurrentThread == ui) onUi++; else elsewhere++; };
+                Thread stream = new Thread(() => { viewer.OnChangeRatioMode(); viewer.OnStatus(ENUM_WAITINGSTATUS.WAITING); });
+                stream.Start();
+                Assert.True(PriviNorApp.Until(() => !stream.IsAlive && onUi + elsewhere >= 2));
+                Assert.Equal(0, elsewhere);
             }
         }
 

@@ -1623,7 +1623,10 @@ namespace ZalvaTor
             {
                 if (type == 0 || type == 1)
                 {
-                    this.Invalidate();
+                    // Mono's invalid-area list is not thread-safe, so the stream thread asks the UI
+                    // thread for the repaint.
+                    if (this.InvokeRequired) this.BeginInvoke(new MethodInvoker(delegate { this.Invalidate(); }));
+                    else this.Invalidate();
                 }
             }
         }
@@ -2174,6 +2177,12 @@ namespace ZalvaTor
 
         public void OnChangeRatioMode()
         {
+            // From the stream thread (a new frame size) the layout and repaint run on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(OnChangeRatioMode));
+                return;
+            }
             Viewer_Resize(this, null);
             Invalidate();
         }
