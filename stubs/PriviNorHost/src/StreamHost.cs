@@ -109,9 +109,11 @@ namespace PriviNorHost
                     break;
                 case ENUM_SHARECOMMAND.CLIENT_CAMCLOSE:
                     // The camera stays open until its last viewer closes it.
-                    m_viewers[key] = viewers - 1;
                     if (viewers > 1)
+                    {
+                        m_viewers[key] = viewers - 1;
                         break;
+                    }
                     m_viewers.Remove(key);
                     Close(camera);
                     break;
