@@ -636,11 +636,9 @@ namespace LibXmlDatabase
         {
             for (int i = 0; i < m_RecordList.Count; ++i)
             {
-                // When fieldname2 is omitted it is null, which no field name equals, so the lookup
-                // gives the empty string and matches only if fieldvalue2 is also the empty string;
-                // the default null value never matches.
+                // When fieldname2 is omitted it is null, and only the first field is compared.
                 if (m_RecordList[i].GetFieldValue(fieldname) == fieldvalue && 
-                    m_RecordList[i].GetFieldValue(fieldname2) == fieldvalue2)
+                    (fieldname2 == null || m_RecordList[i].GetFieldValue(fieldname2) == fieldvalue2))
                 {
                     return m_RecordList[i];
                 }
