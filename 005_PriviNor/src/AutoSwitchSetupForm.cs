@@ -142,6 +142,11 @@ namespace PriviNor
 		/// </summary>
 		private void DoChannelSelectAll(ucPositionPanel panel)
 		{
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new Action(() => DoChannelSelectAll(panel)));
+				return;
+			}
 			int _startChannelIndex = panel.ChannelComboControlSelectedIndex;
 			panel.ChannelComboControlSelectedIndex = _startChannelIndex + 1;
 
@@ -223,15 +228,19 @@ namespace PriviNor
 				flPanel.Invoke(new Action(() =>
 				{
 					flPanel.Controls.Add(newpanel);
+					if (index >= 0)
+					{
+						flPanel.Controls.SetChildIndex(newpanel, index);
+					}
 				}));
 			}
 			else
 			{
 				flPanel.Controls.Add(newpanel);
-			}
-			if (index >= 0)
-			{
-				flPanel.Controls.SetChildIndex(newpanel, index);
+				if (index >= 0)
+				{
+					flPanel.Controls.SetChildIndex(newpanel, index);
+				}
 			}
 
 			return newpanel;
