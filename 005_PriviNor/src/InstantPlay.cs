@@ -159,7 +159,10 @@ namespace PriviNor
 
             // The stream is added to the list only after its handle is known, so callbacks can
             // find the entry by stream handle.
-            m_lstInstantPlayObject.Add(io);
+            lock (m_lstInstantPlayObject)
+            {
+                m_lstInstantPlayObject.Add(io);
+            }
 
             player.TimelineUnit.ClearTimeDuration();
             // Only hours, minutes and seconds go to the timeline, so a window that crosses
@@ -182,7 +185,10 @@ namespace PriviNor
             }
 
             InstantPlayObject item = (InstantPlayObject)player.InstantPlayObject;
-            m_lstInstantPlayObject.Remove(item);
+            lock (m_lstInstantPlayObject)
+            {
+                m_lstInstantPlayObject.Remove(item);
+            }
 
             if (item.StreamHandle != IntPtr.Zero)
                 LibDeviceSDK.DSDK_StopPlaybackStream(item.StreamHandle);
@@ -195,12 +201,15 @@ namespace PriviNor
 
         public InstantPlayObject FindInstantPlayObjectByStreamHandle(IntPtr streamhandle)
         {
-            for (int i = 0; i < m_lstInstantPlayObject.Count; i++)
+            lock (m_lstInstantPlayObject)
             {
-                InstantPlayObject item = m_lstInstantPlayObject[i];
-                if (item.StreamHandle == streamhandle)
+                for (int i = 0; i < m_lstInstantPlayObject.Count; i++)
                 {
-                    return item;
+                    InstantPlayObject item = m_lstInstantPlayObject[i];
+                    if (item.StreamHandle == streamhandle)
+                    {
+                        return item;
+                    }
                 }
             }
 
