@@ -13,7 +13,7 @@ namespace PriviNor
     {
         ConfServerRegister.ST_SERVERINFO m_stServerInfo;
         int m_opentype;
-        public int OpenType { set { m_opentype = value; } }
+        public int OpenType { set { m_opentype = value; this.cbServer.Enabled = value == 0; this.btEditServer.Enabled = value == 0; } }
         public string UserName { get { return this.txtUsername.Text; } set { this.txtUsername.Text = value; } }
         public string Password { get { return this.txtPassword.Text; } set { this.txtPassword.Text = value; } }
 
@@ -44,7 +44,7 @@ namespace PriviNor
             this.Text = Resources.DALBENOAppString.Login;
 
             // Reads m_opentype from the constructor, before OpenType can be set, so this branch
-            // always sees 0 and loads the server list.
+            // always sees 0 and loads the server list; the OpenType setter applies the other mode.
             if(m_opentype!=0)
             {
                 this.cbServer.Enabled = false;
@@ -92,10 +92,11 @@ namespace PriviNor
                 }
             }
 
-            // In the other open type m_stServerInfo was never filled, so the default id written is
-            // that of the struct's default value.
+            // In the other open type m_stServerInfo was never filled, so the default id is
+            // only written for open type 0.
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
-            ConfServerRegister.WriteDefaultID(this.m_stServerInfo.id);
+            if (m_opentype == 0)
+                ConfServerRegister.WriteDefaultID(this.m_stServerInfo.id);
             this.Close();
         }
 
