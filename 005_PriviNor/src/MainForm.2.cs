@@ -142,6 +142,7 @@ namespace PriviNor
                                 else if (m_LoginInfo.status == ENUM_LOGINSTATUS.BUSY)
                                 {
                                     Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
+                                    ++playcount;
                                     continue;
                                 }
                             }
@@ -345,6 +346,7 @@ namespace PriviNor
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.BUSY)
                         {
                             Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
+                            ++playcount;
                             continue;
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.ERROR)
