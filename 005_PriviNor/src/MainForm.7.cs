@@ -1198,16 +1198,12 @@ namespace PriviNor
         }
 
         /// <summary>
-        /// The id must be non-negative and below the number of combo items. The matching combo
+        /// The id must be non-negative. The matching combo
         /// entry is renamed, then any view bound to that terminal.
         /// </summary>
         private void OnChangeTerminalName(int id, string newname)
         {
             if (id < 0)
-            {
-                return;
-            }
-            if (id >= cbTerminalID.Items.Count)
             {
                 return;
             }
@@ -1230,8 +1226,7 @@ namespace PriviNor
             {
                 return;
             }
-            vc.SetTerminalName(newname);
-            vc.BaseForm.RefreshTitle();
+            vc.Invoke(new Action(() => { vc.SetTerminalName(newname); vc.BaseForm.RefreshTitle(); }));
         }
         #endregion Terminal Function
     }
