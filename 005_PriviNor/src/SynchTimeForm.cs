@@ -15,11 +15,13 @@ namespace PriviNor
             set{
                 m_dtDeviceTime = value;
                 m_nStartTickCount = Environment.TickCount;
+                m_bDeviceTimeSet = true;
                 this.SetStatus(-1);
             }
         }
         DateTime m_dtDeviceTime;
         int m_nStartTickCount;
+        bool m_bDeviceTimeSet;
 
         public SynchTimeForm()
         {
@@ -42,9 +44,8 @@ namespace PriviNor
 
         private void tmDeviceTimer_Tick(object sender, EventArgs e)
         {
-            // Stays 0 until DeviceTime is set, so only system time is shown. A TickCount that is
-            // itself 0 or negative also skips this branch.
-            if (m_nStartTickCount > 0)
+            // Stays false until DeviceTime is set, so only system time is shown.
+            if (m_bDeviceTimeSet)
             {
                 //고유 시간 변화치 계산
                 int unit;
