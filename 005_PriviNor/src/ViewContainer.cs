@@ -1039,8 +1039,8 @@ namespace PriviNor
             {
                 // Each template cell is treated as a 15:9 tile. The whole grid is columns*15 by
                 // rows*9, so 2x2 gives 30x18.
-                int nWidth = m_stUserView.template.columns * 15;
-                int nHeight = m_stUserView.template.rows * 9;
+                int nWidth = m_stCurrentUserView.template.columns * 15;
+                int nHeight = m_stCurrentUserView.template.rows * 9;
                 // These scale the grid to fit the parent. With a 2x2 grid in a 1000x500 parent,
                 // nRealWidth = 30*500/18 = 833. That is narrower than 1000, so the control is 833
                 // wide and placed at x = (1000 - 833) / 2 = 83.
@@ -1067,7 +1067,7 @@ namespace PriviNor
                 this.Size = parent.ClientSize;
             }
             if (refresh) this.Refresh();
-            System.Console.WriteLine(String.Format(@"RecalcResize {0} {1} {2}, refresh {3}", parent.Text, parent.ClientSize.Width, parent.ClientSize.Height, refresh));
+            if (parent != null) System.Console.WriteLine(String.Format(@"RecalcResize {0} {1} {2}, refresh {3}", parent.Text, parent.ClientSize.Width, parent.ClientSize.Height, refresh));
         }
 
         public void OnRemoteDragDrop(List<TreeNode> nodes)
@@ -1378,7 +1378,7 @@ namespace PriviNor
         {
             // With only one page, the auto-switch timer and the prev/next buttons leave the
             // viewers alone. Nothing is reassigned and streams are not restarted.
-            if (m_nTotalPage == 1)
+            if (m_nTotalPage <= 1)
             {
                 return;
             }
