@@ -96,6 +96,8 @@ namespace SuiteTests
                 ListBox history = Find<ListBox>(detail, c => true);
                 Assert.True(Until(() => history.Items.Count == 1));
                 Assert.Matches(@"^admin\[.+\] : checked by the guard$", history.Items[0].ToString());
+                // The event's row in the list shows that it now has a memo beside its snapshot.
+                Assert.True(Until(() => item.ImageKey == "haveall"));
             });
         }
 

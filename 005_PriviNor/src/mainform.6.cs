@@ -451,9 +451,8 @@ namespace PriviNor
         }
 
         /// <summary>
-        /// A memo is added to the first open detail form for its event. When no detail form is
-        /// open, only the list icon is updated. When forms are open but none matches, the icon is
-        /// not updated.
+        /// A memo is added to the first open detail form for its event. The list icon is updated
+        /// in every case, whether or not a detail form is open.
         /// </summary>
         void OnEventMemoHistory(ST_EVENTMEMO eventmemo)
         {
@@ -468,10 +467,7 @@ namespace PriviNor
                     }
                 }
             }
-            else
-            {
-                SetEventMemoStatus(eventmemo.eventid);
-            }
+            SetEventMemoStatus(eventmemo.eventid);
         }
 
         public void OnUpdateEventStatus(ST_EVENTSTATUS eventstatus)
@@ -583,8 +579,10 @@ namespace PriviNor
             }));
 
 
+            // The search list's tab page is removed in LoadEventPanels, so the list never gets a
+            // window handle to invoke on; the form runs the update on the UI thread instead.
             ListView lstEventSearch = eventSearchPanel1.ListEventResult;
-            lstEventSearch.Invoke(new System.Action(() =>
+            this.Invoke(new System.Action(() =>
             {
                 for (int i = 0; i < lstEventSearch.Items.Count; i++)
                 {
@@ -858,7 +856,10 @@ namespace PriviNor
             }));
 
 
-            StopStream();
+            tabView.Invoke(new System.Action(() =>
+            {
+                StopStream();
+            }));
  
             dtBySite.ClearNodeInvokeSafe();
         }
