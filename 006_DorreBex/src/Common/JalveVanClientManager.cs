@@ -313,6 +313,7 @@ namespace DorreBex.Common
             if (this.m_hNetHandle == IntPtr.Zero)
                 return false;
 
+            m_lstDeviceInfo.Clear();
             return LibClientSDK.CSDK_CommandSecureGetDeviceInfo(this.m_hNetHandle, 0);
         }
 
@@ -354,7 +355,10 @@ namespace DorreBex.Common
                 // ItemID 0 means a new map (flag 1); any other id modifies it (flag 0). DeleteEmap
                 // uses flag 2.
                 if (data.ItemID == 0)
+                {
                     flag = 1;
+                    m_bNeedToGetResultForNewEMap = true;
+                }
                 else
                     flag = 0;// modify
 
@@ -1576,8 +1580,11 @@ namespace DorreBex.Common
 
                     m_waitHandle.Set();
 
-                    ST_EVENTMEMO memo = (ST_EVENTMEMO)Marshal.PtrToStructure(data, typeof(ST_EVENTMEMO));
-                    OnEventMemoHistory(memo);
+                    if (length != 0)
+                    {
+                        ST_EVENTMEMO memo = (ST_EVENTMEMO)Marshal.PtrToStructure(data, typeof(ST_EVENTMEMO));
+                        OnEventMemoHistory(memo);
+                    }
                     break;
 
                 //**************************** 새로 실시간 발생한 이벤트 상태 정보 ******************************/
@@ -1765,8 +1772,11 @@ namespace DorreBex.Common
 
                     m_waitHandle.Set();
 
-                    ST_EVENTMEMO memo = (ST_EVENTMEMO)Marshal.PtrToStructure(data, typeof(ST_EVENTMEMO));
-                    OnEventMemoHistory(memo);
+                    if (length != 0)
+                    {
+                        ST_EVENTMEMO memo = (ST_EVENTMEMO)Marshal.PtrToStructure(data, typeof(ST_EVENTMEMO));
+                        OnEventMemoHistory(memo);
+                    }
                     break;
 
                 //**************************** 새로 실시간 발생한 이벤트 상태 정보 ******************************/
