@@ -268,7 +268,8 @@ namespace DorreBex.Common
                     },
                     PlaybackStreamData = null, // for playback
                 };
-                m_dicStreamHandleData.Add(id, sdata);
+                lock (m_dicStreamHandleData)
+                    m_dicStreamHandleData.Add(id, sdata);
                 return true;
             }
             // The stream could not start, so the device handle is deleted here and no entry is
@@ -325,7 +326,8 @@ namespace DorreBex.Common
                         },
                         PlaybackStreamData = null,
                     };
-                    m_dicStreamHandleData.Add(id, sdata);
+                    lock (m_dicStreamHandleData)
+                        m_dicStreamHandleData.Add(id, sdata);
                     return true;
                 }
                 DeleteDeviceHandle(devicehandle);
@@ -390,7 +392,8 @@ namespace DorreBex.Common
                 sdata.DeviceHandle = IntPtr.Zero;
             }
             // Once removed, callbacks that still arrive for this id find no entry and return.
-            m_dicStreamHandleData.Remove(id);
+            lock (m_dicStreamHandleData)
+                m_dicStreamHandleData.Remove(id);
         }
         public void CloseAll()
         {
@@ -449,7 +452,8 @@ namespace DorreBex.Common
                     },
                     PlaybackStreamData = null, // for playback
                 };
-                m_dicStreamHandleData.Add(id, sdata);
+                lock (m_dicStreamHandleData)
+                    m_dicStreamHandleData.Add(id, sdata);
                 return true;
             }
             DeleteDeviceHandle(devicehandle);
@@ -539,7 +543,8 @@ namespace DorreBex.Common
                         },
                         LiveStreamData = null,
                     };
-                    m_dicStreamHandleData.Add(id, sdata);
+                    lock (m_dicStreamHandleData)
+                        m_dicStreamHandleData.Add(id, sdata);
                     return true;
                 }
                 DeleteDeviceHandle(devicehandle);
@@ -628,7 +633,8 @@ namespace DorreBex.Common
                     LiveStreamData = null,
                     PlaybackStreamData = null, // for playback
                 };
-                m_dicStreamHandleData.Add(id, sdata);
+                lock (m_dicStreamHandleData)
+                    m_dicStreamHandleData.Add(id, sdata);
                 // The entry is added before StartDownload because StartDownload finds the device
                 // handle through GetData(id).
                 if (StartDownload(id, subtype, requeststarttime, requestendtime, directory, format, out error))
@@ -956,8 +962,11 @@ namespace DorreBex.Common
         public StreamHandleData GetData(int id)
         {
             StreamHandleData sdata;
-            if (m_dicStreamHandleData.TryGetValue(id, out sdata))
-                return sdata;
+            lock (m_dicStreamHandleData)
+            {
+                if (m_dicStreamHandleData.TryGetValue(id, out sdata))
+                    return sdata;
+            }
             return null;
         }
         /// <summary>
@@ -1212,6 +1221,8 @@ namespace DorreBex.Common
         #region callback function for download
         private fDownloadCallback m_dcb;
         private fDownloadAviCallback m_davicb;
+        // Per id: [0] total file count, [1] files downloaded so far.
+        private Dictionary<int, int[]> m_dicDownloadFileCount = new Dictionary<int, int[]>();
         public void DownloadAviCallback(IntPtr downloadhandle, int downloadstate, string filename, int percent, int error, IntPtr userdata)
         {
             Console.WriteLine("DownloadAviCallback {0} {1} {2} {3} {4}", downloadstate, filename, percent, error, ((int)userdata));
@@ -1268,12 +1279,22 @@ namespace DorreBex.Common
                 switch (downloadstate)
                 {
                     case ((int)Common.ENUM_DSDKDOWNLOADSTATE.DSDKDOWNLOADSTATE_GET_FILECOUNT)://90
+                        lock (m_dicDownloadFileCount)
+                            m_dicDownloadFileCount[id] = new int[] { totalsize, 0 };
                         arg.TotalSize = totalsize;
                         break;
                     case ((int)Common.ENUM_DSDKDOWNLOADSTATE.DSDKDOWNLOADSTATE_ERROR)://92
                         break;
                     case ((int)Common.ENUM_DSDKDOWNLOADSTATE.DSDKDOWNLOADSTATE_DOWNLOADING)://1
-                        arg.DownloadSize++;
+                        lock (m_dicDownloadFileCount)
+                        {
+                            int[] counts;
+                            if (!m_dicDownloadFileCount.TryGetValue(id, out counts))
+                                m_dicDownloadFileCount[id] = counts = new int[2];
+                            counts[1]++;
+                            arg.TotalSize = counts[0];
+                            arg.DownloadSize = counts[1];
+                        }
                         if (arg.DownloadSize == arg.TotalSize)
                         {
                             arg.IsDone = true;
