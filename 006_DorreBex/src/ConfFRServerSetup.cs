@@ -133,7 +133,7 @@ namespace DorreBex
 
             CXmlTable tablerecord_n = new CXmlTable();
             record = new CXmlRecord();
-            record.AddField("frservernetwork", NetworkValue.frnetwork.ToString(), ENUM_FIELDTYPE.FIELDTYPE_STRING);
+            record.AddField("frservernetwork", NetworkValue.frnetwork ?? "", ENUM_FIELDTYPE.FIELDTYPE_STRING);
             record.AddField("frserverport", NetworkValue.frport.ToString(), ENUM_FIELDTYPE.FIELDTYPE_INTEGER);
             tablerecord_n.AddRecord(record);
 
