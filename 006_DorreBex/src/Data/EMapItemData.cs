@@ -480,7 +480,7 @@ namespace DorreBex.Data
         }
 
         /// <summary>
-        /// Either the item type or the item id alone is enough to match. A parentid above 0 also
+        /// The item type and the item id must both match. A parentid above 0 also
         /// requires the master ParentUID to equal it; 0 or less skips that test. Only the first hit
         /// changes.
         /// </summary>
@@ -488,7 +488,7 @@ namespace DorreBex.Data
         {
             for (int n = 0; n < Count; n++)
             {
-                if (this[n].MasterDeviceObject.ItemType == itemtype ||
+                if (this[n].MasterDeviceObject.ItemType == itemtype &&
                     this[n].MasterDeviceObject.ItemID == itemid)
                 {
                     if (parentid > 0)
