@@ -399,10 +399,10 @@ namespace DorreBex
                 // data must be a formatted structure, such as a boxed struct or a class with
                 // sequential or explicit layout. Otherwise StructureToPtr throws and the method
                 // returns false.
-                Marshal.StructureToPtr(data, copydata.lpData, true);
+                Marshal.StructureToPtr(data, copydata.lpData, false);
 
-                IntPtr ptrCopyData = Marshal.AllocHGlobal(Marshal.SizeOf(copydata.dwData) + Marshal.SizeOf(copydata.cbData) + copydata.cbData);
-                Marshal.StructureToPtr(copydata, ptrCopyData, true);
+                IntPtr ptrCopyData = Marshal.AllocHGlobal(Marshal.SizeOf(copydata));
+                Marshal.StructureToPtr(copydata, ptrCopyData, false);
                 // SendMessage blocks until the receiver has handled WM_COPYDATA. The receiver must
                 // copy the data out before returning, because the buffers are freed straight
                 // after.
