@@ -744,6 +744,8 @@ namespace DorreBex
                 ProfileInfoObject profileobject = m_CurrentProfileList[index];
                 if (profileobject.name == profile)
                 {
+                    if (ReferenceEquals(profileobject, m_CurrentProfileObject))
+                        m_CurrentProfileObject = null;
                     profileobject.Clear();
                     m_CurrentProfileList.Remove(profileobject);
                 }
