@@ -131,6 +131,10 @@ namespace DorreBex
             }
             else
             {
+                if (dropfirst)
+                {
+                    return false;
+                }
                 errormessage = "Skip existing object";
                 return true;
             }
