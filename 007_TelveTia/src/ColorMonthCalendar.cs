@@ -159,6 +159,10 @@ namespace TelveTia
             get { return m_CurrentDateTime; }
             set
             {
+                if (value.Year != m_CurrentDateTime.Year || value.Month != m_CurrentDateTime.Month)
+                {
+                    ClearSpecialDaysInMonth();
+                }
                 m_CurrentDateTime = value;
                 OnChangeCurrentDateTime();
             }
