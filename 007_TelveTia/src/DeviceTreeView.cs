@@ -1573,8 +1573,8 @@ namespace TelveTia
         }
         /// <summary>
         /// MaxCheckSelection of 0 means no cap. With no parent, the first (count - max) checked
-        /// cameras in tree order are unchecked. For example, a max of 4 with 6 checked unchecks the
-        /// first 2.
+        /// cameras in tree order other than selectedNode are unchecked. For example, a max of 4 with
+        /// 6 checked unchecks the first 2.
         /// </summary>
         private void UncheckFirstChildOverMaximumSelection(TreeNode parentNode, string childKey, TreeNode selectedNode)
         {
@@ -1591,9 +1591,15 @@ namespace TelveTia
                 {
                     return;
                 }
-                for (int ii = 0; ii < (nodelist.Count - MaxCheckSelection); ii++)
+                int uncheckCount = nodelist.Count - MaxCheckSelection;
+                for (int ii = 0; ii < nodelist.Count && uncheckCount > 0; ii++)
                 {
+                    if (selectedNode != null && selectedNode.Equals(nodelist[ii]))
+                    {
+                        continue;
+                    }
                     nodelist[ii].Checked = false;
+                    uncheckCount--;
                 }
 
             }
@@ -2920,9 +2926,10 @@ namespace TelveTia
             {
                 return;
             }
-            for (int jj = 0; jj < tvControl.SelectedNodes.Count; jj++)
+            TreeNode[] selectedNodes = tvControl.SelectedNodes.ToArray();
+            for (int jj = 0; jj < selectedNodes.Length; jj++)
             {
-                TreeNode node = tvControl.SelectedNodes[jj];
+                TreeNode node = selectedNodes[jj];
                 if (node.Name == constCameraKey)
                 {
                     SetCameraTreeNodeState(node, disabled);
