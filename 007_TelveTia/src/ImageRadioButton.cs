@@ -57,6 +57,7 @@ namespace TelveTia
         public void SetImageUpByKey(ImageList listImage, string key)
         {
             ImageUp = Common.GetImageByKey(listImage, key);
+            if (!Checked) this.Image = ImageUp;
         }
 
         public void SetImageDownByKey(ImageList listImage, string key)
