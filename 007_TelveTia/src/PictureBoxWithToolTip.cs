@@ -169,6 +169,12 @@ namespace TelveTia
         /// </summary>
         public void ShowWithTimeout(Point pt, int seconds)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(() => ShowWithTimeout(pt, seconds)));
+                return;
+            }
+
             if(m_tmShowTimeout == null)
             {
                 m_tmShowTimeout = new Timer();
