@@ -21,8 +21,8 @@ namespace TelveTia
 
         public TimeDuration(int starthour, int startminute, int startsecond, int startmilisecond, int endhour, int endminute, int endsecond, int endmilisecond, int datatype = 0)
         {
-            StartTime = new TimeSpan(starthour, startminute, startsecond, startmilisecond);
-            EndTime = new TimeSpan(endhour, endminute, endsecond, endmilisecond);
+            StartTime = new TimeSpan(0, starthour, startminute, startsecond, startmilisecond);
+            EndTime = new TimeSpan(0, endhour, endminute, endsecond, endmilisecond);
             DataType = datatype;
         }
 
