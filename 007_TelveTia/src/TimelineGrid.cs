@@ -49,6 +49,8 @@ namespace TelveTia
             grayDotPen.DashStyle = DashStyle.Dash;
             picPosition.Width = 2;
             m_nOldWidth = Width;
+            m_paramWidthToTime = (24 * 60 * 60) / (float)this.Width;
+            m_paramTimeToWidth = (float)this.Width / (24 * 60 * 60);
             picPosition.BackColor = clrTimeMark;
             picPosition.Height = m_nRows * constRowheight;
             for (int i = 0; i < m_clrDataTypeColor.Length; i++)
@@ -265,7 +267,7 @@ namespace TelveTia
         {
             // These two factors convert between pixels and seconds across the 86,400 seconds of a
             // day; at a width of 864 one pixel is 100 seconds. The mouse and mark methods rely on
-            // them being up to date, and they are only set here.
+            // them being up to date, and they are set here and in the constructor.
             m_paramWidthToTime = (24 * 60 * 60) / (float)this.Width;
             m_paramTimeToWidth = (float)this.Width / (24 * 60 * 60);
 
@@ -346,6 +348,7 @@ namespace TelveTia
             if (position >= 0)
             {
                 picPosition.Location = new Point(position, 0);
+                GetTimeByLocationX(position, out m_tsCurrentMark);
             }
         }
         public void ShowTimeMark(TimeSpan ts)
@@ -919,7 +922,7 @@ namespace TelveTia
             int cnt = GetCurrentVisibleRowCount();
             for (int i = 0; i < cnt; i++)
             {
-                SetCurrentMark(i);
+                SetCurrentMark(i + FirstVisibleRow);
             }
         }
 
@@ -957,8 +960,8 @@ namespace TelveTia
         public bool GetAvaiableSeekTimeBySkip(int row, int seconds, int year, int month, int day, out DateTime dtAvaiable)
         {
             dtAvaiable = default(DateTime);
-            // row is checked against the visible count, not RowCount.
-            if (row < 0 || row >= GetCurrentVisibleRowCount())
+            // row is checked against RowCount.
+            if (row < 0 || row >= RowCount)
                 return false;
 
             TimeSpan ts;
@@ -1029,9 +1032,9 @@ namespace TelveTia
                     break;
                 }
 
-                // dtPrevEnd takes the start of the segment, so a target in a gap snaps back to the
-                // start of the preceding segment.
-                dtPrevEnd = dtStart;
+                // dtPrevEnd takes the end of the segment, so a target in a gap snaps back to the
+                // end of the preceding segment.
+                dtPrevEnd = dtEnd;
             }
 
             // i == 0 means the target comes before all data, so it jumps forward to the first
