@@ -172,11 +172,16 @@ namespace TelveTia
                 // Tag keeps the absolute row shown in this slot.
                 pic.Tag = FirstVisibleRow + i;
                 TimelineTitle title = GetRowTitle(FirstVisibleRow + i);
-                // A row with no title keeps the text of whatever row the slot showed before.
+                // A row with no title shows an empty label.
                 if (title != null)
                 {
                     pic.Text = title.Text;
                     TitleToolTip.SetToolTip(pic, title.ToolTipText);
+                }
+                else
+                {
+                    pic.Text = "";
+                    TitleToolTip.SetToolTip(pic, "");
                 }
             }
 
