@@ -95,6 +95,7 @@ namespace TelveTia
         {
             CalcTimeParams();
             picTimeMark.Height = picTempTimeMark.Height = this.Height;
+            this.Invalidate();
         }
         #endregion // end of private functions
 
