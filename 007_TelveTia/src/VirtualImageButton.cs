@@ -226,7 +226,7 @@ namespace TelveTia
             Console.WriteLine("Current Mouse Pointer : {0}", pt);
 
 
-            if (CheckBound(pt))
+            if (Enabled && Visible && CheckBound(pt))
             {
 
                 if (Click != null)
