@@ -295,11 +295,11 @@ namespace TorroDex
 
         public void StartSearch(ENUM_CHANNELSEARCHMODE mode = ENUM_CHANNELSEARCHMODE.NONE, DateTime dt = default(DateTime))
         {
-            // The old task and its token source are released only if it ran to completion or was
-            // canceled. With any other status the slot stays taken and this call starts nothing.
+            // The old task and its token source are released only if it ran to completion, was
+            // canceled or faulted. With any other status the slot stays taken and this call starts nothing.
             if (m_StreamTask != null)
             {
-                if (m_StreamTask.Status == TaskStatus.RanToCompletion || m_StreamTask.Status == TaskStatus.Canceled)
+                if (m_StreamTask.Status == TaskStatus.RanToCompletion || m_StreamTask.Status == TaskStatus.Canceled || m_StreamTask.Status == TaskStatus.Faulted)
                 {
                     m_StreamTask.Dispose();
                     m_CancelTokenSource.Dispose();
@@ -332,7 +332,7 @@ namespace TorroDex
             // is still pending or running is ignored rather than queued.
             if (m_StreamTask != null)
             {
-                if (m_StreamTask.Status == TaskStatus.RanToCompletion || m_StreamTask.Status == TaskStatus.Canceled)
+                if (m_StreamTask.Status == TaskStatus.RanToCompletion || m_StreamTask.Status == TaskStatus.Canceled || m_StreamTask.Status == TaskStatus.Faulted)
                 {
                     m_StreamTask.Dispose();
                     m_CancelTokenSource.Dispose();
