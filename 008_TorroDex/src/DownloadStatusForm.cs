@@ -305,6 +305,7 @@ namespace TorroDex
         {
             if (m_stDownloadInfo.downloadhandle == IntPtr.Zero)
             {
+                StopDownload();
                 m_lstDownloadInfo.RemoveAt(m_nDownloadIndex--);
             }
             else
@@ -566,8 +567,11 @@ namespace TorroDex
                 {
                     // The list item keeps the download handle as its tag, unlike UDP items, which
                     // keep the file name; GetDownloadFileList reads tags only for UDP.
-                    SimpleComboItem item = new SimpleComboItem(m_stDownloadInfo.channel, m_backupdirectory + filename, m_stDownloadInfo.downloadhandle);
-                    lstDetail.Items.Add(item);
+                    lstDetail.Invoke(new Action(() =>
+                    {
+                        SimpleComboItem item = new SimpleComboItem(m_stDownloadInfo.channel, m_backupdirectory + filename, m_stDownloadInfo.downloadhandle);
+                        lstDetail.Items.Add(item);
+                    }));
                     m_stDownloadInfo.filename = m_backupdirectory + filename;
                 }
                 else
@@ -595,7 +599,15 @@ namespace TorroDex
         /// </summary>
         private void StopDownload()
         {
-            if(m_stDownloadInfo.downloadhandle == IntPtr.Zero) return;
+            if(m_stDownloadInfo.downloadhandle == IntPtr.Zero)
+            {
+                if (m_stDownloadInfo.downloaddevicehandle != IntPtr.Zero)
+                {
+                    LibDeviceSDK.DSDK_DeleteDeviceHandle(m_stDownloadInfo.downloaddevicehandle);
+                    m_stDownloadInfo.downloaddevicehandle = IntPtr.Zero;
+                }
+                return;
+            }
             
             if (m_protocoltype == constProtocolUdp)
             {
