@@ -820,7 +820,10 @@ namespace TorroDex
                     ChannelItem item = m_ChannelManager.GetItemByPlayHandle(param.streamhandle);
 
                     if (item == null)
+                    {
+                        Marshal.FreeHGlobal(param.buffer);
                         return;
+                    }
 
                     int index = item.RowIndex;
 
@@ -837,6 +840,7 @@ namespace TorroDex
                     catch (Exception e)
                     {
                         Console.WriteLine("Exception : PlaybackCallback {0}", e.Message);
+                        Marshal.FreeHGlobal(param.buffer);
                         return;
                     }
 
@@ -861,7 +865,7 @@ namespace TorroDex
                     listTimeline.TimelineTable.TimelineGrid.SetCurrentMark(index, new TimeSpan(param.time.wHour, param.time.wMinute, param.time.wSecond));
                     // The frame buffer is unmanaged memory owned by the queued packet; it is freed
                     // here after use, so SetImageData must copy what it needs. Early returns above
-                    // skip this free.
+                    // free it before returning.
                     Marshal.FreeHGlobal(param.buffer);
                 }
             }
