@@ -118,8 +118,8 @@ namespace TorroDex
                 }
             }
 
-            // Only the time of day is kept; the date is taken from dtDate for the request and from
-            // calDataInMonth for the index file. Milliseconds are always zero here, so
+            // Only the time of day is kept; the date is taken from dtDate for the request and for
+            // the index file. Milliseconds are always zero here, so
             // 10:15:30.250 becomes 10:15:30.
             var timeStart = new TimeSpan(this.dtFrom.Value.Hour, this.dtFrom.Value.Minute, this.dtFrom.Value.Second);
             var timeEnd = new TimeSpan(this.dtTo.Value.Hour,this.dtTo.Value.Minute, this.dtTo.Value.Second);
@@ -170,11 +170,11 @@ namespace TorroDex
                 downloadInfo.FolderName = DF.BackupFullDirectory;
 
                 downloadInfo.PlayerType = DCF.PlayerType;
-                // The index times use the calendar's current date, not dtDate. dtDate_ValueChanged
-                // copies dtDate into the calendar only when m_nSearchMode is non-zero.
-                downloadInfo.StartTime = new DateTime(calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day,
+                // The index times use dtDate, the same date sent with the download request.
+                // dtDate_ValueChanged copies dtDate into the calendar only when m_nSearchMode is non-zero.
+                downloadInfo.StartTime = new DateTime(dtDate.Value.Year, dtDate.Value.Month, dtDate.Value.Day,
                     timeStart.Hours, timeStart.Minutes, timeStart.Seconds, timeStart.Milliseconds);
-                downloadInfo.EndTime = new DateTime(calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day,
+                downloadInfo.EndTime = new DateTime(dtDate.Value.Year, dtDate.Value.Month, dtDate.Value.Day,
                     timeEnd.Hours, timeEnd.Minutes, timeEnd.Seconds, timeEnd.Milliseconds);
 
                 DownloadChannelList channnelInfo;
