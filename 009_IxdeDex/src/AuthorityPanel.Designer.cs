@@ -178,7 +178,7 @@ namespace IxdeDex
             this.ckChangeDeviceName.Name = "ckChangeDeviceName";
             this.ckChangeDeviceName.Size = new System.Drawing.Size(71, 17);
             this.ckChangeDeviceName.TabIndex = 13;
-            this.ckChangeDeviceName.Text = "Query log";
+            this.ckChangeDeviceName.Text = "Change device name";
             this.ckChangeDeviceName.UseVisualStyleBackColor = true;
             // 
             // ckRefreshDevice
@@ -188,7 +188,7 @@ namespace IxdeDex
             this.ckRefreshDevice.Name = "ckRefreshDevice";
             this.ckRefreshDevice.Size = new System.Drawing.Size(71, 17);
             this.ckRefreshDevice.TabIndex = 14;
-            this.ckRefreshDevice.Text = "Query log";
+            this.ckRefreshDevice.Text = "Refresh device";
             this.ckRefreshDevice.UseVisualStyleBackColor = true;
             // 
             // AuthorityPanel
