@@ -272,8 +272,11 @@ namespace IxdeDex
             {
                 for (int i = 0; i < deviceinfo.cameraarray.Length; i++)
                 {
-                    // Each array element must be non-null. Slots left null by GetDeviceInfoListEx
-                    // when no camera rows exist would throw here.
+                    // Slots left null by GetDeviceInfoListEx when no camera rows exist are skipped.
+                    if (deviceinfo.cameraarray[i] == null)
+                    {
+                        continue;
+                    }
                     deviceinfo.cameraarray[i].deviceid = deviceinfo.id;
                     AddDeviceItemRecord(m_camerainfoTable, deviceinfo.cameraarray[i]);
                 }
@@ -397,10 +400,10 @@ namespace IxdeDex
                 return false;
             }
             
-            // Only the device and camera names tables are cleared here. The camera item table is
-            // loaded into without a clear, so rows already held stay alongside the imported ones.
+            // The device and camera item tables are cleared here, so the imported rows replace
+            // the ones already held. The camera names table is left as it is.
             m_deviceTable.Clear();
-            m_cameranamesTable.Clear();
+            m_camerainfoTable.Clear();
             if (m_deviceTable.LoadFromXml(xmlstring, DEF_TABLENAME) == true)
             {
                 m_camerainfoTable.LoadFromXml(xmlstring, DEF_CAMERAINFOTABLENAME);
