@@ -214,6 +214,9 @@ namespace SuiteTests
                 Assert.Equal(DALBENOAppString.Warning, Click(form.pnNetwork, "btUpdate"));
                 form.pnNetwork.EventPort = 999;
                 Assert.Equal(DALBENOAppString.Warning, Click(form.pnNetwork, "btUpdate"));
+                // Pasted text gets past the digit-only key filter.
+                form.pnNetwork.Controls.Find("txtEventPort", true)[0].Text = "7l00";
+                Assert.Equal(DALBENOAppString.Warning, Click(form.pnNetwork, "btUpdate"));
                 Assert.False(File.Exists(Configs + "setup.cfg"));
 
                 form.pnNetwork.EventPort = 7100;

@@ -178,10 +178,11 @@ namespace IxdeDex
                 Common.DisplayMessageBox(this, 1, String.Format(DALBENOAppString.MsgDuplicateWithArgument, DALBENOAppString.Port.ToLower()), DALBENOAppString.Warning, "");
                 return;
             }
-            // Text here holds only digits, at most five, so Convert.ToInt32 cannot overflow;
-            // pasted non-digit text would still make it throw FormatException.
-            int nCommport = Convert.ToInt32(this.txtCommandPort.Text);
-            int nEventport = Convert.ToInt32(this.txtEventPort.Text);
+            // Typed text holds only digits, at most five, so the number cannot overflow;
+            // pasted non-digit text reads as 0 and is rejected by the range test below.
+            int nCommport, nEventport;
+            int.TryParse(this.txtCommandPort.Text, out nCommport);
+            int.TryParse(this.txtEventPort.Text, out nEventport);
 
             // Accepted range is 1000 to 65534 inclusive; 65535 itself is rejected by the >= test,
             // e.g. 999 and 65535 both fail, 1000 and 65534 pass.
