@@ -184,14 +184,19 @@ namespace IxdeDex
                 retval = reader.GetBytes(index, startIndex, outByte, InvalidIndex, chunkSize);
             }
 
-            bw.Write(outByte, 0, (int)retval - 1);
+            bw.Write(outByte, 0, (int)retval);
             bw.Flush();
 
             Console.WriteLine("Image Size = {0}", startIndex + retval - 1);
 
             // Image.FromStream reads from the current position of the stream, so it depends on the
             // bytes already written and flushed into ms.
-            Image Img = Image.FromStream(ms);
+            ms.Position = 0;
+            Image Img;
+            using (Image src = Image.FromStream(ms))
+            {
+                Img = new Bitmap(src);
+            }
 
             bw.Close();
             ms.Close();
@@ -429,6 +434,11 @@ namespace IxdeDex
 
         private void btUpdate_Click(object sender, EventArgs e)
         {
+            if (lstReferenceUser.SelectedIndex < 0)
+            {
+                return;
+            }
+
             ReferenceUserListItem item = m_bindReferenceUserList.ElementAt(lstReferenceUser.SelectedIndex);
 
             item.firstname = txtFirstName.Text;
@@ -444,14 +454,17 @@ namespace IxdeDex
             else
             {
                 ReferenceDeptListItem deptitem = m_bindReferenceDeptList.ElementAt(cbDepartment.SelectedIndex);
-                index = item.deptid;
+                index = deptitem.index;
             }
 
             // UpdateDepartmentDatabase returns the ID of an existing department whose name matches
             // the combo text exactly. Otherwise it updates or inserts the department and returns
             // that ID, or -1 on failure. A return of -1 aborts the save before any user row is
             // written.
-            index = UpdateDepartmentDatabase(index, cbDepartment.Text);
+            if (index > 0 || cbDepartment.Text.Length > 0)
+            {
+                index = UpdateDepartmentDatabase(index, cbDepartment.Text);
+            }
 
             if (index < 0)
             {
