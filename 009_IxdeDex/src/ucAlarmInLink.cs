@@ -118,9 +118,9 @@ namespace IxdeDex
                 return -1;
 
             SimpleComboItem comboItem = (SimpleComboItem)m_cbChannels[order].SelectedItem;
-            // With nothing selected the result is 0, which is also the id of the first camera.
+            // With nothing selected the result is -1, the same value the "[NONE]" entry carries.
             if(comboItem == null)
-                return 0;
+                return -1;
 
             return comboItem.id;
         }
