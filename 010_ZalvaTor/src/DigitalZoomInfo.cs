@@ -248,8 +248,8 @@ namespace ZalvaTor
 
             // Grows one side by the display aspect so the selection is widened to match it; the
             // larger of the raw and adjusted size wins.
-            int height = (int)((ep.Y - sp.Y) * ((float)rcDisplay.Width / rcDisplay.Height));
-            int width = (int)((ep.X - sp.X) * ((float)rcDisplay.Height / rcDisplay.Width));
+            int height = (int)((ep.X - sp.X) * ((float)rcDisplay.Height / rcDisplay.Width));
+            int width = (int)((ep.Y - sp.Y) * ((float)rcDisplay.Width / rcDisplay.Height));
 
             width = (int)Math.Max(ep.X - sp.X, width);
             height = (int)Math.Max(ep.Y - sp.Y, height);
