@@ -2424,10 +2424,25 @@ namespace ZalvaTor
         public void SetImage(Bitmap bmp)
         {
             if (bmp == null) return;
+            int newlength = bmp.Width * bmp.Height * 3;
             BitmapData image = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            Win32API.CopyMemory(m_stImage.data, image.Scan0, (uint)(bmp.Width * bmp.Height * 3));
+            lock (m_lockFrame)
+            {
+                if (m_stImage.data != IntPtr.Zero && newlength > m_nMaxBufferLength)
+                {
+                    m_stImage.length = 0;
+                    Marshal.FreeHGlobal(m_stImage.data);
+                    m_stImage.data = IntPtr.Zero;
+                }
+                if (m_stImage.data == IntPtr.Zero)
+                {
+                    m_nMaxBufferLength = Math.Max(m_nMaxBufferLength, newlength);
+                    m_stImage.data = Marshal.AllocHGlobal(m_nMaxBufferLength);
+                }
+                Win32API.CopyMemory(m_stImage.data, image.Scan0, (uint)newlength);
+                m_stImage.referdata = m_stImage.data;
+            }
             bmp.UnlockBits(image);
-            m_stImage.referdata = m_stImage.data;
         }
 
         public bool SaveSnapshotImageWithDefaultName(int flag, bool displayviewer, out string errormessage)
