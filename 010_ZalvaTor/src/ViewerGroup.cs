@@ -926,7 +926,10 @@ namespace ZalvaTor
                     }
                     // Removed panes are not disposed here. They are queued, and DoQueueWork
                     // disposes them later on the UI thread.
-                    m_queDisposingViewer.Enqueue(viewer);
+                    lock (m_queDisposingViewer)
+                    {
+                        m_queDisposingViewer.Enqueue(viewer);
+                    }
                 }
                 // ResumeLayout must run on the thread that owns the panel, so it is marshalled
                 // when called from another thread.
@@ -1280,6 +1283,11 @@ namespace ZalvaTor
             // Index 교환
             orgViewer.Index = destViewer.Index;
             destViewer.Index = org_viewer_index;
+
+            // Tag 교환
+            object org_tag = orgViewer.Tag;
+            orgViewer.Tag = destViewer.Tag;
+            destViewer.Tag = org_tag;
 
             orgViewer.Visible = true;
             destViewer.Visible = true;
@@ -1801,6 +1809,9 @@ namespace ZalvaTor
             viewer.OnViewerLiveViewMode -= new ButtonEventWithParameterHandler(Viewer_LiveViewModeClick);
             viewer.OnViewerInstantPlaybackMode -= new ButtonEventWithParameterHandler(Viewer_InstantPlaybackModeClick);
             viewer.OnViewerSeekPlaybackClick -= new TimeEventHandler(Viewer_SeekPlaybackClick);
+            viewer.OnViewerPreviewStopped -= new EventHandler(Viewer_PreviewStopped);
+            viewer.OnViewerToolbarMouseDown -= new MouseEventHandler(Viewer_ToolbarMouseDown);
+            viewer.OnViewerLiveStreamStarted -= new EventHandler(Viewer_ViewerLiveStreamStarted);
             Console.WriteLine("tblMain_ControlRemoved  {0}", viewer.Title);
         }
         #endregion
@@ -2839,9 +2850,15 @@ namespace ZalvaTor
         /// </summary>
         public void DoQueueWork()
         {
-            while( m_queDisposingViewer.Count > 0)
+            while( true )
             {
-                Viewer viewer = m_queDisposingViewer.Dequeue();
+                Viewer viewer;
+                lock (m_queDisposingViewer)
+                {
+                    if (m_queDisposingViewer.Count <= 0)
+                        break;
+                    viewer = m_queDisposingViewer.Dequeue();
+                }
                 System.Console.WriteLine("Dispose Viewer (QueueCount = {1} ###################################################################### {0}", viewer.Index, m_queDisposingViewer.Count);
                 try
                 {
