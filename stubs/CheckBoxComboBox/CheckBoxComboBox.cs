@@ -1,6 +1,6 @@
 // CheckBoxComboBox stand-in: a small replacement for the third-party PresentationControls
 // CheckBoxComboBox (source absent, no registry serves it), written from PriviNor's EventSearchPanel,
-// with only the members it calls. Compiled into PriviNor (005_PriviNor/PriviNor.csproj).
+// with only the members it calls. Compiled into PriviNor (PriviNor/PriviNor.csproj).
 // CheckBoxItems holds one check box per entry of Items, after a leading entry that stands for no
 // selection, so Items[i] is CheckBoxItems[i + 1]; the drop-down shows the check boxes of Items.
 using System;

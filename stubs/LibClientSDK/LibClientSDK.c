@@ -21,7 +21,7 @@ typedef void (*fCommandCallback)(void *ctx, void *h, int cmd, void *data, int le
 typedef void (*fCommandCallbackEx)(void *ctx, void *h, int cmd, int response, int code, void *data, int len,
                                    void *s1, int c1, void *s2, int c2, void *s3, int c3);
 
-/* DorreBex ENUM_COMMAND (006_DorreBex/src/Common.cs) */
+/* DorreBex ENUM_COMMAND (DorreBex/src/Common.cs) */
 enum {
     COMMAND_LOGIN = 1, COMMAND_GETDEVICELIST = 2, COMMAND_GETDEVICEINFO = 3, COMMAND_NOTIFYLICENSE = 19,
     COMMAND_SECURELOGIN = 39, COMMAND_GETDEVICEINFOFORCLIENT = 40, COMMAND_GETONLINETERMINALLIST = 53,
