@@ -618,11 +618,11 @@ namespace TorroDex
                                 }
                                 else if (downloadInfo.PlayerType == 3)
                                 {
-                                    Console.WriteLine("Copy {0} to {1}", strBackupplayer + "Pellerel Playback", backup.BackupDirectory);
+                                    Console.WriteLine("Copy {0} to {1}", strBackupplayer + "Netflow Playback", backup.BackupDirectory);
 
                                     int starttick = Environment.TickCount;
 
-                                    Utils.Copy(strBackupplayer + "Pellerel Playback", backup.BackupDirectory);
+                                    Utils.Copy(strBackupplayer + "Netflow Playback", backup.BackupDirectory);
 
                                     Console.WriteLine("TotalTime :{0} ", Environment.TickCount - starttick);
 

@@ -76,14 +76,13 @@ namespace TorroDex
     }
 
     /// <summary>
-    /// Background worker that repeatedly calls the owner's DoVideoWork until a stop is requested;
-    /// the class name says audio but the loop body is video work.
+    /// Background worker that repeatedly calls the owner's DoVideoWork until a stop is requested.
     /// </summary>
-    internal class ThreadAudioWorks
+    internal class ThreadVideoWorks
     {
         MainForm m_Owner;
 
-        public ThreadAudioWorks(MainForm owner)
+        public ThreadVideoWorks(MainForm owner)
         {
             m_Owner = owner;
         }
