@@ -208,22 +208,22 @@ namespace DorreBex
             int trigger = 0;
 
             if (popup == true)
-                trigger += 0x01;
+                trigger += (int)ENUM_EVENTTRIGGER.POPUP;
 
             if (snapshot == true)
-                trigger += 0x02;
+                trigger += (int)ENUM_EVENTTRIGGER.SNAPSHOT;
 
             if (beep == true)
-                trigger += 0x04;
+                trigger += (int)ENUM_EVENTTRIGGER.BEEP;
 
             if (alertmessage == true)
-                trigger += 0x08;
+                trigger += (int)ENUM_EVENTTRIGGER.ALERTMESSAGE;
 
             if (email == true)
-                trigger += 0x10;
+                trigger += (int)ENUM_EVENTTRIGGER.EMAIL;
 
             if (displayalertmessage == true)
-                trigger += 0x20;
+                trigger += (int)ENUM_EVENTTRIGGER.DISPLAYALERTMESSAGE;
 
             return (trigger);
         }
@@ -231,12 +231,12 @@ namespace DorreBex
         public void SetTriggerItems(int trigger)
         {
 
-            popup = Utils.IsBitwiseValue(trigger, 0x01);
-            snapshot = Utils.IsBitwiseValue(trigger, 0x02);
-            beep = Utils.IsBitwiseValue(trigger, 0x04);
-            alertmessage = Utils.IsBitwiseValue(trigger, 0x08);
-            email = Utils.IsBitwiseValue(trigger, 0x10);
-            displayalertmessage = Utils.IsBitwiseValue(trigger, 0x20);
+            popup = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.POPUP);
+            snapshot = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.SNAPSHOT);
+            beep = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.BEEP);
+            alertmessage = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.ALERTMESSAGE);
+            email = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.EMAIL);
+            displayalertmessage = Utils.IsBitwiseValue(trigger, (int)ENUM_EVENTTRIGGER.DISPLAYALERTMESSAGE);
         }
 
     }

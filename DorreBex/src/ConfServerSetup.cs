@@ -19,7 +19,7 @@ namespace DorreBex
             public string password;
             public int datadurationdays;
             public TimeSpan deletionschedule;
-            public bool usereference;   //001			
+            public bool usereference;
         }
         public struct ST_NETWORK
         {
@@ -29,8 +29,8 @@ namespace DorreBex
             public int controlport;
             public string serviceaddress;
 
-            public ST_SERVICESERVER frserver;	//001
-            public ST_SERVICESERVER posserver;	//001			
+            public ST_SERVICESERVER frserver;
+            public ST_SERVICESERVER posserver;
         }
         public struct ST_DEVICEETC
         {
@@ -41,7 +41,7 @@ namespace DorreBex
         /// A use value above 0 means the server is enabled; only then are address and port written
         /// to the file.
         /// </summary>
-        public struct ST_SERVICESERVER    //001
+        public struct ST_SERVICESERVER
         {
             public int use;
             public string address;
@@ -77,8 +77,6 @@ namespace DorreBex
             // new struct in which days that are not positive stay 0.
             m_stDatabase.datadurationdays = 30;
             m_stDatabase.deletionschedule = new TimeSpan(0, 0, 0);
-
-            this.DatabaseValue = m_stDatabase;
 
             ST_NETWORK stNetwork = new ST_NETWORK();
             stNetwork.commandport = 6000;
@@ -186,7 +184,6 @@ namespace DorreBex
                 m_stNetwork.controlport = xmlNetwork.GetFieldValueInt("controlport");
                 m_stNetwork.serviceaddress = xmlNetwork.GetFieldValue("serviceaddress");
 
-                //001
                 m_stNetwork.frserver = new ST_SERVICESERVER() { use = xmlNetwork.GetFieldValueInt("frserveruse"), address = xmlNetwork.GetFieldValue("frserveraddress"), port = xmlNetwork.GetFieldValueInt("frserverport") };
             }
 
@@ -247,7 +244,7 @@ namespace DorreBex
             // UpdateNetworkValue does not change it.
             cRecord.AddField("serviceaddress", NetworkValue.serviceaddress.ToString(), ENUM_FIELDTYPE.FT_STRING);
 
-            cRecord.AddField("frserveruse", NetworkValue.frserver.use.ToString(), ENUM_FIELDTYPE.FT_INTEGER);	//001    
+            cRecord.AddField("frserveruse", NetworkValue.frserver.use.ToString(), ENUM_FIELDTYPE.FT_INTEGER);
             if (NetworkValue.frserver.use > 0)
             {
                 // A null address is saved as an empty string.
@@ -263,12 +260,12 @@ namespace DorreBex
             xmlDeviceETC.AddRecord(cRecord);
 
             // Save to Encrypt file
-            string sql_database = xmlDatabase.GetXml("database");
-            string sql_network = xmlnetwork.GetXml("network");
-            string sql_deviceetc = xmlDeviceETC.GetXml("device");
+            string xmlDatabaseText = xmlDatabase.GetXml("database");
+            string xmlNetworkText = xmlnetwork.GetXml("network");
+            string xmlDeviceEtcText = xmlDeviceETC.GetXml("device");
 
             CXmlDatabase dest = new CXmlDatabase();
-            return dest.SaveToEncryptFile("<ENCRYPTION_KEY>", sql_database + sql_network + sql_deviceetc, strFilePath);
+            return dest.SaveToEncryptFile("<ENCRYPTION_KEY>", xmlDatabaseText + xmlNetworkText + xmlDeviceEtcText, strFilePath);
         }
         public void UpdateDeviceETCValue(int timesynchinterval)
         {
@@ -282,16 +279,15 @@ namespace DorreBex
                                         int eventport,
                                         int streamport,
                                         int controlport,
-                                        int frserveruse = 0,    //001
-                                        string frserveraddress = "",    //001
-                                        int frserverport = 0)   //001
+                                        int frserveruse = 0,
+                                        string frserveraddress = "",
+                                        int frserverport = 0)
         {
             m_stNetwork.commandport = commandport;
             m_stNetwork.eventport = eventport;
             m_stNetwork.streamport = streamport;
             m_stNetwork.controlport = controlport;
 
-            //001
             m_stNetwork.frserver = new ST_SERVICESERVER() { use = frserveruse, address = frserveraddress, port = frserverport };
         }
         /// <summary>

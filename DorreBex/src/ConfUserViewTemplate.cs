@@ -141,8 +141,6 @@ namespace DorreBex
                 xmldoc.XmlResolver = null;
                 xmldoc.Load(filename);
 
-                XmlElement xmlRoot = xmldoc.DocumentElement;
-
                 XmlNodeList xmlNodeList = xmldoc.SelectNodes("/Template/view");
 
                 int index = 0;

@@ -359,7 +359,7 @@ namespace DorreBex
             this.EndTimeString = "";
             this.StartTime = new System.DateTime();
             this.EndTime = new System.DateTime();
-            this.PlayerType = 0;
+            this.PlayerType = (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.NONE;
 
         }
     }

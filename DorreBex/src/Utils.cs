@@ -121,11 +121,11 @@ namespace DorreBex
 
         public static string ProgramDataBasicCacheDirectory()
         {
-            string tempfolder = String.Format("{0}\\{1}{2}", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MelnoLio Inc", "\\Cache\\");
+            string folder = String.Format("{0}\\{1}{2}", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MelnoLio Inc", "\\Cache\\");
 
-            CheckFolderExist(tempfolder);
+            CheckFolderExist(folder);
 
-            return tempfolder;
+            return folder;
         }
         
         public static string ProgramDataBasicDirectory()
@@ -181,10 +181,10 @@ namespace DorreBex
         }
         public static string ProgramDataCompanyDirectory()
         {
-            string tempfolder = String.Format("{0}\\{1}", ProgramDataBasicDirectory(), "MelnoLio Inc");
-            CheckFolderExist(tempfolder);
+            string folder = String.Format("{0}\\{1}", ProgramDataBasicDirectory(), "MelnoLio Inc");
+            CheckFolderExist(folder);
 
-            return tempfolder;
+            return folder;
         }
 
         public static string ProgramDataPackageDirectory()
@@ -192,10 +192,10 @@ namespace DorreBex
             Assembly assembly = Assembly.GetEntryAssembly();
             FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
 
-            string tempfolder = String.Format("{0}\\{1}", ProgramDataCompanyDirectory(), "VMS Lite" );
-            CheckFolderExist(tempfolder);
+            string folder = String.Format("{0}\\{1}", ProgramDataCompanyDirectory(), "VMS Lite" );
+            CheckFolderExist(folder);
 
-            return tempfolder;
+            return folder;
         }
 
         public static string ProgramDataPackageWithSubNameDirectory(string surname=null)
@@ -203,9 +203,9 @@ namespace DorreBex
             string subname = "";
             if (subname.Length > 0)
             {
-                string tempfolder = String.Format("{0}\\{1}", ProgramDataPackageDirectory(), subname);
-                CheckFolderExist(tempfolder);
-                return tempfolder;
+                string folder = String.Format("{0}\\{1}", ProgramDataPackageDirectory(), subname);
+                CheckFolderExist(folder);
+                return folder;
             }
             return ProgramDataPackageDirectory();
         }
@@ -280,7 +280,7 @@ namespace DorreBex
 
                 if (proc == null)
                 {
-                    return false; ;
+                    return false;
                 }
             }
             catch (Exception e)
@@ -309,7 +309,7 @@ namespace DorreBex
 
                 Process proc = Process.Start(ProcessName.Replace('\\', Path.DirectorySeparatorChar), Argument);
 
-                if (proc == null) return false; ;
+                if (proc == null) return false;
 
                 if (WaitFlag == true)
                 {
@@ -646,9 +646,9 @@ namespace DorreBex
 
             try
             {
-                // Posts message 2029 to the first top-level window with exactly that title.
+                // Posts WM_USER_REQUESTEXIT to the first top-level window with exactly that title.
                 // Returns without waiting for the message to be handled.
-                Win32API.PostMessage(hWnd, 2029, 0, 0);
+                Win32API.PostMessage(hWnd, LibShareMemory.WM_USER_REQUESTEXIT, 0, 0);
 
             }
             catch (Exception e)

@@ -471,7 +471,7 @@ namespace LibXmlDatabase
 
         public int DeleteRecords(string fieldname, string fieldvalue)
         {
-            int nSelected = 0;
+            int nDeleted = 0;
 
             // Iterating backwards keeps the indexes of unvisited records valid while RemoveAt
             // shifts the list.
@@ -482,10 +482,10 @@ namespace LibXmlDatabase
                 if (field != null && field.Value == fieldvalue)
                 {
                     m_RecordList.RemoveAt(i);
-                    ++nSelected;
+                    ++nDeleted;
                 }
             }
-            return nSelected;
+            return nDeleted;
         }
 
         private bool MakeXml(string tablename = null)

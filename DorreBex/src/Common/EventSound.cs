@@ -159,7 +159,7 @@ namespace DorreBex.Common
                     SoundPlayer player = new SoundPlayer();
                     // Preset n maps to file pre<n>.wav in soundfolder; for example PREDEFINED_3 gives
                     // "<soundfolder>\pre3.wav".
-                    player.SoundLocation = String.Format("{0}\\pre{1}.wav", soundfolder, (int)(type - ENUM_EVENTSOUND.PREDEFINED_1 + 1));
+                    player.SoundLocation = String.Format("{0}\\pre{1}.wav", soundfolder, type - ENUM_EVENTSOUND.PREDEFINED_1 + 1);
                     // Playback runs on another thread, but errors loading the file surface here
                     // and make the method return false.
                     player.Load();

@@ -356,11 +356,11 @@ namespace DorreBex.Common
                 // uses flag 2.
                 if (data.ItemID == 0)
                 {
-                    flag = 1;
+                    flag = (int)ENUM_EDITFLAG.EDITFLAG_NEW;
                     m_bNeedToGetResultForNewEMap = true;
                 }
                 else
-                    flag = 0;// modify
+                    flag = (int)ENUM_EDITFLAG.EDITFLAG_UPDATE;// modify
 
                 ST_EMAPDATAEX emap = new ST_EMAPDATAEX();
                 emap.flag = flag;
@@ -412,7 +412,7 @@ namespace DorreBex.Common
             try
             {
                 ST_EMAPDATAEX emap = new ST_EMAPDATAEX();
-                emap.flag = 2;
+                emap.flag = (int)ENUM_EDITFLAG.EDITFLAG_DELETE;
                 emap.id = data.ItemID;
                 emap.parentid = data.ParentUID;
                 emap.masterid = data.MasterID;
@@ -703,7 +703,7 @@ namespace DorreBex.Common
                 return false;
 
             // The button state is sent as 1 when pressed and 2 when released.
-            return LibClientSDK.CSDK_CommandPtzControl(m_hNetHandle, deviceid, camera, command, isdown ? 1 : 2 ,value);
+            return LibClientSDK.CSDK_CommandPtzControl(m_hNetHandle, deviceid, camera, command, isdown ? (int)ENUM_PTZACTION.PRESS : (int)ENUM_PTZACTION.RELEASE ,value);
         }
 
 
@@ -748,8 +748,8 @@ namespace DorreBex.Common
 
         /// <summary>
         /// Results arrive on the event callback, not here. Each entry comes as
-        /// COMMAND_GETEVENTHISTORYWITHPARAM, a zero-length one marks the end, and
-        /// COMMAND_HAVEMOREQUERYEVENTS signals that more are available.
+        /// COMMAND_GETEVENTHISTORY, a zero-length one marks the end, and
+        /// COMMAND_MOREEVENTHISTORY signals that more are available.
         /// </summary>
         public bool GetEventHistory(DateTime starttime, DateTime endtime, List<int> devices, List<int> events)
         {
@@ -976,7 +976,7 @@ namespace DorreBex.Common
                 }
             }
 
-            // 1.2.1.7 에서 Emap시에 Device가 중복으로 추가되는 경우가 있어서 ID 체크를 한 후 추가하게 변경하다.
+            // Replaces any entry with the same id, so a device reported twice is kept once.
             m_dicDeviceDetailData.AddWithCheckDuplicate(devicedetail.id, data);
 
             // Handlers of ReceiveDeviceDataEvent run on thread-pool tasks, so they are off the
@@ -1233,7 +1233,6 @@ namespace DorreBex.Common
         {
             if (this.ReceiveGeneralResponse != null)
             {
-                ENUM_COMMAND cmd = (ENUM_COMMAND)command;
                 ENUM_RESPONSECODE rsp = (ENUM_RESPONSECODE)responsecode;
                 ReceiveGeneralResponse(this, ENUM_COMMAND.COMMAND_GETSUPPORTED, rsp, deviceid, supportvalue);
             }
@@ -1308,7 +1307,7 @@ namespace DorreBex.Common
             // 동기적으로 데이터를 받으므로 성능상 큐에서 처리해서는 안됨
             ST_EVENTDATAEX exeventdata = new ST_EVENTDATAEX();
             exeventdata.eventdata = eventdata;
-            exeventdata.sitename = m_dicDeviceDetailData.GetItemName(eventdata.deviceid); ;
+            exeventdata.sitename = m_dicDeviceDetailData.GetItemName(eventdata.deviceid);
             exeventdata.itemname = m_dicDeviceDetailData.GetItemName(eventdata.deviceid, eventdata.channel, eventdata.ioindex);
             exeventdata.eventtypestring = Converter.GetEventTypeString(eventdata.eventtype);
             exeventdata.eventactionstring = Converter.GetEventActionString(eventdata.eventaction);
@@ -1452,7 +1451,7 @@ namespace DorreBex.Common
 
                    // Result 0 is success. Every other value is reported as FAIL, and the waiter is
                    // released in both cases.
-                   if (m_SecureLoginResult.result == 0)
+                   if (m_SecureLoginResult.result == (int)ENUM_LOGINRESULT.LOGINRESULT_SUCCESS)
                     {
                         Console.WriteLine("COMMAND_LOGIN SUCCESS!!!");
                         LibClientSDK.GetAuthorityValue(m_SecureLoginResult.authority.value, ENUM_AUTHORITYINDEX.liveview);
@@ -1625,7 +1624,7 @@ namespace DorreBex.Common
 
                     ConvertLoginInfoToSecureLoginInfo(ref login_resp, ref m_SecureLoginResult);
 
-                   if (m_SecureLoginResult.result == 0)
+                   if (m_SecureLoginResult.result == (int)ENUM_LOGINRESULT.LOGINRESULT_SUCCESS)
                     {
                         Console.WriteLine("COMMAND_LOGIN SUCCESS!!!");
                        LibClientSDK.GetAuthorityValue(m_SecureLoginResult.authority.value, ENUM_AUTHORITYINDEX.liveview);
@@ -1646,7 +1645,7 @@ namespace DorreBex.Common
                 case (int)ENUM_COMMAND.COMMAND_SECURELOGIN:
                     
                     m_SecureLoginResult = (ST_SECURELOGIN_RESP)Marshal.PtrToStructure(data,typeof(ST_SECURELOGIN_RESP));
-                    if (m_SecureLoginResult.result == 0)
+                    if (m_SecureLoginResult.result == (int)ENUM_LOGINRESULT.LOGINRESULT_SUCCESS)
                     {
                         Console.WriteLine("COMMAND_LOGIN SUCCESS!!!");
                         LibClientSDK.GetAuthorityValue(m_SecureLoginResult.authority.value, ENUM_AUTHORITYINDEX.liveview);

@@ -176,7 +176,7 @@ namespace DorreBex.Common
                 uint lasterror = LibDeviceSDK.DSDK_GetSDKLastError(devicehandle);
                 // Only this SDK error code is reported as NO_DATA_FOUND. Every other failure to
                 // get a handle becomes FAIL_TO_GET_STREAM.
-                if (lasterror == 0x80000018)
+                if (lasterror == LibDeviceSDK.CONST_DAHUAERROR_NO_DATA)
                 {
                     error = ENUM_ERRORDEFINE.NO_DATA_FOUND;
                     return streamhandle;
@@ -471,7 +471,6 @@ namespace DorreBex.Common
             error = ENUM_ERRORDEFINE.NO_ERROR;
             starttime = new DateTime();
             endtime = new DateTime();
-            error = ENUM_ERRORDEFINE.NO_ERROR;
             StreamHandleData sdata = GetData(id);
             if (sdata == null)
                 return false;
@@ -993,7 +992,7 @@ namespace DorreBex.Common
             StreamHandleData sdata = GetData(id);
             if (sdata == null)
                 return false;
-            return LibDeviceSDK.DSDK_RequestPTZCommand(sdata.DeviceHandle, sdata.StreamConnectionData.Channel, command, isdown ? 1 : 2, speed);
+            return LibDeviceSDK.DSDK_RequestPTZCommand(sdata.DeviceHandle, sdata.StreamConnectionData.Channel, command, isdown ? (int)ENUM_PTZACTION.PRESS : (int)ENUM_PTZACTION.RELEASE, speed);
         }
         /// <summary>
         /// This will be done when this object is shutdown
@@ -1049,7 +1048,7 @@ namespace DorreBex.Common
                 return;
             StreamDataEventArgs arg = new StreamDataEventArgs()
             {
-                ID = (int)id,
+                ID = id,
                 StreamHandle = streamhandle,
                 Status = state,
                 Time = StreamDataEventArgs.ConvertToDateTime(time),
@@ -1062,7 +1061,7 @@ namespace DorreBex.Common
             };
             // LastStreamTime and the first-frame flag change only for video frames. Subscribers
             // are still notified for every state.
-            if (state == 4) // video stream
+            if (state == (int)ENUM_STREAMSTATE.STREAMSTATE_VIDEO) // video stream
             {
                 sdata.LiveStreamData.LastStreamTime = arg.Time;
                 if (sdata.LiveStreamData.GotFirstImage == false)// for custom tip
@@ -1133,7 +1132,7 @@ namespace DorreBex.Common
                 IsFirstFrame = false,
             };
             // For playback, both state 4 and state 13 count as frames.
-            if ((state == 4) || (state == 13))
+            if ((state == (int)ENUM_STREAMSTATE.STREAMSTATE_VIDEO) || (state == 13))
             {
                 sdata.PlaybackStreamData.LastStreamTime = arg.Time;
                 if (!sdata.PlaybackStreamData.GotFirstImage)

@@ -48,7 +48,7 @@ namespace DorreBex.Common
                 // by earlier parts stay.
                 try
                 {
-                    string eventid = pair.Key;
+                    string partname = pair.Key;
                     HttpNameValueCollection.File file = pair.Value;
 
                     // Only JSON and octet-stream parts go on to the name checks below. JPEG parts
@@ -61,26 +61,26 @@ namespace DorreBex.Common
                         case "application/octet-stream":
                             break;
                         case "image/jpeg":
-                            if (eventid == "plate")
+                            if (partname == "plate")
                             {
                                 eventdata.PlateImage = ImageHandler.ByteArrayToImage(
-                                    (byte[])collection.GetBytes(file.FileData));
+                                    collection.GetBytes(file.FileData));
                             }
-                            else if (eventid == "frame")
+                            else if (partname == "frame")
                             {
                                 eventdata.FullImage = ImageHandler.ByteArrayToImage(
-                                    (byte[])collection.GetBytes(file.FileData));
+                                    collection.GetBytes(file.FileData));
                             }
                             continue;
                         default:
                             continue;
                     }
 
-                    if (eventid == "meta" || eventid == "event")
+                    if (partname == "meta" || partname == "event")
                     {
-                        Newtonsoft.Json.Linq.JObject json = Newtonsoft.Json.Linq.JObject.Parse((string)file.FileData);
+                        Newtonsoft.Json.Linq.JObject json = Newtonsoft.Json.Linq.JObject.Parse(file.FileData);
 
-                        if (eventid == "meta")
+                        if (partname == "meta")
                         {
                             eventdata.PlateNumber = (string)json.SelectToken("plate.text");
                             eventdata.Confidency = (int)json.SelectToken("plate.validity");
@@ -162,10 +162,10 @@ namespace DorreBex.Common
 
                         Console.WriteLine("plate = " + eventdata.PlateNumber + ", confidency = " + eventdata.Confidency);
                     }
-                    else if (eventid == "image")
+                    else if (partname == "image")
                     {
                         eventdata.PlateImage = ImageHandler.ByteArrayToImage(
-                            (byte[])collection.GetBytes(file.FileData));
+                            collection.GetBytes(file.FileData));
                     }
                 }
                 catch (Exception e)

@@ -24,7 +24,6 @@ namespace DorreBex.Configs
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(strFilepath);
-                XmlElement elemRoot = doc.DocumentElement;
                 // Each items element must carry a text attribute; one without it throws, and
                 // loading stops at that element.
                 XmlNodeList nodeLst = doc.SelectNodes(@"/acknowlage/items");

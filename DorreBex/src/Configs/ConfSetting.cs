@@ -33,8 +33,8 @@ namespace DorreBex.Configs
             m_stConfigSetting.switchinterval = 10;
             m_stConfigSetting.maxalertmessage = 5;
             m_stConfigSetting.opacityalertmessage = 100;
-            m_stConfigSetting.skintype = 0;
-            m_stConfigSetting.languagetype = 0;
+            m_stConfigSetting.skintype = (int)ENUM_SKINTYPE.DEFAULT;
+            m_stConfigSetting.languagetype = (int)ENUM_LANGUAGETYPE.ENGLISH;
             m_stConfigSetting.runwithalarmcenter = false;
             Read();
         }
@@ -53,15 +53,15 @@ namespace DorreBex.Configs
             string strFilepath = Utils.ProgramDataDirectory() + "\\" + "configs\\" + DEF_SETTINGFILE;
             m_strFilepath = strFilepath;
             CXmlDatabase database = new CXmlDatabase();
-            string strOutputFilepath = "";
-            // Decryption writes the XML to strOutputFilepath, which the table is then loaded from.
-            if (!database.LoadFromEncryptFile("<CONFIG_PASSWORD>", strFilepath, ref strOutputFilepath))
+            string strXmlData = "";
+            // Decryption returns the XML text in strXmlData, which the table is then loaded from.
+            if (!database.LoadFromEncryptFile("<CONFIG_PASSWORD>", strFilepath, ref strXmlData))
                 return;
 
             CXmlTable table = new CXmlTable();            
             // When this succeeds every field is replaced from the table, including ones absent
             // from the file.
-            if(table.LoadFromXml(strOutputFilepath, DEF_SETTINGTABLE))
+            if(table.LoadFromXml(strXmlData, DEF_SETTINGTABLE))
             {
                 // Any nonzero value turns auto-login on.
                 m_stConfigSetting.autologin = (table.GetFieldValueInt("autologin") == 0) ? false : true;

@@ -20,11 +20,11 @@ namespace DorreBex.Data
         /// </summary>
         public static List<ItemTypeData> constItemTypeDataList = new List<ItemTypeData>()
         {
-            new ItemTypeData{ Value = 0 },
-            new ItemTypeData{ Value = 1 },
-            new ItemTypeData{ Value = 2 },
-            new ItemTypeData{ Value = 3 },
-            new ItemTypeData{ Value = 10 }
+            new ItemTypeData{ Value = (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_DVR },
+            new ItemTypeData{ Value = (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_CAMERA },
+            new ItemTypeData{ Value = (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOINPUT },
+            new ItemTypeData{ Value = (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOOUTPUT },
+            new ItemTypeData{ Value = (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_EMAP }
         };
 
         /// <summary>
@@ -33,8 +33,8 @@ namespace DorreBex.Data
         /// </summary>
         public static List<BasicIntegerData> constEmapTypeDataList = new List<BasicIntegerData>()
         {
-            new BasicIntegerData { Value = 0, ValueString = DorreBex.Resources.DALBENOAppString.Normal },
-            new BasicIntegerData { Value = 1, ValueString = DorreBex.Resources.DALBENOAppString.Summary }
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPTYPE.NORMAL, ValueString = DorreBex.Resources.DALBENOAppString.Normal },
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPTYPE.SUMMARY, ValueString = DorreBex.Resources.DALBENOAppString.Summary }
         };
 
         /// <summary>
@@ -43,11 +43,11 @@ namespace DorreBex.Data
         /// </summary>
         public static List<BasicIntegerData> constEmapCategoryTypeDataList = new List<BasicIntegerData>()
         {
-            new BasicIntegerData { Value = 0, ValueString = DorreBex.Resources.DALBENOAppString.Area },
-            new BasicIntegerData { Value = 2, ValueString = DorreBex.Resources.DALBENOAppString.Building },
-            new BasicIntegerData { Value = 3, ValueString = DorreBex.Resources.DALBENOAppString.Floor },
-            new BasicIntegerData { Value = 4, ValueString = DorreBex.Resources.DALBENOAppString.Unit },
-            new BasicIntegerData { Value = 5, ValueString = DorreBex.Resources.DALBENOAppString.Room }
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPCATEGORYTYPE.AREA, ValueString = DorreBex.Resources.DALBENOAppString.Area },
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPCATEGORYTYPE.BUILDING, ValueString = DorreBex.Resources.DALBENOAppString.Building },
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPCATEGORYTYPE.FLOOR, ValueString = DorreBex.Resources.DALBENOAppString.Floor },
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPCATEGORYTYPE.UNIT, ValueString = DorreBex.Resources.DALBENOAppString.Unit },
+            new BasicIntegerData { Value = (int)EMapData.ENUM_EMAPCATEGORYTYPE.ROOM, ValueString = DorreBex.Resources.DALBENOAppString.Room }
         };
 
         /// <summary>
@@ -109,8 +109,8 @@ namespace DorreBex.Data
         /// </summary>
         public static List<LanguageTypeData> constLanguageTypeList = new List<LanguageTypeData>()
         {
-            new LanguageTypeData { Value = 0 },
-            new LanguageTypeData { Value = 1 }
+            new LanguageTypeData { Value = (int)ENUM_LANGUAGETYPE.ENGLISH },
+            new LanguageTypeData { Value = (int)ENUM_LANGUAGETYPE.FRENCH }
 
         };
 

@@ -152,8 +152,8 @@ namespace DorreBex.Data
             string temp = "None";
             switch (eventaction)
             {
-                case 1: temp = "On"; break;
-                case 2: temp = "Off"; break;
+                case (int)ENUM_EVENTACTION.EVENTACTION_ON: temp = "On"; break;
+                case (int)ENUM_EVENTACTION.EVENTACTION_OFF: temp = "Off"; break;
             }
             return temp;
         }
@@ -166,11 +166,11 @@ namespace DorreBex.Data
             string temp = "None";
             switch (devicetype)
             {
-                case 0: temp = "DVR/NVR"; break;
-                case 1: temp = "Camera"; break;
-                case 2: temp = "Input"; break;
-                case 3: temp = "Output"; break;
-                case 10: temp = "EMap"; break;
+                case (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_DVR: temp = "DVR/NVR"; break;
+                case (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_CAMERA: temp = "Camera"; break;
+                case (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOINPUT: temp = "Input"; break;
+                case (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_IOOUTPUT: temp = "Output"; break;
+                case (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_EMAP: temp = "EMap"; break;
             }
 
             return temp;

@@ -171,8 +171,8 @@ namespace DorreBex.Data
         public EMapData( int id = 0, string name = "", string strBacgroundFile = "", EMapItemDataList itemlist = null )
         {
             // The map id is stored as the master ItemID, which is what UID returns. The item type
-            // is set to 10.
-            if ( MasterDeviceObject == null ) MasterDeviceObject = new MasterDeviceData( 0, name, 10, id, 0, "", 0 );
+            // is set to MASTERDEVICETYPE_EMAP (10).
+            if ( MasterDeviceObject == null ) MasterDeviceObject = new MasterDeviceData( 0, name, (int)ENUM_MASTERDEVICETYPE.MASTERDEVICETYPE_EMAP, id, 0, "", 0 );
             BackgroundImage = strBacgroundFile;
             // Kept as given, so EMapItems may be null until AddEmapItem creates the list.
             EMapItems = itemlist;

@@ -34,7 +34,7 @@ namespace DorreBex.Data
         {
             get
             {
-                return string.Format("{0:00}:{1:00}:{2:00} {3:000}", EventTime.Hour, EventTime.Minute, EventTime.Second, EventTime.Millisecond); ;
+                return string.Format("{0:00}:{1:00}:{2:00} {3:000}", EventTime.Hour, EventTime.Minute, EventTime.Second, EventTime.Millisecond);
             }
         }
 

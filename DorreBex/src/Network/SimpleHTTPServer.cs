@@ -102,40 +102,39 @@ namespace DorreBex.Network
         {
             try
             {
-                HttpListenerContext listenerContext = context;
-                if (listenerContext.Request.HttpMethod == "GET")
+                if (context.Request.HttpMethod == "GET")
                 {
-                    listenerContext.Response.Headers.Clear();
-                    listenerContext.Response.SendChunked = false;
-                    listenerContext.Response.StatusCode = 200;
-                    listenerContext.Response.ContentType = "text/html";
+                    context.Response.Headers.Clear();
+                    context.Response.SendChunked = false;
+                    context.Response.StatusCode = 200;
+                    context.Response.ContentType = "text/html";
 
-                    string temp = string.Format("<html><body>WatchNET HTTP Server<br>Current Time: {0}<br></body><html>", DateTime.Now.ToString());
+                    string page = string.Format("<html><body>WatchNET HTTP Server<br>Current Time: {0}<br></body><html>", DateTime.Now.ToString());
 
-                    byte[] bytedata = _enc.GetBytes(temp);
+                    byte[] bytedata = _enc.GetBytes(page);
 
-                    listenerContext.Response.ContentLength64 = bytedata.Length;
+                    context.Response.ContentLength64 = bytedata.Length;
 
-                    using (var stream = listenerContext.Response.OutputStream)
+                    using (var stream = context.Response.OutputStream)
                         stream.Write(bytedata, 0, bytedata.Length);
 
-                    listenerContext.Response.Close();
+                    context.Response.Close();
                 }
                 else
                 {
                     // The subscriber runs before the response is closed, so a slow handler delays
                     // the reply to the poster.
-                    HttpNameValueCollection collection = new HttpNameValueCollection(ref listenerContext, _enc);
+                    HttpNameValueCollection collection = new HttpNameValueCollection(ref context, _enc);
                     if (OnPostRequest != null)
                         OnPostRequest(context.Request.RemoteEndPoint.Address.ToString(), collection);
 
-                    listenerContext.Response.Headers.Clear();
-                    listenerContext.Response.SendChunked = false;
-                    listenerContext.Response.StatusCode = 200;
+                    context.Response.Headers.Clear();
+                    context.Response.SendChunked = false;
+                    context.Response.StatusCode = 200;
                     // Server and Date are sent with empty values.
-                    listenerContext.Response.Headers.Add("Server", string.Empty);
-                    listenerContext.Response.Headers.Add("Date", string.Empty);
-                    listenerContext.Response.Close();
+                    context.Response.Headers.Add("Server", string.Empty);
+                    context.Response.Headers.Add("Date", string.Empty);
+                    context.Response.Close();
                 }
             }
             catch (Exception e)
