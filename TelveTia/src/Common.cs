@@ -69,22 +69,22 @@ namespace TelveTia
             switch (enumType)
             {
                 //=========================MessageType of Error===================================
-                case 0:
+                case (int)ENUM_MESSAGEBOXTYPE.ERROR:
                     btn = MessageBoxButtons.OK; //The message box displays an OK button
                     icon = MessageBoxIcon.Hand;     //The message box contains a symbol consisting of a white X in a circle with a red background
                     break;
                 //=========================MessageType of Warning=================================
-                case 1:
+                case (int)ENUM_MESSAGEBOXTYPE.WARNING:
                     btn = MessageBoxButtons.OK; //The message box displays an OK button
                     icon = MessageBoxIcon.Exclamation;  //The message box contains a symbol consisting of white exclamation point in a triangle with a yellow background
                     break;
                 //=========================MessageType of Information=================================
-                case 2:
+                case (int)ENUM_MESSAGEBOXTYPE.INFO:
                     btn = MessageBoxButtons.OK;     //The message box displays an OK button
                     icon = MessageBoxIcon.Asterisk;  //The message box contains a symbol consisting of a lowercase letter i in a circle
                     break;
                 //=========================MessageType of "Yes, No"=================================
-                case 3:
+                case (int)ENUM_MESSAGEBOXTYPE.QUESTION:
                     btn = MessageBoxButtons.YesNo;  //The message box displays Yes and No buttons
                     icon = MessageBoxIcon.Question;     //The message box contains a symbol consisting of a question mark in a circle
                     break;

@@ -306,12 +306,12 @@ namespace TelveTia
                     {
                         for (int nn = 0; nn < channeldatalist[jj].AlarmInCount; nn++)
                         {
-                            AddDevice(cameraNode, DefaultInputPrefix, nn, 0);
+                            AddDevice(cameraNode, DefaultInputPrefix, nn, (int)ENUM_ALARMTYPE.INPUT);
                         }
 
                         for (int nn = 0; nn < channeldatalist[jj].AlarmOutCount; nn++)
                         {
-                            AddDevice(cameraNode, DefaultOutputPrefix, nn, 1);
+                            AddDevice(cameraNode, DefaultOutputPrefix, nn, (int)ENUM_ALARMTYPE.OUTPUT);
                         }
                     }
                 }
@@ -321,12 +321,12 @@ namespace TelveTia
             {
                 for (int nn = 0; nn < sitedata.AlarmInCount; nn++)
                 {
-                    AddDevice(siteNode, DefaultInputPrefix, nn, 0);
+                    AddDevice(siteNode, DefaultInputPrefix, nn, (int)ENUM_ALARMTYPE.INPUT);
                 }
 
                 for (int nn = 0; nn < sitedata.AlarmOutCount; nn++)
                 {
-                    AddDevice(siteNode, DefaultOutputPrefix, nn, 1);
+                    AddDevice(siteNode, DefaultOutputPrefix, nn, (int)ENUM_ALARMTYPE.OUTPUT);
                 }
             }
 
@@ -597,14 +597,14 @@ namespace TelveTia
             string key = "";
             // Type 0 means input and any other value means output. The index is zero-based and
             // shown one-based, so index 0 with "Input" becomes "Input 1".
-            if (type == 0)
+            if (type == (int)ENUM_ALARMTYPE.INPUT)
             {
                 name = string.Format("{0} {1}", nameprefix, index + 1);
                 key = constAlarmInputKey;
             }
             else
             {
-                name = string.Format("{0} {1}", nameprefix, index + 1); ;
+                name = string.Format("{0} {1}", nameprefix, index + 1);
                 key = constAlarmOutputKey;
             }
 
@@ -1211,7 +1211,7 @@ namespace TelveTia
             }
             // Produces "MasterID,ID,Type,ParentID,Name". The name is last and is not escaped, so a
             // name containing commas adds extra fields for anyone splitting on commas.
-            string DragStr = String.Format(constDragStringFormat, new Object[] { itemdata.MasterID, itemdata.ID, itemdata.Type, itemdata.ParentID, itemdata.Name }); ;
+            string DragStr = String.Format(constDragStringFormat, new Object[] { itemdata.MasterID, itemdata.ID, itemdata.Type, itemdata.ParentID, itemdata.Name });
 
             string fullpath = "";
             fullpath = selectedNode.FullPath;
@@ -1931,7 +1931,6 @@ namespace TelveTia
         /// </summary>
         public TreeNode ChangeDeviceName(string newname, int siteid, int channel = -1, int type = -1, int ioindex = -1)
         {
-            TreeNodeList findnodelist = new TreeNodeList();
             TreeNode nodeFound = null;
 
             for (int ii = 0; ii < tvControl.Nodes.Count; ii++)
@@ -2786,7 +2785,6 @@ namespace TelveTia
             // colours follow the flag.
             NodeTag tag = (NodeTag)(node.Tag);
             tag.EventDisabled = event_disabled;
-            node.Tag = tag;
         }
 
         public void SetCameraTreeNodeUnknownState(TreeNode node, bool unknown, bool disabled)
@@ -2801,7 +2799,6 @@ namespace TelveTia
             }
             NodeTag tag = (NodeTag)(node.Tag);
             tag.Unknown = unknown;
-            node.Tag = tag;
 
             SetCameraTreeNodeState(node, disabled);
         }
@@ -2820,7 +2817,6 @@ namespace TelveTia
             // methods read this flag.
             NodeTag tag = (NodeTag)(node.Tag);
             tag.Enabled =  (disabled == true)? false : true;
-            node.Tag = tag;
 
             if (tvControl.InvokeRequired)
             {
@@ -3513,7 +3509,6 @@ namespace TelveTia
                 if (tag.Extra != null)
                 {
                     ((GroupItemData)tag.Extra).Name = newname;
-                    node.Tag = tag;
                 }
             }
             return true;
@@ -3789,7 +3784,7 @@ namespace TelveTia
 
         private void DoSearchTaskWork(object param)
         {
-            TaskParam tparak = param as TaskParam;
+            TaskParam taskParam = param as TaskParam;
 
             // tvControl.Invoke blocks the task until the UI thread has finished the whole search.
             // BeginUpdate and EndUpdate hold off repaints while matches are recoloured.
@@ -3802,11 +3797,11 @@ namespace TelveTia
                 tvControl.BeginUpdate();
                 if (DynamicLoad)
                 {
-                    FindTreeNodeByNameEx(tparak.Name);
+                    FindTreeNodeByNameEx(taskParam.Name);
                 }
                 else
                 {
-                    FindTreeNodeByName(tparak.Name);
+                    FindTreeNodeByName(taskParam.Name);
                 }
                 tvControl.EndUpdate();
                 // Selects the first match, because the position was reset to -1 just before.
@@ -3816,7 +3811,7 @@ namespace TelveTia
             }));
             // The completion handler runs on the task's thread after Invoke returns, not on the UI
             // thread, so a handler that touches controls has to marshal its own calls.
-            tparak.CompleteEventHandler(this, new EventArgs());
+            taskParam.CompleteEventHandler(this, new EventArgs());
 
         }
 

@@ -702,8 +702,7 @@ namespace TelveTia
                 if (ts < td.StartTime || ts > td.EndTime)
                     ts = td.StartTime;
 
-                TimeSpan tsRealSet;
-                SetCurrentTempMark(row + FirstVisibleRow, ts, false, out tsRealSet);
+                SetCurrentTempMark(row + FirstVisibleRow, ts, false, out _);
                 if(OnGridClick != null)
                 {
                     // The handler receives the clicked time, not tsRealSet; with adjust = false
@@ -715,7 +714,6 @@ namespace TelveTia
 
         private int HitTestForData(Point pt, out TimeDuration td)
         {
-            int nRow = -1;
             for (int i = 0; i < GetCurrentVisibleRowCount(); i++)
             {
                 TimeDurationList data = GetRowData(i + FirstVisibleRow);
@@ -735,7 +733,7 @@ namespace TelveTia
             }
             // On a miss, td is an empty TimeDuration and the result is -1.
             td = new TimeDuration();
-            return nRow;
+            return -1;
         }
 
         private int HitTestForRow(Point pt)
@@ -1058,7 +1056,6 @@ namespace TelveTia
                 return false;
 
             TimeSpan tsStart = new TimeSpan(0, 0, 0);
-            TimeSpan tsEnd = new TimeSpan(0, 0, 0);
             TimeDuration tdPrevious = null;
             for (int i = 0; i < tdlist.Count; i++)
             {
@@ -1081,7 +1078,6 @@ namespace TelveTia
                 }
 
                 tsStart = td.StartTime;
-                tsEnd = td.EndTime;
             }
 
             if(tdPrevious != null)

@@ -172,10 +172,9 @@ namespace TelveTia
             // Negative positions only show the marker without moving it.
             if (position >= 0)
             {
-                int nPosition = position;
                 // Centres the marker on the position and rests it on the header's bottom edge.
-                picPosition.Location = new Point(nPosition - picPosition.Width / 2, constHeaderheight - picPosition.Height);
-                GetTimeByLocation(new Point(nPosition, 0), out m_tsCurrentMark);
+                picPosition.Location = new Point(position - picPosition.Width / 2, constHeaderheight - picPosition.Height);
+                GetTimeByLocation(new Point(position, 0), out m_tsCurrentMark);
                 picPosition.ToolTipText = String.Format("{0:00}:{1:00}:{2:00}",
                                    m_tsCurrentMark.Hours, m_tsCurrentMark.Minutes, m_tsCurrentMark.Seconds);
             }

@@ -146,46 +146,46 @@ namespace TelveTia
             // Title labels are pooled: one per visible slot, created on demand and hidden when not
             // needed, never removed.
             int nNeedRow = ucTimelineTable1.TimelineGrid.GetCurrentVisibleRowCount();
-            int nANRow = pnFixedColumn.Controls.Count;
+            int nLabelCount = pnFixedColumn.Controls.Count;
             for (int i = 0; i < nNeedRow; i++)
             {
-                Label pic;
-                if (i >= nANRow)
+                Label label;
+                if (i >= nLabelCount)
                 {
-                    pic = new Label();
-                    pic.AutoSize = false;
-                    pic.BackColor = Color.LightSteelBlue;
+                    label = new Label();
+                    label.AutoSize = false;
+                    label.BackColor = Color.LightSteelBlue;
                     // Position is fixed at creation from the slot index, since labels are reused
                     // per slot.
-                    pic.Location = new Point(2, ucTimelineTable1.GetRowLocationTop(i) + 2);
-                    pic.Size = new Size(pnFixedColumn.Width - 4, ucTimelineTable1.GetRowHeight() - 4);
-                    pic.ForeColor = Color.Black;
-                    pic.TextAlign = ContentAlignment.MiddleLeft;
-                    pnFixedColumn.Controls.Add(pic);
+                    label.Location = new Point(2, ucTimelineTable1.GetRowLocationTop(i) + 2);
+                    label.Size = new Size(pnFixedColumn.Width - 4, ucTimelineTable1.GetRowHeight() - 4);
+                    label.ForeColor = Color.Black;
+                    label.TextAlign = ContentAlignment.MiddleLeft;
+                    pnFixedColumn.Controls.Add(label);
                 }
                 else
                 {
-                    pic = (Label)pnFixedColumn.Controls[i];
-                    pic.Visible = true;
+                    label = (Label)pnFixedColumn.Controls[i];
+                    label.Visible = true;
                 }
 
                 // Tag keeps the absolute row shown in this slot.
-                pic.Tag = FirstVisibleRow + i;
+                label.Tag = FirstVisibleRow + i;
                 TimelineTitle title = GetRowTitle(FirstVisibleRow + i);
                 // A row with no title shows an empty label.
                 if (title != null)
                 {
-                    pic.Text = title.Text;
-                    TitleToolTip.SetToolTip(pic, title.ToolTipText);
+                    label.Text = title.Text;
+                    TitleToolTip.SetToolTip(label, title.ToolTipText);
                 }
                 else
                 {
-                    pic.Text = "";
-                    TitleToolTip.SetToolTip(pic, "");
+                    label.Text = "";
+                    TitleToolTip.SetToolTip(label, "");
                 }
             }
 
-            for (int i = nNeedRow; i < nANRow; i++)
+            for (int i = nNeedRow; i < nLabelCount; i++)
             {
                 pnFixedColumn.Controls[i].Visible = false;
             }

@@ -205,8 +205,7 @@ namespace TelveTia
             {
                 ts = td.StartTime;
             }
-            TimeSpan tsRealSet;
-            SetCurrentTempMark(ts, false, out tsRealSet);
+            SetCurrentTempMark(ts, false, out _);
 
             if (OnGridClick != null)
             {

@@ -108,7 +108,6 @@ namespace TelveTia
         {
             if ((e.State & TreeNodeStates.Selected) == TreeNodeStates.Selected || m_SelectedNodes.Contains(e.Node))
             {
-                var myGraphics = e.Graphics;
                 var nodeFont = this.GetTreeNodeFont(e.Node);
                 var forecolor = this.GetTreeNodeForeColor(e.Node, TreeNodeStates.Selected);
                 if (e.Node.Checked == true)

@@ -269,8 +269,6 @@ namespace ZalvaTor
             if (top + height > rcDisplay.Height)
                 top = rcDisplay.Height - height;
 
-            Rectangle rcResult = new Rectangle(left, top, width, height);
-
             // Maps the display-space selection into the current zoom rectangle, so repeated
             // selections zoom further in.
             left = (int)(this.m_rcZoomImage.X + left * ((float)m_rcZoomImage.Width / rcDisplay.Width));
@@ -308,10 +306,6 @@ namespace ZalvaTor
             }
             else
             {
-                // These halves are computed but not used afterwards.
-                int nHalfWidth = m_rcZoomImage.Width / 2;
-                int nHalfHeight = m_rcZoomImage.Height / 2;
-
                 m_rcZoomImage.X = (int)(m_rcZoomImage.X * xratio);
                 m_rcZoomImage.Y = (int)(m_rcZoomImage.Y * yratio);
 
@@ -352,11 +346,7 @@ namespace ZalvaTor
 
             Console.WriteLine("Move ({0}, {1}) - ({2}, {3})", m_ptStartMove.X, m_ptStartMove.Y, x, y);
 
-            // These ratios are computed but not used in the offset below, so the pan moves image
-            // pixels one per display pixel.
-            float xratio = (float)rcDisplay.Width / (float)m_rcZoomImage.Width ;
-            float yratio = (float)rcDisplay.Height / (float)m_rcZoomImage.Height;
-
+            // The pan moves image pixels one per display pixel.
             // (0,0) means no move since PointMove was set, so the offset is taken from the drag
             // start; a real move to (0,0) is treated the same way.
             if (m_ptLastMove.X == 0 && m_ptLastMove.Y == 0)

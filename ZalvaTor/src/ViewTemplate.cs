@@ -60,8 +60,7 @@ namespace ZalvaTor
                 {
                     // Items are added in stored order and field by field, with no check on overlap
                     // or grid bounds.
-                    ConfUserViewTemplate.ST_EXTRAITEM item = stUserViewTemplate.items[x];
-                    viewTemplate.CustomViewItemList.Add(item);
+                    viewTemplate.CustomViewItemList.Add(stUserViewTemplate.items[x]);
                 }
             }
          

@@ -1272,11 +1272,9 @@ namespace ZalvaTor
 
             Rectangle destRectangle = m_rcRealClientRectangle;
 
-            Rectangle sourceRectangle = new Rectangle(0, 0, m_stImage.width, m_stImage.height);
             Rectangle sourceFlipRectangle = new Rectangle(0, 0, m_stImage.width, m_stImage.height);
             if (m_DigitalZoomInfo.IsDigitalZoomReady)
             {
-                sourceRectangle = m_DigitalZoomInfo.ZoomImageRect;
                 sourceFlipRectangle = m_DigitalZoomInfo.ZoomImageFlipRect;
             }
 
@@ -1314,7 +1312,7 @@ namespace ZalvaTor
                 {
                     // Format 0 is YUV and goes through the overlay renderer. Any other format is
                     // treated as an RGB bitmap and drawn on dg.
-                    if (m_stImage.format == 0)
+                    if (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420)
                     {
                         if (!DisplayYUV(m_hWnd, (uint)m_stImage.width, (uint)m_stImage.height, m_stImage.referdata,
                             destRectangle.Left, destRectangle.Top, (uint)destRectangle.Width, (uint)destRectangle.Height,
@@ -1342,7 +1340,7 @@ namespace ZalvaTor
 
                 // For RGB frames the status and overlay buttons are drawn here on GDI+. For YUV
                 // frames DisplayYUV already drew them into the renderer's DC.
-                if (m_stImage.format == 1)
+                if (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24)
                 {
                     DrawStatusString(dg);
                     DrawAlertString(dg);
@@ -1356,9 +1354,9 @@ namespace ZalvaTor
                     // When not previewing, the enhanced-display button is kept in step with the
                     // format actually being shown, which can differ from the one requested after a
                     // fallback.
-                    if (PreviewTime == 0 && tsButtonsEnhancedDisplay.Checked != (m_stImage.format == 0))
+                    if (PreviewTime == 0 && tsButtonsEnhancedDisplay.Checked != (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420))
                     {
-                        ChangeImageFormatButtonStatus(m_stImage.format == 0);
+                        ChangeImageFormatButtonStatus(m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420);
                     }
                 }
 
@@ -1603,7 +1601,7 @@ namespace ZalvaTor
 
         private bool IsCurrentImageYUV()
         {
-            return m_stImage.format == 0;
+            return m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420;
         }
 
         /// <summary>
@@ -1633,7 +1631,6 @@ namespace ZalvaTor
 
         private void InvalidateForYUV()
         {
-            Rectangle destRectangle = m_rcRealClientRectangle;
             try
             {
                 if (IsYUVMode())
@@ -1753,7 +1750,7 @@ namespace ZalvaTor
             {
                 newlength = outlength;
                 dstptr = outimage;
-                newformat = 1; //ISDK_IMAGE_FORMAT.BMP24
+                newformat = (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24;
             }
 
 
@@ -1797,14 +1794,14 @@ namespace ZalvaTor
                 // Conversion is needed in two cases. One is YUV requested but no overlay can be
                 // created for this size. The other is a YUV frame (format 0) arriving while JPEG
                 // is requested.
-                if (format == 0 && GetRequestImageFormat() == ENUM_PIXELFORMAT.YUV)
+                if (format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420 && GetRequestImageFormat() == ENUM_PIXELFORMAT.YUV)
                 {
                     if (!CheckYUVOverlayAvailablity(width, height))
                     {
                         needconvert = true;
                     }
                 }
-                else if ((int)GetRequestImageFormat() != format && format == 0 && GetRequestImageFormat() == ENUM_PIXELFORMAT.JPEG) needconvert = true;
+                else if ((int)GetRequestImageFormat() != format && format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420 && GetRequestImageFormat() == ENUM_PIXELFORMAT.JPEG) needconvert = true;
 
 
                 if (needconvert)
@@ -1865,7 +1862,7 @@ namespace ZalvaTor
 
             // Image processing works only on RGB frames. A YUV frame turns the feature off, and it
             // stays off until UseImageProcess is set again.
-            if (m_stImage.format == 1) //JPEG
+            if (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24)
             {
                 if (m_bUseImageProcess)
                 {
@@ -2038,7 +2035,7 @@ namespace ZalvaTor
 
                         // A YUV frame the magnifier cannot render gets a fixed message inside the
                         // magnifier window instead of a picture.
-                        if (m_stImage.format == 0)
+                        if (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420)
                         {
                             if (!DisplayYUVZoomArea(hdc, (uint)m_stImage.width, (uint)m_stImage.height, m_stImage.referdata,
                             rcdisplayarea.Left, rcdisplayarea.Top, (uint)rcdisplayarea.Width, (uint)rcdisplayarea.Height,
@@ -2327,7 +2324,7 @@ namespace ZalvaTor
 
             // For YUV, a converted copy is returned through pOutImage, and the caller must free it
             // with ISDK_FreeOutBuffer.
-            if (m_stImage.format == 0)
+            if (m_stImage.format == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420)
             {
                 bool retvalue = false;
                 if(PlayMode == ENUM_PLAYMODE.LIVE)
@@ -2395,7 +2392,7 @@ namespace ZalvaTor
 
                 if (imageformat >= 0)
                 {
-                    tsButtonsEnhancedDisplay.Checked = (imageformat == 0 ? true : false);
+                    tsButtonsEnhancedDisplay.Checked = (imageformat == (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420 ? true : false);
                     m_nRequetImageFormat = (ENUM_PIXELFORMAT)imageformat;
                 }
             }
@@ -2486,14 +2483,13 @@ namespace ZalvaTor
         {
             if (!IsImageAvailable()) return false;
 
-            string strerrormessage = "";
             // This name has no timestamp, so each capture overwrites the previous one for the same
             // channel.
             string strfilename = string.Format("{0}\\{1}_{2}.jpg",
                 basedirectory,
                 DeviceID, Channel + 1);
 
-            if (SaveSnapshotImage(strfilename, false, out strerrormessage))
+            if (SaveSnapshotImage(strfilename, false, out _))
             {
                 LastCaptureImageTime = Environment.TickCount;
                 return true;
@@ -2551,7 +2547,6 @@ namespace ZalvaTor
 
                     if (displayviewer)
                     {
-                        new Process();
                         Process.Start(filepath);
                     }
 
@@ -3661,7 +3656,7 @@ namespace ZalvaTor
                 {
                     // A handler returning false aborts the start. The Requested* fields stay
                     // cleared, so the stream thread keeps idling.
-                    if (!OnViewerRequestStartStream(this, DeviceID, Channel, (LowQualityOnly ? 1 : SubType), (int)GetRequestImageFormat()))
+                    if (!OnViewerRequestStartStream(this, DeviceID, Channel, (LowQualityOnly ? (int)ENUM_STREAMTYPE.STREAMTYPE_SUB : SubType), (int)GetRequestImageFormat()))
                     {
                         return;
                     }
@@ -3670,7 +3665,7 @@ namespace ZalvaTor
                 // DoStreamWork rely on them, not on DeviceID/Channel.
                 RequestedDeviceID = DeviceID;
                 RequestedChannel = Channel;
-                RequestedSubType = (LowQualityOnly ? 1 : SubType);
+                RequestedSubType = (LowQualityOnly ? (int)ENUM_STREAMTYPE.STREAMTYPE_SUB : SubType);
                 if (m_nPreviewTime == 0)
                 {
                     OnStatus(ENUM_WAITINGSTATUS.WAITING);
@@ -3711,7 +3706,7 @@ namespace ZalvaTor
             {
                 if (OnViewerRequestStartStream != null)
                 {
-                    if (!OnViewerRequestStartStream(this, DeviceID, Channel, (LowQualityOnly ? 1 : SubType), (int)GetRequestImageFormat()))
+                    if (!OnViewerRequestStartStream(this, DeviceID, Channel, (LowQualityOnly ? (int)ENUM_STREAMTYPE.STREAMTYPE_SUB : SubType), (int)GetRequestImageFormat()))
                     {
                         // Unlike RequestStartStream, this variant shows FAIL when the start
                         // handler refuses.
@@ -3721,7 +3716,7 @@ namespace ZalvaTor
                 }
                 RequestedDeviceID = DeviceID;
                 RequestedChannel = Channel;
-                RequestedSubType = (LowQualityOnly ? 1 : SubType);
+                RequestedSubType = (LowQualityOnly ? (int)ENUM_STREAMTYPE.STREAMTYPE_SUB : SubType);
                 if (m_nPreviewTime == 0)
                 {
                     OnStatus(ENUM_WAITINGSTATUS.WAITING);
@@ -3742,13 +3737,12 @@ namespace ZalvaTor
 
         public void RequestStopStream()
         {
-            // A stop event is raised only if a stream was requested. The last argument is always 1
-            // here.
+            // A stop event is raised only if a stream was requested.
             if (RequestedDeviceID != 0)
             {
                 if (OnViewerRequestStopStream != null)
                 {
-                    OnViewerRequestStopStream(this, RequestedDeviceID, RequestedChannel, RequestedSubType, 1);
+                    OnViewerRequestStopStream(this, RequestedDeviceID, RequestedChannel, RequestedSubType, (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24);
                 }
             }
 
@@ -3884,7 +3878,7 @@ namespace ZalvaTor
                         delegate
                         {
                             tsButtonsQuality.Tag = 1;
-                            tsButtonsQuality.Checked = (RequestedSubType == 0 ? true : false);
+                            tsButtonsQuality.Checked = (RequestedSubType == (int)ENUM_STREAMTYPE.STREAMTYPE_MAIN ? true : false);
                             tsButtonsQuality.Tag = 0;
                         }
                     )
@@ -4235,7 +4229,7 @@ namespace ZalvaTor
                     {
                         nNewlength = newlength;
                         nNewData = outimage;
-                        nNewFormat = 1; //ISDK_IMAGE_FORMAT.BMP24
+                        nNewFormat = (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24;
                     }
 
                     // sFlag carries the camera status bits for this frame. The frame time is built

@@ -1251,7 +1251,6 @@ namespace ZalvaTor
             int org_rowspan = src.GetRowSpan(orgViewer);
             int org_colspan = src.GetColumnSpan(orgViewer);
             int org_viewer_index = orgViewer.Index;
-            int org_preview_time = orgViewer.PreviewTime;
 
             TableLayoutPanelCellPosition dest_position = dest.GetCellPosition(destViewer);
             int dest_rowspan = dest.GetRowSpan(destViewer);
@@ -2594,7 +2593,6 @@ namespace ZalvaTor
                 for (int i = viewer_index; i >= 1; i--)
                 {
                     ST_CELLPOSITION position_viewer_target = m_dicCellOrder[i];
-                    ST_CELLPOSITION position_viewer_0_1 = m_dicCellOrder[i - 1];
 
                     Viewer oViewer = viewers[i - 1];
                     if (oViewer != null)
@@ -2658,14 +2656,11 @@ namespace ZalvaTor
                     viewers[i] = (Viewer)tblMain.GetControlFromPosition(m_dicCellOrder[i].position.Column, m_dicCellOrder[i].position.Row);
                 }
 
-                ST_CELLPOSITION position_viewer_max = m_dicCellOrder[max_index];
-
                 // Works upward from the pane's slot, so each following pane takes the cell of the
                 // slot before it.
                 for (int i = viewer_index; i < max_index; i++)
                 {
                     ST_CELLPOSITION position_viewer_target = m_dicCellOrder[i];
-                    ST_CELLPOSITION position_viewer_next = m_dicCellOrder[i + 1];
 
                     Viewer oViewer = viewers[i + 1];
 
@@ -2777,7 +2772,7 @@ namespace ZalvaTor
                 Viewer viewer = (Viewer)tblMain.Controls[i];
                 if( viewer.IsEmpty == false )
                 {
-                    viewer.SubType = highquality ? 0 : 1;
+                    viewer.SubType = highquality ? (int)ENUM_STREAMTYPE.STREAMTYPE_MAIN : (int)ENUM_STREAMTYPE.STREAMTYPE_SUB;
                     viewer.RequestStartStream();
                 }
             }
