@@ -75,8 +75,7 @@ namespace IxdeDex
                 ConfDeviceInfoDataList lstDev = conf.GetDeviceInfoList("enabled", "1");
                 for(int i = 0; i < lstDev.Count; i++)
                 {
-                    ConfDeviceInfoData data = lstDev[i];
-                    lstDevice.Items.Add(data);
+                    lstDevice.Items.Add(lstDev[i]);
                 }
             }
             

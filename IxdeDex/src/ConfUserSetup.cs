@@ -113,50 +113,50 @@ namespace IxdeDex
 
         public void SetAuthorityValue(int value)
         {
-            liveview = ((value & 0x01) == 0x01) ? 1 : 0;
-            playback = ((value & 0x02) == 0x02) ? 1 : 0;
-            sound = ((value & 0x04) == 0x04) ? 1 : 0;
-            pantilt = ((value & 0x08) == 0x08) ? 1 : 0;
-            alarmout = ((value & 0x10) == 0x10) ? 1 : 0;
-            eventaction = ((value & 0x20) == 0x20) ? 1 : 0;
-            backup = ((value & 0x40) == 0x40) ? 1 : 0;
-            manualrecord = ((value & 0x80) == 0x80) ? 1 : 0;
+            liveview = ((value & (int)ENUM_AUTHORITYINDEX.liveview) == (int)ENUM_AUTHORITYINDEX.liveview) ? 1 : 0;
+            playback = ((value & (int)ENUM_AUTHORITYINDEX.playback) == (int)ENUM_AUTHORITYINDEX.playback) ? 1 : 0;
+            sound = ((value & (int)ENUM_AUTHORITYINDEX.sound) == (int)ENUM_AUTHORITYINDEX.sound) ? 1 : 0;
+            pantilt = ((value & (int)ENUM_AUTHORITYINDEX.pantilt) == (int)ENUM_AUTHORITYINDEX.pantilt) ? 1 : 0;
+            alarmout = ((value & (int)ENUM_AUTHORITYINDEX.alarmout) == (int)ENUM_AUTHORITYINDEX.alarmout) ? 1 : 0;
+            eventaction = ((value & (int)ENUM_AUTHORITYINDEX.eventaction) == (int)ENUM_AUTHORITYINDEX.eventaction) ? 1 : 0;
+            backup = ((value & (int)ENUM_AUTHORITYINDEX.backup) == (int)ENUM_AUTHORITYINDEX.backup) ? 1 : 0;
+            manualrecord = ((value & (int)ENUM_AUTHORITYINDEX.manualrecord) == (int)ENUM_AUTHORITYINDEX.manualrecord) ? 1 : 0;
 
-            serverconfig = ((value & 0x100) == 0x100) ? 1 : 0;
-            clientconfig = ((value & 0x200) == 0x200) ? 1 : 0;
-            useraccount = ((value & 0x400) == 0x400) ? 1 : 0;
-            querylog = ((value & 0x800) == 0x800) ? 1 : 0;
-            servershutdown = ((value & 0x1000) == 0x1000) ? 1 : 0;
+            serverconfig = ((value & (int)ENUM_AUTHORITYINDEX.serverconfig) == (int)ENUM_AUTHORITYINDEX.serverconfig) ? 1 : 0;
+            clientconfig = ((value & (int)ENUM_AUTHORITYINDEX.clientconfig) == (int)ENUM_AUTHORITYINDEX.clientconfig) ? 1 : 0;
+            useraccount = ((value & (int)ENUM_AUTHORITYINDEX.useraccount) == (int)ENUM_AUTHORITYINDEX.useraccount) ? 1 : 0;
+            querylog = ((value & (int)ENUM_AUTHORITYINDEX.querylog) == (int)ENUM_AUTHORITYINDEX.querylog) ? 1 : 0;
+            servershutdown = ((value & (int)ENUM_AUTHORITYINDEX.servershutdown) == (int)ENUM_AUTHORITYINDEX.servershutdown) ? 1 : 0;
 
-            map = ((value & 0x2000) == 0x2000) ? 1 : 0;
-            changedevicename = ((value & 0x4000) == 0x4000) ? 1 : 0;
-            restartdevice = ((value & 0x8000) == 0x8000) ? 1 : 0;
-            groupmanagement = ((value & 0x10000) == 0x10000) ? 1 : 0;
+            map = ((value & (int)ENUM_AUTHORITYINDEX.map) == (int)ENUM_AUTHORITYINDEX.map) ? 1 : 0;
+            changedevicename = ((value & (int)ENUM_AUTHORITYINDEX.changedevicename) == (int)ENUM_AUTHORITYINDEX.changedevicename) ? 1 : 0;
+            restartdevice = ((value & (int)ENUM_AUTHORITYINDEX.restartdevice) == (int)ENUM_AUTHORITYINDEX.restartdevice) ? 1 : 0;
+            groupmanagement = ((value & (int)ENUM_AUTHORITYINDEX.groupmanagement) == (int)ENUM_AUTHORITYINDEX.groupmanagement) ? 1 : 0;
         }
 
         public int GetAuthorityValue()
         {
             int value = 0;
-            if (liveview == 1) value |= 0x01;
-            if (playback == 1) value |= 0x02;
-            if (sound == 1) value |= 0x04;
-            if (pantilt == 1) value |= 0x08;
-            if (alarmout == 1) value |= 0x10;
-            if (eventaction == 1) value |= 0x20;
-            if (backup == 1) value |= 0x40;
-            if (manualrecord == 1) value |= 0x80;
+            if (liveview == 1) value |= (int)ENUM_AUTHORITYINDEX.liveview;
+            if (playback == 1) value |= (int)ENUM_AUTHORITYINDEX.playback;
+            if (sound == 1) value |= (int)ENUM_AUTHORITYINDEX.sound;
+            if (pantilt == 1) value |= (int)ENUM_AUTHORITYINDEX.pantilt;
+            if (alarmout == 1) value |= (int)ENUM_AUTHORITYINDEX.alarmout;
+            if (eventaction == 1) value |= (int)ENUM_AUTHORITYINDEX.eventaction;
+            if (backup == 1) value |= (int)ENUM_AUTHORITYINDEX.backup;
+            if (manualrecord == 1) value |= (int)ENUM_AUTHORITYINDEX.manualrecord;
 
-            if (serverconfig == 1) value |= 0x100;
-            if (clientconfig == 1) value |= 0x200;
-            if (useraccount == 1) value |= 0x400;
-            if (querylog == 1) value |= 0x800;
-            if (servershutdown == 1) value |= 0x1000;
+            if (serverconfig == 1) value |= (int)ENUM_AUTHORITYINDEX.serverconfig;
+            if (clientconfig == 1) value |= (int)ENUM_AUTHORITYINDEX.clientconfig;
+            if (useraccount == 1) value |= (int)ENUM_AUTHORITYINDEX.useraccount;
+            if (querylog == 1) value |= (int)ENUM_AUTHORITYINDEX.querylog;
+            if (servershutdown == 1) value |= (int)ENUM_AUTHORITYINDEX.servershutdown;
 
-            if (map == 1) value |= 0x2000;
-            if (changedevicename == 1) value |= 0x4000;
-            if (restartdevice == 1) value |= 0x8000;
+            if (map == 1) value |= (int)ENUM_AUTHORITYINDEX.map;
+            if (changedevicename == 1) value |= (int)ENUM_AUTHORITYINDEX.changedevicename;
+            if (restartdevice == 1) value |= (int)ENUM_AUTHORITYINDEX.restartdevice;
 
-            if (groupmanagement == 1) value |= 0x10000;
+            if (groupmanagement == 1) value |= (int)ENUM_AUTHORITYINDEX.groupmanagement;
             
             return value;
         }

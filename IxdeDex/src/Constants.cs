@@ -58,9 +58,9 @@ namespace IxdeDex
         public static void ShowUpdateResult(IWin32Window owner, bool bResult)
         {
             if (bResult)
-                TelveTia.Common.DisplayMessageBox(owner, 2, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
+                TelveTia.Common.DisplayMessageBox(owner, (int)TelveTia.ENUM_MESSAGEBOXTYPE.INFO, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
             else
-                TelveTia.Common.DisplayMessageBox(owner, 0, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(owner, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()), DALBENOAppString.Error, "");
         }
 
         public static string strDefaultUsername = "admin";

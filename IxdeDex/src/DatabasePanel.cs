@@ -141,7 +141,7 @@ namespace IxdeDex
             // Every field, including the password, must be non-empty before anything else runs.
             if ((txtServer.Text.Length == 0) ||  (txtDatabase.Text.Length == 0) || (txtLogin.Text.Length == 0) || (txtPassword.Text.Length == 0) )
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
                 return;
             }
         
@@ -167,7 +167,7 @@ namespace IxdeDex
             // All four fields must be filled before a connection is tried.
             if ((txtServer.Text.Length == 0) || (txtDatabase.Text.Length == 0) || (txtLogin.Text.Length == 0) || (txtPassword.Text.Length == 0))
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
                 return;
             }
 
@@ -220,13 +220,13 @@ namespace IxdeDex
             if (isVersionMatched)
             {
                 Console.WriteLine("Connection Success!!");
-                TelveTia.Common.DisplayMessageBox(this, 2, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Connection), DALBENOAppString.Information, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.INFO, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Connection), DALBENOAppString.Information, "");
             }
             else
                 if (!isSuccess)
-                    TelveTia.Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Connection), DALBENOAppString.Error, "");
+                    TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Connection), DALBENOAppString.Error, "");
                 else
-                    TelveTia.Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgDBVersionMismatch, DALBENOAppString.Connection), DALBENOAppString.Error, "");
+                    TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgDBVersionMismatch, DALBENOAppString.Connection), DALBENOAppString.Error, "");
  
         }
 
@@ -234,18 +234,15 @@ namespace IxdeDex
         {
             string strDatabaseWizard = DorreBex.Utils.BaseDirectory + "\\bin\\" + Constants.strDatabaseWizardExe;
 
-            int exitCode = 0;
-
 
             // The switches are built as /s, /u, /x and /h with no quoting, so a value with spaces
             // splits into separate arguments. The parent form's handle is passed as /h.
             string strParameters = string.Format("/s{0} /u{1} /x{2} /h{3}", txtServer.Text, txtLogin.Text, txtPassword.Text, this.ParentForm.Handle);
 
-            // The third argument is passed as true and exitCode is filled by reference, but
-            // exitCode is never read; only the returned success flag is checked.
-            if (!DorreBex.Utils.StartProcessEx(strDatabaseWizard, strParameters, true, out exitCode))
+            // The third argument is passed as true; only the returned success flag is checked.
+            if (!DorreBex.Utils.StartProcessEx(strDatabaseWizard, strParameters, true, out _))
             {             
-                TelveTia.Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgOpenDatabaseWizard.ToLower()), DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgOpenDatabaseWizard.ToLower()), DALBENOAppString.Error, "");
                 return;
             }
 

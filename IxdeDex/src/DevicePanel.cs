@@ -102,7 +102,7 @@ namespace IxdeDex
         public bool CanLeasveThisPage()
         {
             if (m_bChanged == false) return true;
-            if (Common.DisplayMessageBox(this, 3, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.ApplyChanges.ToLower()), DALBENOAppString.ApplyChanges, "") == DialogResult.Yes)
+            if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.ApplyChanges.ToLower()), DALBENOAppString.ApplyChanges, "") == DialogResult.Yes)
                 return SaveDatabase();
             ReadDatabase();
             return true;
@@ -157,7 +157,7 @@ namespace IxdeDex
         private void btDelete_Click(object sender, EventArgs e)
         {
             if (lvDevice.SelectedItems.Count == 0) return;
-            if (Common.DisplayMessageBox(this, 3, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.Delete.ToLower()), DALBENOAppString.Delete, "") != DialogResult.Yes) return;
+            if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.Delete.ToLower()), DALBENOAppString.Delete, "") != DialogResult.Yes) return;
             lvDevice.Items.Remove(lvDevice.SelectedItems[0]);
             m_bChanged = true;
         }

@@ -265,12 +265,12 @@ namespace IxdeDex
 
             if (UpdateXmlDatabase())
             {
-                Common.DisplayMessageBox(this, 2, DALBENOAppString.MsgUpdateSuccess,
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, DALBENOAppString.MsgUpdateSuccess,
                     DALBENOAppString.Information, "");
             }
             else
             {
-                Common.DisplayMessageBox(this, 0,
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR,
                     string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgUpdatingData.ToLower()),
                     DALBENOAppString.Error, "");
             }
@@ -360,7 +360,7 @@ namespace IxdeDex
             {
                 if (EventSound.Play((ENUM_EVENTSOUND)item.id, path) == false)
                 {
-                    Common.DisplayMessageBox(this, 0,
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR,
                         string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgPlayingSound.ToLower()),
                                          DALBENOAppString.Error, "");
                 }

@@ -143,7 +143,7 @@ namespace IxdeDex
 				rdMenuItems[4].SetImageUpByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
 				rdMenuItems[4].SetImageDownByKey(m_ImageList, Constants.strEnabledMenuKey[5]);
 				rdMenuItems[4].Image = rdMenuItems[4].ImageUp;
-                rdMenuItems[4].Index = 5;
+                rdMenuItems[4].Index = (int)ENUM_MENU.NETWORK;
 				lblMenuTitle[4] = new Label();
 				lblMenuTitle[4].Text = m_strMenuTitles[5];
 				lblMenuTitle[4].AutoSize = false;
@@ -152,7 +152,7 @@ namespace IxdeDex
 
 				flLayoutMenu.Controls.Add(rdMenuItems[4]);
 				flLayoutMenu.Controls.Add(lblMenuTitle[4]);
-				m_nSelectedMenuIndex = 5;
+				m_nSelectedMenuIndex = (int)ENUM_MENU.NETWORK;
 			}
 			else
 			{
@@ -179,7 +179,7 @@ namespace IxdeDex
 
 				// 6 is the Logout entry of m_strMenuTitles. The form starts on the login page, so
 				// the first menu click hides the login panel.
-				m_nSelectedMenuIndex = 6;
+				m_nSelectedMenuIndex = (int)ENUM_MENU.LOGOUT;
 			}
 
 			pnDetail.Controls.Add(pnLogin);
@@ -565,12 +565,12 @@ namespace IxdeDex
 		{
 			ConfUserSetup confUserSetup = new ConfUserSetup();
 
-			bool bDeviceAdmin = false;
-			bool bUserAdmin = false;
+			bool bUserAuthority = false;
+			bool bEventAuthority = false;
 
-			if (confUserSetup.CheckUserLogin(pnLogin.LoginUser, pnLogin.LoginPassword, ref bDeviceAdmin, ref bUserAdmin) == false)
+			if (confUserSetup.CheckUserLogin(pnLogin.LoginUser, pnLogin.LoginPassword, ref bUserAuthority, ref bEventAuthority) == false)
 			{
-				Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, "");
+				Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, "");
 				return false;
 			}
 
@@ -583,8 +583,8 @@ namespace IxdeDex
 			}
 			// All buttons are enabled first, and then slots 1 (User) and 3 (Event Trigger) are
 			// narrowed by the two admin flags from the login check.
-			rdMenuItems[1].Enabled = bDeviceAdmin;
-			rdMenuItems[3].Enabled = bUserAdmin;
+			rdMenuItems[1].Enabled = bUserAuthority;
+			rdMenuItems[3].Enabled = bEventAuthority;
 			ShowDeviceSetup();
 
 			return true;
@@ -596,7 +596,7 @@ namespace IxdeDex
 			// has already run. Returning early keeps closing and logging out from prompting twice.
 			if (btLogout.Tag != null && (string)btLogout.Tag == "1") return true;
 
-			if (m_nSelectedMenuIndex == 0)
+			if (m_nSelectedMenuIndex == (int)ENUM_MENU.DEVICE)
 			{
 				if (pnDevice.CanLeasveThisPage() == false) return false;
 			}
@@ -604,7 +604,7 @@ namespace IxdeDex
 			if (m_stStartParam.startmode != ENUM_STARTMODE.LOADFORSERVERNETWORK)
 			{
 				bool bRet = false;
-				if (Common.DisplayMessageBox(this, 3, DALBENOAppString.MsgAskExitServerConfig, DALBENOAppString.ApplyChanges, "") == System.Windows.Forms.DialogResult.Yes)
+				if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, DALBENOAppString.MsgAskExitServerConfig, DALBENOAppString.ApplyChanges, "") == System.Windows.Forms.DialogResult.Yes)
 				{
 					bRet = true;
 				}
@@ -614,10 +614,10 @@ namespace IxdeDex
 					IntPtr hWND = Win32API.FindWindow(null, "DALBENOServerHost");
 					if (hWND != IntPtr.Zero)
 					{
-						// Message 2026 goes to the server host window. It is the same code
+						// WM_USER_RESTARTSERVER goes to the server host window. It is the same code
 						// OnUpdateNetwork sends to the handle passed with /a, and it is sent only
 						// when the user answers Yes.
-						Win32API.SendMessage(hWND, 2026, 0, 0);
+						Win32API.SendMessage(hWND, LibShareMemory.WM_USER_RESTARTSERVER, 0, 0);
 					}
 				}
 
@@ -638,12 +638,12 @@ namespace IxdeDex
 			// ports on its next start.
 			m_ConfServerSetup.WriteToEncFile(null);
 
-			Common.DisplayMessageBox(this, 2, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
+			Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
 
 			if (m_stStartParam.startmode == ENUM_STARTMODE.LOADFORSERVERNETWORK)
 			{
 				if (m_stStartParam.serverhandle != IntPtr.Zero)
-					Win32API.SendMessage(m_stStartParam.serverhandle, 2026, 0, 0);
+					Win32API.SendMessage(m_stStartParam.serverhandle, LibShareMemory.WM_USER_RESTARTSERVER, 0, 0);
 				this.Close();
 			}
 		}
@@ -651,7 +651,7 @@ namespace IxdeDex
 		public void OnUpdateDeviceTimeSynch(int timesynchinterval)
 		{
 			m_ConfServerSetup.UpdateDeviceETCValue(timesynchinterval);
-			Common.DisplayMessageBox(this, 2, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
+			Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, DALBENOAppString.MsgUpdateSuccess, DALBENOAppString.Information, "");
 		}
 		#endregion
 
@@ -682,8 +682,7 @@ namespace IxdeDex
 		#region WndProc Override
 		protected override void WndProc(ref Message m)
 		{
-			int msg = m.Msg;
-			if (msg == DorreBex.Win32API.WM_COPYDATA)
+			if (m.Msg == DorreBex.Win32API.WM_COPYDATA)
 			{
 				Console.WriteLine("Receive Copy DATA");
 				Win32API.COPYDATASTRUCT cds = (Win32API.COPYDATASTRUCT)m.GetLParam(typeof(Win32API.COPYDATASTRUCT));
@@ -772,9 +771,9 @@ namespace IxdeDex
 			}
 
 			// The caller owns this unmanaged block and must release it with Marshal.FreeHGlobal.
-			IntPtr rua = Marshal.AllocHGlobal(temp.Length);
-			Marshal.Copy(temp, 0, rua, temp.Length);
-			return rua;
+			IntPtr pVersion = Marshal.AllocHGlobal(temp.Length);
+			Marshal.Copy(temp, 0, pVersion, temp.Length);
+			return pVersion;
 		}
 
 		#region Convert Function

@@ -168,14 +168,14 @@ namespace IxdeDex
             if (this.txtCommandPort.Text.Length == 0 ||
                 this.txtEventPort.Text.Length == 0  )
             {
-                Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillInformation, DALBENOAppString.Warning, "");
                 return;
             }
             // Compared as text, so "08000" and "8000" are not taken as duplicates; MaxLength 5 and
             // the digit-only key filter limit input to up to five digits.
             if (this.txtCommandPort.Text == this.txtEventPort.Text)
             {
-                Common.DisplayMessageBox(this, 1, String.Format(DALBENOAppString.MsgDuplicateWithArgument, DALBENOAppString.Port.ToLower()), DALBENOAppString.Warning, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, String.Format(DALBENOAppString.MsgDuplicateWithArgument, DALBENOAppString.Port.ToLower()), DALBENOAppString.Warning, "");
                 return;
             }
             // Typed text holds only digits, at most five, so the number cannot overflow;
@@ -189,7 +189,7 @@ namespace IxdeDex
             if (nCommport < 1000 || nCommport >= 65535
                 || nEventport < 1000 || nEventport >= 65535)
             {
-                Common.DisplayMessageBox(this, 1, String.Format(DALBENOAppString.MsgInputWithArgument, DALBENOAppString.ValidData.ToLower()), DALBENOAppString.Warning, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, String.Format(DALBENOAppString.MsgInputWithArgument, DALBENOAppString.ValidData.ToLower()), DALBENOAppString.Warning, "");
                 return;
             }
             ((MainForm)(this.ParentForm)).OnUpdateNetwork();

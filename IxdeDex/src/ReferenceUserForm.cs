@@ -169,19 +169,19 @@ namespace IxdeDex
 
             long retval;
             long startIndex = 0;
-            int InvalidIndex = 0;
+            int bufferIndex = 0;
 
             MemoryStream ms = new MemoryStream();
             BinaryWriter bw = new BinaryWriter(ms);
 
-            retval = reader.GetBytes(index, startIndex, outByte, InvalidIndex, chunkSize);
+            retval = reader.GetBytes(index, startIndex, outByte, bufferIndex, chunkSize);
             while (retval == chunkSize)
             {
                 bw.Write(outByte);
                 bw.Flush();
 
                 startIndex += chunkSize;
-                retval = reader.GetBytes(index, startIndex, outByte, InvalidIndex, chunkSize);
+                retval = reader.GetBytes(index, startIndex, outByte, bufferIndex, chunkSize);
             }
 
             bw.Write(outByte, 0, (int)retval);

@@ -124,7 +124,7 @@ namespace IxdeDex
         private void btDelete_Click(object sender, EventArgs e)
         {
             if (m_selected == null) return;
-            if (Common.DisplayMessageBox(this, 3, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.Delete.ToLower()), DALBENOAppString.Delete, "") != DialogResult.Yes) return;
+            if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, string.Format(DALBENOAppString.MsgAskSureWithArgument, DALBENOAppString.Delete.ToLower()), DALBENOAppString.Delete, "") != DialogResult.Yes) return;
             int authorityid = m_selected is ConfGroupData ? ((ConfGroupData)m_selected).authorityid : ((ConfUserInfoData)m_selected).authorityid;
             if (authorityid != 0) pnAuthority.DeleteXmlDatabase(authorityid);
             lstGroup.Items.Remove(m_selected);
