@@ -116,7 +116,7 @@ namespace PriviNor
 			SimpleComboItem _item_ch = new SimpleComboItem(Constants.constSelect, "[" + DALBENOAppString.Select + "]", null);
 			_panel.ChannelComboControl.Items.Add(_item_ch);
 			_panel.ChannelComboControl.SelectedIndex = 0;
-			if ((_item.id != -1) && (SiteSelected != null))
+			if ((_item.id != Constants.constSelect) && (SiteSelected != null))
 			{
 				SiteSelected(_panel.SiteComboControl, _item.id, _panel.ChannelComboControl);
 			}
@@ -271,7 +271,7 @@ namespace PriviNor
 				for (int i = 0; i < m_arViewDetail.Length; i++)
 				{
 					ucPositionPanel _panel = CreatePanel(i + 1);
-					_panel.SelectSiteComboControlItem((int)m_arViewDetail[i].deviceid);
+					_panel.SelectSiteComboControlItem(m_arViewDetail[i].deviceid);
 					_panel.SelectChannelComboControlItem(m_arViewDetail[i].channel);
 					_panel.SelectStreamComboControlItem(m_arViewDetail[i].subtype);
 					add_position++;
@@ -281,7 +281,7 @@ namespace PriviNor
 			// is added.
 			for (int i = add_position; i < 10; i++)
 			{
-				ucPositionPanel _panel = CreatePanel(i + 1);
+				CreatePanel(i + 1);
 			}
 		}
 

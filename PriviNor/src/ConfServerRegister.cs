@@ -171,7 +171,6 @@ namespace PriviNor
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(fileName);
-                XmlElement root = doc.DocumentElement;
                 XmlNode servers = doc.SelectSingleNode("/ServerList");
                 if (servers.Attributes["defaultid"] == null)
                 {
@@ -222,7 +221,6 @@ namespace PriviNor
             }
             try
             {
-                XmlElement root = doc.DocumentElement;
                 XmlNode servers = doc.SelectSingleNode("/ServerList");
                 if (servers == null)
                 {

@@ -427,7 +427,7 @@ namespace PriviNor
             if (ipTarget == IntPtr.Zero) return;
             try
             {
-                Win32API.PostMessage(ipTarget, 2029u, 0, 0);
+                Win32API.PostMessage(ipTarget, LibShareMemory.WM_USER_REQUESTEXIT, 0, 0);
             }
             catch (Exception ex)
             {

@@ -100,7 +100,7 @@ namespace PriviNor
             if (camera < 0 || camera >= m_CameraStatus.Length)
                 return false;
 
-            if (m_CameraStatus[camera] == (byte)status)
+            if (m_CameraStatus[camera] == status)
                 return false;
 
             m_CameraStatus[camera] = status;
@@ -151,7 +151,7 @@ namespace PriviNor
             if (camera < 0 || camera >= m_CameraStatus.Length)
                 return false;
 
-            int oldstatus = (int)m_CameraStatus[camera];
+            int oldstatus = m_CameraStatus[camera];
             if (set)
             {
                 m_CameraStatus[camera] = m_CameraStatus[camera] | type;

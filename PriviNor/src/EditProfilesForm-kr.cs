@@ -87,7 +87,7 @@ namespace PriviNor
                 ProfileInfoObject profileinfo = (ProfileInfoObject)lstProfiles.SelectedItems[0].Tag;
 
                 ProfileForm profileDlg = new ProfileForm();
-                profileDlg.ProfileName = profileinfo.name; ;
+                profileDlg.ProfileName = profileinfo.name;
                 profileDlg.Default = profileinfo.isdefault;
                 if (profileDlg.ShowDialog() == DialogResult.OK)
                 {

@@ -247,7 +247,7 @@ namespace PriviNor
                         switch (soundtype)
                         {
                             // user default
-                            case 0:
+                            case (int)ENUM_EVENTSOUND.BEEP:
                                 // Console.Beep is synchronous, so this holds the thread for 500
                                 // ms.
                                 Console.Beep(5000, 500);

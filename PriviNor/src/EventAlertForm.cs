@@ -44,7 +44,7 @@ namespace PriviNor
 
             fwLayout.Location = new Point(0, 0);
 
-            fwLayout.Size = new Size(this.ClientRectangle.Width, 80);
+            fwLayout.Size = new Size(this.ClientRectangle.Width, Constants.constMessageFormDefHeight);
 
             this.Height = m_nExtraHeight + fwLayout.Height;
         }
@@ -98,22 +98,22 @@ namespace PriviNor
             // Event types not listed here get no icon; the row shows text only.
             switch (eventdataex.eventdata.eventtype)
             {
-                case 3: // Alarm input
+                case Constants.EVENTTYPE_ALARMIN: // Alarm input
                     panel.AlertImage = Constants.GetImageByKey(EventImageList, "event_alarminput");
                     break;
-                case 1: // Camera masked
+                case Constants.EVENTTYPE_VIDEOLOCK: // Camera masked
                     panel.AlertImage = Constants.GetImageByKey(EventImageList, "event_cameramask");
                     break;
-                case 2: //VideoLoss
-                case 15:
+                case Constants.EVENTTYPE_VIDEOLOSS: //VideoLoss
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_IPCOFFLINE:
                     panel.AlertImage = Constants.GetImageByKey(EventImageList, "event_videoloss");
                     break;
-                case 6: // DiskError
-                case 7:
-                case 8:
+                case Constants.EVENTTYPE_DISKERR: // DiskError
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_DISKFULL:
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_NODISK:
                     panel.AlertImage = Constants.GetImageByKey(EventImageList, "event_diskerror");
                     break;
-                case 10: // Camera disconnected
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_DISCONNECTED: // Camera disconnected
                     panel.AlertImage = Constants.GetImageByKey(EventImageList, "event_disconnect");
                     break;
             }
@@ -141,7 +141,7 @@ namespace PriviNor
                 // at most 240 pixels.
                 if (fwLayout.Controls.Count <= MaximumDisplay)
                 {
-                    fwLayout.Height = fwLayout.Controls.Count * 80;
+                    fwLayout.Height = fwLayout.Controls.Count * Constants.constMessageFormDefHeight;
                 }
             }));
 
@@ -160,11 +160,11 @@ namespace PriviNor
         {
             if (fwLayout.Controls.Count <= MaximumDisplay)
             {
-                fwLayout.Height = fwLayout.Controls.Count * 80;
+                fwLayout.Height = fwLayout.Controls.Count * Constants.constMessageFormDefHeight;
             }
             else
             {
-                fwLayout.Height = this.MaximumDisplay * 80;
+                fwLayout.Height = this.MaximumDisplay * Constants.constMessageFormDefHeight;
             }
 
             return fwLayout.Height + m_nExtraHeight;
@@ -216,7 +216,7 @@ namespace PriviNor
 
             if (fwLayout.Controls.Count <= MaximumDisplay)
             {
-                fwLayout.Height = fwLayout.Controls.Count * 80;
+                fwLayout.Height = fwLayout.Controls.Count * Constants.constMessageFormDefHeight;
             }
 
             if (fwLayout.Controls.Count == 0)

@@ -135,7 +135,7 @@ namespace PriviNor
                 device.protocoltype, "", "");
             if (!Utils.StartProcess(Utils.BaseDirectory + "\\bin\\" + Constants.strQuickPlaybackPlayerExe, args))
             {
-                TelveTia.Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgNotFoundFile, Constants.strQuickPlaybackPlayerExe), DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgNotFoundFile, Constants.strQuickPlaybackPlayerExe), DALBENOAppString.Error, "");
             }
         }
     }

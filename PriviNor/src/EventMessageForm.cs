@@ -65,11 +65,11 @@ namespace PriviNor
                 case Constants.EVENTTYPE_DISKERR:
                     pbVideo.Image = Constants.GetImageByKey(ImageList, "event_diskerror");
                     break;
-                case 4:
-                case 5:
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_ALARMOUT:
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_ALARMETC:
                     // Do nothing
                     break;
-                case 10:
+                case (int)ENUM_EVENTTYPE.EVENTTYPE_DISCONNECTED:
                     pbVideo.Image = Constants.GetImageByKey(ImageList, "event_disconnect");
                     break;
                 default:

@@ -142,7 +142,7 @@ namespace PriviNor
             // message. The device handle is released in both cases.
             if (io.StreamHandle == IntPtr.Zero)
             {
-                if (LibDeviceSDK.DSDK_GetSDKLastError(io.DeviceHandle) == 0x80000018)
+                if (LibDeviceSDK.DSDK_GetSDKLastError(io.DeviceHandle) == LibDeviceSDK.CONST_DAHUAERROR_NO_DATA)
                 {
                     player.ShowMessageTooltip(DorreBex.Resources.DALBENOAppString.MsgNoDataFound + Environment.NewLine + DorreBex.Resources.DALBENOAppString.MsgReturnToLive,5000);
                 }else
@@ -268,7 +268,7 @@ namespace PriviNor
 
             if (result == false)
             {
-                TelveTia.Common.DisplayMessageBox(null, 0, DorreBex.Resources.DALBENOAppString.MsgFailToGetInstantPlaybackData, DorreBex.Resources.DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(null, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgFailToGetInstantPlaybackData, DorreBex.Resources.DALBENOAppString.Error, "");
 
                 return result;
             }

@@ -73,13 +73,13 @@ namespace PriviNor
                 // what rejects it.
                 if (this.cbServer.Items.Count == 0 || this.txtUsername.TextLength == 0 || this.txtPassword.TextLength == 0)
                 {
-                    Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
                     return;
                 }
                 ItemKeyValue key = (ItemKeyValue)cbServer.SelectedItem;
                 if (key.Tag == null)
                 {
-                    Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
                     return;
                 }
                 m_stServerInfo = (ConfServerRegister.ST_SERVERINFO)key.Tag;
@@ -87,7 +87,7 @@ namespace PriviNor
             {
                 if (this.txtUsername.TextLength == 0 || this.txtPassword.TextLength == 0)
                 {
-                    Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidArgument, Resources.DALBENOAppString.Warning, "");
                     return;
                 }
             }

@@ -208,7 +208,7 @@ namespace PriviNor
             {
                 Console.WriteLine(ex.Message);
                 //エラーメッセージを表示
-                TelveTia.Common.DisplayMessageBox(this, 1,
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.WARNING,
                     DALBENOAppString.MsgInvalidURL, DALBENOAppString.Warning, "");
             }
 

@@ -167,14 +167,14 @@ namespace PriviNor
         {
             if (LibClientSDK.GetAuthorityValue(m_LoginResult.authority.value, ENUM_AUTHORITYINDEX.eAI_PTZImaging) == false)
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DorreBex.Resources.DALBENOAppString.MsgNoAuthority,
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DorreBex.Resources.DALBENOAppString.MsgNoAuthority,
                     DorreBex.Resources.DALBENOAppString.Warning, "");
                 return;
             }
 
             if (m_SelectecView == null)
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DorreBex.Resources.DALBENOAppString.MsgNoSelection,
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DorreBex.Resources.DALBENOAppString.MsgNoSelection,
                     DorreBex.Resources.DALBENOAppString.Warning, "");
                 return;
             }
@@ -186,7 +186,7 @@ namespace PriviNor
         {
             if (LibClientSDK.GetAuthorityValue(m_LoginResult.authority.value, ENUM_AUTHORITYINDEX.eAI_PTZImaging) == false)
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DorreBex.Resources.DALBENOAppString.MsgNoAuthority,
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DorreBex.Resources.DALBENOAppString.MsgNoAuthority,
                     DorreBex.Resources.DALBENOAppString.Warning, "");
                 return;
             }
@@ -439,7 +439,7 @@ namespace PriviNor
                 Console.WriteLine("StartProcess : {0}", ex.Message);
 
                 string strMessage = string.Format(DorreBex.Resources.DALBENOAppString.MsgNotFoundFile, Constants.strServerSetupExe);
-                TelveTia.Common.DisplayMessageBox(this, 0, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
 
             }
         }
@@ -636,7 +636,7 @@ namespace PriviNor
             {
                 if (m_lstDeviceInfo[i].deviceinfo.id == deviceid)
                 {
-                    infoex = ((ST_DEVICELOGININFOEX)(m_lstDeviceInfo[i]));
+                    infoex = m_lstDeviceInfo[i];
                     return true;
                 }
             }
@@ -889,7 +889,7 @@ namespace PriviNor
             // attempted.
             if (!CheckLicenseAndDisplay())
             {
-                TelveTia.Common.DisplayMessageBox(this, 0, DorreBex.Resources.DALBENOAppString.MsgVersionMismatch,
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgVersionMismatch,
                        DorreBex.Resources.DALBENOAppString.Error, "");
     
                 m_bForceClose = true;
@@ -940,7 +940,7 @@ namespace PriviNor
                 if (!LibClientSDK.CSDK_ConnectEventSocket(m_handle, m_ecb, this.Handle))
                 {
                     Console.WriteLine("error connect control socket!!");
-                    TelveTia.Common.DisplayMessageBox(this, 0, DorreBex.Resources.DALBENOAppString.MsgFailToConnectEventSocket, DorreBex.Resources.DALBENOAppString.Error, "");
+                    TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgFailToConnectEventSocket, DorreBex.Resources.DALBENOAppString.Error, "");
                 }
             }
         }
@@ -971,7 +971,7 @@ namespace PriviNor
         {
             if (LibClientSDK.GetAuthorityValue(m_LoginResult.authority.value, ENUM_AUTHORITYINDEX.eAI_LogView) == false)
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DorreBex.Resources.DALBENOAppString.MsgNoAuthority, DorreBex.Resources.DALBENOAppString.Warning, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DorreBex.Resources.DALBENOAppString.MsgNoAuthority, DorreBex.Resources.DALBENOAppString.Warning, "");
                 return;
             }
 
@@ -984,7 +984,7 @@ namespace PriviNor
             if(!Utils.StartProcess(Utils.BaseDirectory + @"\bin\" + Constants.strLogViewerExe, strParam))
             {
                 string strMessage = string.Format(DorreBex.Resources.DALBENOAppString.MsgNotFoundFile, Constants.strLogViewerExe);
-                TelveTia.Common.DisplayMessageBox(this, 0, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
             }
         }
 
@@ -1084,7 +1084,7 @@ namespace PriviNor
             string strKey = ((ToolStripItem)sender).Name;
             ViewContainer vc = FindViewContainerByKey(strKey);
 
-            List<TreeNode> lstTemp = new List<TreeNode>();
+            List<TreeNode> nodes = new List<TreeNode>();
             if (e.Effect == DragDropEffects.Copy)
             {
                 
@@ -1096,20 +1096,20 @@ namespace PriviNor
                     if (node == null)
                         return;
 
-                    lstTemp.Add(node);
+                    nodes.Add(node);
                 }
                 else
                 {
                     // A drop without a Viewer is cast to a node list; a null or empty list is
                     // ignored.
-                    lstTemp = (List<TreeNode>)e.Data.GetData(typeof(List<TreeNode>));
-                    if (lstTemp == null || lstTemp.Count == 0)
+                    nodes = (List<TreeNode>)e.Data.GetData(typeof(List<TreeNode>));
+                    if (nodes == null || nodes.Count == 0)
                     {
                         return;
                     }
                 }
 
-                vc.OnRemoteDragDrop(lstTemp);
+                vc.OnRemoteDragDrop(nodes);
             }
      
             Console.WriteLine("item_DragDrop");

@@ -17,34 +17,35 @@ namespace PriviNor
     {
         private void AddCameraGroupList(ST_DEVICEGROUPDETAIL devicedetail, IntPtr subdata, Int32 subdatacount)
         {
-            // The group becomes a GroupItemData with the fixed fields 99 and 1. Every call adds
-            // one group to m_lstCameraGroupItemData and re-adds the whole list to dtByGroup.
-            GroupItemData itemdata = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, 99, "", 1);
+            // The group becomes a GroupItemData with the fixed type ITEMTYPE_GROUP and sub-type
+            // GROUP_BY_CAMERA. Every call adds one group to m_lstCameraGroupItemData and re-adds
+            // the whole list to dtByGroup.
+            GroupItemData itemdata = new GroupItemData(devicedetail.groupid, 0, devicedetail.groupname, null, GroupItemData.ITEMTYPE_GROUP, "", (int)DeviceTreeView.ENUM_DEVICEGROUPITEM_SUBTYPE.GROUP_BY_CAMERA);
             GroupItemDataList childItems = null;
             if (subdata != IntPtr.Zero)
             {
                 childItems = new GroupItemDataList();
-                ST_DEVICEGROUPITEM temp = new ST_DEVICEGROUPITEM();
-                var size = Marshal.SizeOf(temp);
+                ST_DEVICEGROUPITEM groupItem = new ST_DEVICEGROUPITEM();
+                var size = Marshal.SizeOf(groupItem);
                 for (int i = 0; i < subdatacount; i++)
                 {
                     // The items are read from a packed native array at offset i times the struct
                     // size. subdatacount must not be larger than the number of records actually
                     // behind subdata.
-                    temp = (ST_DEVICEGROUPITEM)Marshal.PtrToStructure(subdata + (size * i), typeof(ST_DEVICEGROUPITEM));
+                    groupItem = (ST_DEVICEGROUPITEM)Marshal.PtrToStructure(subdata + (size * i), typeof(ST_DEVICEGROUPITEM));
                     GroupItemData childitem = new GroupItemData(0, 0, "", null, 0, "", 0);
-                    childitem.MasterID = (int)temp.itemid;
-                    childitem.ID = childitem.UID = (int)temp.camerano;
+                    childitem.MasterID = (int)groupItem.itemid;
+                    childitem.ID = childitem.UID = (int)groupItem.camerano;
                     childitem.Index = i;
-                    childitem.Name = temp.itemname;
-                    childitem.ParentID = (int)temp.deviceid;
-                    childitem.ParentName = temp.devicename;
-                    childitem.Type = (int)temp.peritype;
+                    childitem.Name = groupItem.itemname;
+                    childitem.ParentID = (int)groupItem.deviceid;
+                    childitem.ParentName = groupItem.devicename;
+                    childitem.Type = (int)groupItem.peritype;
 
-                    var tmpnode = dtBySite.FindTreeNodeByCamera((int)temp.deviceid, (int)temp.camerano);
+                    var cameraNode = dtBySite.FindTreeNodeByCamera((int)groupItem.deviceid, (int)groupItem.camerano);
                     // Group members whose camera is not in the site tree are kept but marked
                     // disabled.
-                    if (tmpnode == null)
+                    if (cameraNode == null)
                     {
                         childitem.Disabled = true;
                     }
@@ -81,8 +82,8 @@ namespace PriviNor
 
             ClearEventData();
 
-            Task CreateHandleAsync = new Task(DoRequestDeviceListTask);
-            CreateHandleAsync.Start();
+            Task requestDeviceListTask = new Task(DoRequestDeviceListTask);
+            requestDeviceListTask.Start();
             Task.Factory.StartNew(() =>
             {
                 Console.WriteLine("Call CSDK_CommandGetProfileInfo **************************************");
@@ -288,8 +289,8 @@ namespace PriviNor
                 {
                     // Alarm inputs are looked up by ioindex with node type 1, and cameras below by
                     // channel with node type 0.
-                    TreeNode tmpnode = dtBySite.FindTreeNode(eventdataex.eventdata.ioindex, 1, eventdataex.eventdata.deviceid);
-                    dtBySite.SetAlarmInTreeNodeState(tmpnode, eventdataex.eventdata.eventaction == 1);
+                    TreeNode alarmNode = dtBySite.FindTreeNode(eventdataex.eventdata.ioindex, 1, eventdataex.eventdata.deviceid);
+                    dtBySite.SetAlarmInTreeNodeState(alarmNode, eventdataex.eventdata.eventaction == (int)ENUM_EVENTACTION.EVENTACTION_ON);
                 }
                 else if (eventdataex.eventdata.eventtype == (int)ENUM_EVENTTYPE.EVENTTYPE_DEVICE_ERROR)
                 {
@@ -299,8 +300,8 @@ namespace PriviNor
 
                 if (eventdataex.eventdata.eventtype == (int)ENUM_EVENTTYPE.EVENTTYPE_SIGNALLOST || eventdataex.eventdata.eventtype == (int)ENUM_EVENTTYPE.EVENTTYPE_NODETECTION)
                 {
-                    TreeNode tmpnode = dtBySite.FindTreeNode(eventdataex.eventdata.channel, 0, eventdataex.eventdata.deviceid);
-                    dtBySite.SetCameraTreeNodeState(tmpnode, eventdataex.eventdata.eventaction == 1);
+                    TreeNode cameraNode = dtBySite.FindTreeNode(eventdataex.eventdata.channel, 0, eventdataex.eventdata.deviceid);
+                    dtBySite.SetCameraTreeNodeState(cameraNode, eventdataex.eventdata.eventaction == (int)ENUM_EVENTACTION.EVENTACTION_START);
                 }
             }
             return node;
@@ -328,7 +329,7 @@ namespace PriviNor
                 ENUM_CAMERAEVENTSTATUS eventstatuscode = ENUM_CAMERAEVENTSTATUS.CAMERAEVENTSTATUS_NONE;
                 // Only EVENTACTION_START turns a status on. A device error has no end action, so
                 // it always sets the disconnect flag on.
-                bool isOn = (int)eventdata.eventaction == (int)ENUM_EVENTACTION.EVENTACTION_START;
+                bool isOn = eventdata.eventaction == (int)ENUM_EVENTACTION.EVENTACTION_START;
                 switch (eventdata.eventtype)
                 {
                     case (int)ENUM_EVENTTYPE.EVENTTYPE_MOTION:
@@ -498,7 +499,7 @@ namespace PriviNor
             // value leaves the column empty.
             if (eventdataex.eventdata.eventaction > 0)
             {
-                subitem = item.SubItems.Add(eventdataex.eventdata.eventaction == 1 ? Resources.DALBENOAppString.On : Resources.DALBENOAppString.Off);
+                subitem = item.SubItems.Add(eventdataex.eventdata.eventaction == (int)ENUM_EVENTACTION.EVENTACTION_ON ? Resources.DALBENOAppString.On : Resources.DALBENOAppString.Off);
             }
             else
             {
@@ -536,7 +537,7 @@ namespace PriviNor
 
             // Streams are stopped on a worker task that is not awaited, so it can still be running
             // while the SDK handle is deleted below.
-            Task CloseHandleAsync = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 StopStream(0);
             });
@@ -650,12 +651,12 @@ namespace PriviNor
                 // This path reports finfo2.name, which is whatever ReadProfileFile put in its out
                 // parameter when it returned false.
                 string strMessage = string.Format(Resources.DALBENOAppString.MsgNotFoundFile, finfo2.name);
-                Common.DisplayMessageBox(null, 0, strMessage, Resources.DALBENOAppString.Error, "");
+                Common.DisplayMessageBox(null, (int)ENUM_MESSAGEBOXTYPE.ERROR, strMessage, Resources.DALBENOAppString.Error, "");
             }
 
             if (bError)
             {
-                Common.DisplayMessageBox(this, 0, Resources.DALBENOAppString.MsgErrorNetwork, Resources.DALBENOAppString.Error);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, Resources.DALBENOAppString.MsgErrorNetwork, Resources.DALBENOAppString.Error);
                 return false;
             }
 
@@ -903,7 +904,7 @@ namespace PriviNor
             // group data, and a device id of 0 or less is rejected with a message.
             if (!LibClientSDK.GetAuthorityValue(m_LoginResult.authority.value, ENUM_AUTHORITYINDEX.AUTHORITYINDEX_MANUALOUTPUT))
             {
-                Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgNoAuthority, Resources.DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgNoAuthority, Resources.DALBENOAppString.Warning);
                 return;
             }
 
@@ -931,7 +932,7 @@ namespace PriviNor
             }
             else
             {
-                Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidCommand, Resources.DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidCommand, Resources.DALBENOAppString.Warning);
             }
         }
 
@@ -957,7 +958,7 @@ namespace PriviNor
             if (!Uri.TryCreate(url, UriKind.Absolute, out setupUri)
                 || (setupUri.Scheme != Uri.UriSchemeHttp && setupUri.Scheme != Uri.UriSchemeHttps))
             {
-                Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidURL, Resources.DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidURL, Resources.DALBENOAppString.Warning);
                 return;
             }
             try
@@ -966,7 +967,7 @@ namespace PriviNor
             }
             catch (InvalidOperationException)
             {
-                Common.DisplayMessageBox(this, 1, Resources.DALBENOAppString.MsgInvalidURL, Resources.DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, Resources.DALBENOAppString.MsgInvalidURL, Resources.DALBENOAppString.Warning);
             }
         }
 

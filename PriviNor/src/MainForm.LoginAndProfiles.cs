@@ -39,22 +39,22 @@ namespace PriviNor
             if (confServerReg.GetServerCount() > 0)
             {
                 ConfServerRegister.ST_SERVERINFO stServerInfo = confServerReg.GetServerByIndex(0);
-                portControl = (int)stServerInfo.port1;
-                portEvent = (int)stServerInfo.port2;
-                portVideo = (int)stServerInfo.port3;
+                portControl = stServerInfo.port1;
+                portEvent = stServerInfo.port2;
+                portVideo = stServerInfo.port3;
             }
             confServerReg.Uninitialize();
             #endregion
 
-            int playcount = 0;
+            int attempt = 0;
             bool successLogin = false;
             bool autologin = false;
 
-            while (playcount < trycount)
+            while (attempt < trycount)
             {
                 DialogResult iResult = DialogResult.Cancel;
 
-                if (playcount == 0 && m_confSetting.ConfigSettingValue.autologin)
+                if (attempt == 0 && m_confSetting.ConfigSettingValue.autologin)
                 {
                     iResult = DialogResult.OK;
                 }
@@ -80,7 +80,7 @@ namespace PriviNor
                     m_handle = LibClientSDK.CSDK_CreateHandle(0, null, (uint)portControl, (uint)portEvent, (uint)portVideo, null);
                     if (m_handle == IntPtr.Zero)
                     {
-                        Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgInvalidServer, DALBENOAppString.Error);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgInvalidServer, DALBENOAppString.Error);
                     }
                     else
                     {
@@ -104,7 +104,7 @@ namespace PriviNor
                         if(!bResult)
                         {
                             msg = string.Format("{0} (code:{1})", errorMessage, LibClientSDK.CSDK_GetCommandLastError(m_handle));
-                            Common.DisplayMessageBox(this, 0, msg, DALBENOAppString.Error);
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, msg, DALBENOAppString.Error);
                         }
                         else
                         {
@@ -114,7 +114,7 @@ namespace PriviNor
                             {
                                 msg = string.Format("{0} (code:{1})", DALBENOAppString.MsgLoginErrorNetwork, LibClientSDK.CSDK_GetCommandLastError(m_handle));
                                 Console.WriteLine("error login control socket!!");
-                                Common.DisplayMessageBox(this, 0, msg, DALBENOAppString.Error);
+                                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, msg, DALBENOAppString.Error);
                                 break;
                             }
 
@@ -135,21 +135,21 @@ namespace PriviNor
                                 }
                                 else if (m_LoginInfo.status == ENUM_LOGINSTATUS.FAIL)
                                 {
-                                    Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
-                                    ++playcount;
+                                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
+                                    ++attempt;
                                     continue;
                                 }
                                 else if (m_LoginInfo.status == ENUM_LOGINSTATUS.BUSY)
                                 {
-                                    Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
-                                    ++playcount;
+                                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
+                                    ++attempt;
                                     continue;
                                 }
                             }
                             else
                             {
                                 Console.WriteLine("time out!!");
-                                Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgTimeOut, DALBENOAppString.Error); //timeout
+                                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgTimeOut, DALBENOAppString.Error); //timeout
                             }
                         }
                     }
@@ -158,7 +158,7 @@ namespace PriviNor
                 {
                     break;
                 }
-                ++playcount;
+                ++attempt;
             }
             if (successLogin & autologin)
             {
@@ -195,11 +195,11 @@ namespace PriviNor
             dlg_switchuser.OKButton.Text = DALBENOAppString.OK;
             dlg_switchuser.CancelButton.Text = DALBENOAppString.Cancel;
 
-            int playcount = 0;
+            int attempt = 0;
             bool successLogin = false;
             bool autologin = false;
             
-            while (playcount < trycount)
+            while (attempt < trycount)
             {
                 if (dlg_switchuser.ShowDialog() == DialogResult.OK)
                 {
@@ -213,14 +213,14 @@ namespace PriviNor
                         dlg_switchuser.LoginPasswordPanel.Text = "";
                         dlg_switchuser.AutoLoginBox.Checked = false;
                         dlg_switchuser.LoginNamePanel.Focus();
-                        Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgSwitchUserSame, DALBENOAppString.Error);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgSwitchUserSame, DALBENOAppString.Error);
                         continue;
                     }
                     m_waitHandle.Reset();
                     if (!LibClientSDK.CSDK_CommandLoginW(m_handle, username, password, ENUM_APPTYPE.DALBENO_APP_VIEWER))
                     {
                         Console.WriteLine("error login control socket!!");
-                        Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error);
                         break;
                     }
 
@@ -237,13 +237,13 @@ namespace PriviNor
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.FAIL)
                         {
-                            Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
-                            ++playcount;
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
+                            ++attempt;
                             continue;
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.BUSY)
                         {
-                            Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
                             continue;
                         }
                     }
@@ -257,7 +257,7 @@ namespace PriviNor
                     successLogin = false;
                     break;
                 }
-                ++playcount;
+                ++attempt;
             }
             if (successLogin & autologin)
             {
@@ -297,14 +297,14 @@ namespace PriviNor
                 dlg_logout.LoginNamePanel.Enabled = false;
             }
 
-            int playcount = 0;
+            int attempt = 0;
             bool successLogin = false;
             
-            while (playcount < trycount)
+            while (attempt < trycount)
             {
                 DialogResult iResult = DialogResult.Cancel;
 
-                if (playcount == 0 && m_confSetting.ConfigSettingValue.autologin)
+                if (attempt == 0 && m_confSetting.ConfigSettingValue.autologin)
                 {
                     iResult = DialogResult.OK;
                 }
@@ -324,7 +324,7 @@ namespace PriviNor
                     if (!LibClientSDK.CSDK_CommandLogoutW(m_handle, username, password, ENUM_APPTYPE.DALBENO_APP_VIEWER))
                     {
                         Console.WriteLine("error login control socket!!");
-                        Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error);
                         break;
                     }
 
@@ -339,14 +339,14 @@ namespace PriviNor
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.FAIL)
                         {
-                            Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
-                            ++playcount;
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgLoginError, DALBENOAppString.Error, LibClientSDK.GetLoginResultString((ENUM_LOGINRESULT)m_LoginResult.result));
+                            ++attempt;
                             continue;
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.BUSY)
                         {
-                            Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
-                            ++playcount;
+                            Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgServerBusy, DALBENOAppString.Error);
+                            ++attempt;
                             continue;
                         }
                         else if (m_LoginInfo.status == ENUM_LOGINSTATUS.ERROR)
@@ -365,7 +365,7 @@ namespace PriviNor
                     successLogin = false;
                     break;
                 }
-                ++playcount;
+                ++attempt;
             }
             return successLogin;
         }
@@ -407,7 +407,7 @@ namespace PriviNor
         {
             if (txtTitle.Text == "" || !CheckNewTitle(txtTitle.Text))
             {
-                Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning);
                 return;
             }
             SimpleComboItem csBoxItem = (SimpleComboItem)cbType.SelectedItem;
@@ -416,22 +416,22 @@ namespace PriviNor
             string terminalname = "";
             if (csBoxItem.id == (int)ENUM_VIEWTYPE.DALBENO_VC_TYPE_TERMINAL)
             {
-                SimpleComboItem tmpItem = (SimpleComboItem)cbTerminalID.SelectedItem;
-                terminalid = tmpItem.id.ToString();
+                SimpleComboItem terminalItem = (SimpleComboItem)cbTerminalID.SelectedItem;
+                terminalid = terminalItem.id.ToString();
                 
                 if (FindViewByTerminalID(terminalid) != null)
                 {
-                    Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgDuplicateTerminalID, DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgDuplicateTerminalID, DALBENOAppString.Warning);
                     return;
                 }
-                terminalname = tmpItem.name;
+                terminalname = terminalItem.name;
             }
             if (csBoxItem.id == (int)ENUM_VIEWTYPE.DALBENO_VC_TYPE_USER)
             {
                 stViewArray = (UserViewObject.ST_VIEWDETAIL[])btSetting.Tag;
                 if (btSetting.Tag == null)
                 {
-                    Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillArgument, DALBENOAppString.Warning);
                     if (ShowAutoswitchSeupForm(ref stViewArray) == false)
                     {
                         return;
@@ -441,35 +441,35 @@ namespace PriviNor
             }
             int tabpageCount = tabView.TabCount - 1;
             
-            int tmp_templateIndex = Constants.constDefaultVirtualMatrixViewIndex;
+            int templateIndex = Constants.constDefaultVirtualMatrixViewIndex;
             if(csBoxItem.id != (int)ENUM_VIEWTYPE.DALBENO_VC_TYPE_TERMINAL)
-                tmp_templateIndex = pnSelectSplit.SelectedIndex;
+                templateIndex = pnSelectSplit.SelectedIndex;
             ConfUserViewTemplate.ST_USERVIEWTEMPLATE stTemplate = new ConfUserViewTemplate.ST_USERVIEWTEMPLATE();
-            if (m_confUserViewTemplate.GetDataByIndex(tmp_templateIndex, ref stTemplate) == true)
+            if (m_confUserViewTemplate.GetDataByIndex(templateIndex, ref stTemplate) == true)
             {
-                UserViewObject m_stUserView = new UserViewObject();
-                m_stUserView.template = stTemplate;
-                m_stUserView.name = txtTitle.Text;
-                m_stUserView.items = new UserViewObject.ST_VIEWDETAIL[stTemplate.splits];
-                m_stUserView.isdefault = false;
-                m_stUserView.type = (ENUM_VIEWTYPE)csBoxItem.id;
+                UserViewObject stUserView = new UserViewObject();
+                stUserView.template = stTemplate;
+                stUserView.name = txtTitle.Text;
+                stUserView.items = new UserViewObject.ST_VIEWDETAIL[stTemplate.splits];
+                stUserView.isdefault = false;
+                stUserView.type = (ENUM_VIEWTYPE)csBoxItem.id;
 
-                if (m_stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_AUTOSWITCH)
+                if (stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_AUTOSWITCH)
                 {
-                    m_stUserView.isfloated = true;
+                    stUserView.isfloated = true;
                 }
-                if (m_stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_TERMINAL)
+                if (stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_TERMINAL)
                 {
-                    m_stUserView.isfloated = true;
+                    stUserView.isfloated = true;
                 }
-                if (m_stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_USER)
+                if (stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_USER)
                 {
-                    m_stUserView.items = stViewArray;
+                    stUserView.items = stViewArray;
                 }
-                m_stUserView.terminalid = terminalid;
-                m_stUserView.terminalname = terminalname;
-                ViewContainer newViewContainer = LoadNewViewContainer(tabpageCount, m_stUserView.name, m_stUserView.name, m_stUserView);
-                if (m_stUserView.isfloated)
+                stUserView.terminalid = terminalid;
+                stUserView.terminalname = terminalname;
+                ViewContainer newViewContainer = LoadNewViewContainer(tabpageCount, stUserView.name, stUserView.name, stUserView);
+                if (stUserView.isfloated)
                 {
                     tabView.SelectTab(0);
                 }
@@ -478,7 +478,7 @@ namespace PriviNor
                     tabView.SelectTab(tabpageCount);
                 }
       
-                if (m_stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_USER)
+                if (stUserView.type == ENUM_VIEWTYPE.DALBENO_VC_TYPE_USER)
                 {
                     if(newViewContainer != null)
                     {
@@ -611,7 +611,6 @@ namespace PriviNor
             {
                 return;
             }
-            string title = viewcontainer.Title;
 
             if (viewcontainer == null)
             {

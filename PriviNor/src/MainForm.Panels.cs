@@ -370,7 +370,7 @@ namespace PriviNor
                 // The message names only the image kind, while the missing path goes in as the
                 // detail text.
                 string szMsg = string.Format(DALBENOAppString.MsgNotFoundFile, DALBENOAppString.Image);
-                Common.DisplayMessageBox(this, 0, szMsg, DALBENOAppString.Error, eFNF.Message);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, szMsg, DALBENOAppString.Error, eFNF.Message);
                 Console.WriteLine(eFNF.Message);
                 return;
             }

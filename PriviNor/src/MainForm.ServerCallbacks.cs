@@ -274,7 +274,7 @@ namespace PriviNor
                         System.Console.WriteLine("COMMAND_UPDATECAMERANAME");
                         DorreBex.ST_DEVICENAME pName = (DorreBex.ST_DEVICENAME)(System.Runtime.InteropServices.Marshal.PtrToStructure(data, typeof(DorreBex.ST_DEVICENAME)));
                         System.Console.WriteLine("deviceid = {0}, subid = {1}, type = {2}, name = {3}", pName.id, pName.subid, pName.type, pName.name);
-                        UpdateDeviceName(pName.id, pName.subid, (byte)pName.type, pName.name);
+                        UpdateDeviceName(pName.id, pName.subid, pName.type, pName.name);
                         break;
                     }
                 case DorreBex.ENUM_COMMAND.COMMAND_GETONLINETERMINALLIST:
@@ -282,9 +282,9 @@ namespace PriviNor
                         System.Console.WriteLine("COMMAND_GETONLINETERMINALLIST");
                         if (length >= 4)
                         {
-                            int[] deviceCount = new int[1];
-                            System.Runtime.InteropServices.Marshal.Copy(data, deviceCount, 0, 1);
-                            int terminalCount = deviceCount[0];
+                            int[] terminalCountBuffer = new int[1];
+                            System.Runtime.InteropServices.Marshal.Copy(data, terminalCountBuffer, 0, 1);
+                            int terminalCount = terminalCountBuffer[0];
                             int availableCount = (length - 4) / 4;
                             if (terminalCount < 0)
                             {
@@ -511,14 +511,14 @@ namespace PriviNor
 
         private void OnChangeIOName(int deviceid, byte type, int index, string newname)
         {
-            if (type != 2 && type != 3)
+            if (type != GroupItemData.ITEMTYPE_INPUT && type != GroupItemData.ITEMTYPE_OUTPUT)
             {
                 return;
             }
             DorreBex.ST_DEVICELOGININFOEX deviceinfo;
             if (GetDeviceInfoByID(deviceid, out deviceinfo))
             {
-                if (type == 2)
+                if (type == GroupItemData.ITEMTYPE_INPUT)
                 {
                     if (deviceinfo.inputnames != null && deviceinfo.inputnames.Length > index)
                     {
@@ -531,7 +531,7 @@ namespace PriviNor
                 }
             }
             string ioType = "";
-            if (type == 2)
+            if (type == GroupItemData.ITEMTYPE_INPUT)
             {
                 ioType = "input";
             }
@@ -543,7 +543,7 @@ namespace PriviNor
             TreeNode fountNode = dtBySite.FindTreeNodeByIODevice(deviceid, ioType, index);
             if (fountNode != null)
             {
-                if (((TelveTia.GroupItemData)(DeviceTreeView.GetGroupItemDataByTreeNode(fountNode))).Name == newname)
+                if (DeviceTreeView.GetGroupItemDataByTreeNode(fountNode).Name == newname)
                 {
                     return;
                 }
@@ -580,7 +580,7 @@ namespace PriviNor
                 int nChannelDetailSize = System.Runtime.InteropServices.Marshal.SizeOf(pChannelDetail);
                 for (int i = 0; i < subdatacount; i++)
                 {
-                    pChannelDetail = (DorreBex.ST_CHANNELDETAIL)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + (int)(nChannelDetailSize * i), typeof(DorreBex.ST_CHANNELDETAIL)));
+                    pChannelDetail = (DorreBex.ST_CHANNELDETAIL)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + nChannelDetailSize * i, typeof(DorreBex.ST_CHANNELDETAIL)));
                     ddd.AddChannelDetailList(pChannelDetail);
                 }
             }
@@ -717,7 +717,7 @@ namespace PriviNor
                 //CAM index.....
                 for (int i = 0; i < subdatacount; i++)
                 {
-                    pChannelDetail = (DorreBex.ST_CHANNELDETAIL)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + (int)(nChannelDetailSize * i), typeof(DorreBex.ST_CHANNELDETAIL)));
+                    pChannelDetail = (DorreBex.ST_CHANNELDETAIL)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + nChannelDetailSize * i, typeof(DorreBex.ST_CHANNELDETAIL)));
                     if (pChannelDetail.enabled > 0)
                     {
                         string strChName = DorreBex.Resources.DALBENOAppString.Cam + " " + (i + 1).ToString();
@@ -787,7 +787,7 @@ namespace PriviNor
         /// </summary>
         private void AddDeviceGroupList(DorreBex.ST_DEVICEGROUPDETAIL devicedetail, System.IntPtr subdata, int subdatacount)
         {
-            GroupItemData parent = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, GroupItemData.ITEMTYPE_GROUP, "", 0, "", 0, "", -1, "", 0, 0);
+            GroupItemData parent = new GroupItemData(devicedetail.groupid, 0, devicedetail.groupname, null, GroupItemData.ITEMTYPE_GROUP, "", 0, "", 0, "", -1, "", 0, 0);
             
             GroupItemDataList childrenItems = null;
             if (subdata != System.IntPtr.Zero)
@@ -798,7 +798,7 @@ namespace PriviNor
                 int nItemSize = System.Runtime.InteropServices.Marshal.SizeOf(deviceitem);
                 for (int i = 0; i < subdatacount; i++)
                 {
-                    deviceitem = (DorreBex.ST_DEVICEGROUPITEM)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + (int)(nItemSize * i), typeof(DorreBex.ST_DEVICEGROUPITEM)));
+                    deviceitem = (DorreBex.ST_DEVICEGROUPITEM)(System.Runtime.InteropServices.Marshal.PtrToStructure(subdata + nItemSize * i, typeof(DorreBex.ST_DEVICEGROUPITEM)));
                     GroupItemData itemData = new GroupItemData((int)deviceitem.itemid, i, deviceitem.itemname, null, 0, "", 0, "", 0, "", -1, "", 0, 0);
                     itemData.MasterID = (int)deviceitem.itemid;
                     itemData.UID = (int)deviceitem.deviceid;

@@ -82,9 +82,9 @@ namespace PriviNor
         void AsyncSetCameraStatus(object param)
         {
             ST_ASYNCCAMERASTATUS sacs = (ST_ASYNCCAMERASTATUS)param;
-            int[] status = (int[])(sacs.status);
+            int[] status = sacs.status;
 
-            m_dicDeviceDetailData.SetCameraStatusEx(sacs.deviceid, (int[])(sacs.status));
+            m_dicDeviceDetailData.SetCameraStatusEx(sacs.deviceid, sacs.status);
 
             //// update treeview camera node text for disconnected or bitrate exceeded
             for (int ch = 0; ch < status.Length; ch++)
@@ -222,7 +222,7 @@ namespace PriviNor
             // and returns false.
             if (bForce == false)
             {
-                if (Common.DisplayMessageBox(this, 3, Resources.DALBENOAppString.MsgDeleteView, Resources.DALBENOAppString.TitleDeleteView, "") == DialogResult.No)
+                if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, Resources.DALBENOAppString.MsgDeleteView, Resources.DALBENOAppString.TitleDeleteView, "") == DialogResult.No)
                 {
                     return false;
                 }
@@ -481,7 +481,7 @@ namespace PriviNor
 
             // Type 0 is a device: its own id is used with sub-id -1. Other types are addressed by
             // the parent device id plus their own id as the sub-id.
-            if (data.Type == 0)
+            if (data.Type == GroupItemData.ITEMTYPE_SITE)
             {
                 deviceid = data.ID;
                 subid = -1;
@@ -492,15 +492,15 @@ namespace PriviNor
                 deviceid = data.ParentID;
                 subid = data.ID;
 
-                if (data.Type == 1)
+                if (data.Type == GroupItemData.ITEMTYPE_CAMERA)
                 {
-                    type = 1; // input
+                    type = 1; // camera
                 }
-                else if (data.Type == 2)
+                else if (data.Type == GroupItemData.ITEMTYPE_INPUT)
                 {
-                    type = 2; // camera
+                    type = 2; // input
                 }
-                else if (data.Type == 3)
+                else if (data.Type == GroupItemData.ITEMTYPE_OUTPUT)
                 {
                     type = 3; // output
                 }
@@ -670,7 +670,7 @@ namespace PriviNor
         {
             if (e.KeyCode == Keys.Escape)
             {
-                ChangeFullScreenMode(0);
+                ChangeFullScreenMode(Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_NOTFULLSCREEN);
             }
         }
 
@@ -768,12 +768,12 @@ namespace PriviNor
         {
             if (dtBySite.SearchedCount == 0)
             {
-                Common.DisplayMessageBox(this, 2, Resources.DALBENOAppString.MsgNotFound, Resources.DALBENOAppString.MsgTitleFindResult, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, Resources.DALBENOAppString.MsgNotFound, Resources.DALBENOAppString.MsgTitleFindResult, "");
             }
             else
             {
                 string strMessage = String.Format(Resources.DALBENOAppString.MsgFound, dtBySite.SearchedCount);
-                Common.DisplayMessageBox(this, 2, strMessage, Resources.DALBENOAppString.MsgTitleFindResult, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, strMessage, Resources.DALBENOAppString.MsgTitleFindResult, "");
             }
 
             // Uses Invoke because the search may report completion from another thread.
@@ -841,7 +841,7 @@ namespace PriviNor
             // 현재 시각 요청
             if (LibClientSDK.CSDK_CommandGetDeviceTime(m_handle, deviceid) == false)
             {
-                Common.DisplayMessageBox(this, 0, Resources.DALBENOAppString.MsgFailToSendCommand, "", "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, Resources.DALBENOAppString.MsgFailToSendCommand, "", "");
                 m_wndSynchTime = null;
                 return;
             }
@@ -864,7 +864,7 @@ namespace PriviNor
             SYSTEMTIME systime = Utils.ConvertDateTimeToSystemTime(DateTime.Now);
             if (LibClientSDK.CSDK_CommandSetDeviceTime(m_handle, frm.DeviceID, ref systime) == false)
             {
-                Common.DisplayMessageBox(this, 0, Resources.DALBENOAppString.MsgFailToSendCommand, Resources.DALBENOAppString.Error, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, Resources.DALBENOAppString.MsgFailToSendCommand, Resources.DALBENOAppString.Error, "");
                 return;
             }
         }
@@ -881,7 +881,7 @@ namespace PriviNor
                     if (devicetime.time.wYear == 0)
                     {
                         m_wndSynchTime.SetStatus((int)SynchTimeStatus.Tm_GetRequest_Err);
-                        Common.DisplayMessageBox(this, 0, Resources.DALBENOAppString.MsgFailToGetResponse, Resources.DALBENOAppString.Error, "");
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, Resources.DALBENOAppString.MsgFailToGetResponse, Resources.DALBENOAppString.Error, "");
                         return;
                     }
 

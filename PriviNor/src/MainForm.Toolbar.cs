@@ -35,13 +35,13 @@ namespace PriviNor
             switch ( mode )
             {
                 case Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_NOTFULLSCREEN:
-                    ChangeFullScreenMode((int)Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEW);
+                    ChangeFullScreenMode(Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEW);
                     break;
                 case Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEW:
-                    ChangeFullScreenMode((int)Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEWER);
+                    ChangeFullScreenMode(Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEWER);
                     break;
                 case Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEWER:
-                    ChangeFullScreenMode((int)Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_NOTFULLSCREEN);
+                    ChangeFullScreenMode(Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_NOTFULLSCREEN);
                     break;
                 default:
                     break;
@@ -626,7 +626,7 @@ namespace PriviNor
         {
             if ( LibClientSDK.GetAuthorityValue(m_LoginResult.authority.value, ENUM_AUTHORITYINDEX.AUTHORITYINDEX_PLAYBACK) == false )
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DorreBex.Resources.DALBENOAppString.MsgNoAuthority, DorreBex.Resources.DALBENOAppString.Warning, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DorreBex.Resources.DALBENOAppString.MsgNoAuthority, DorreBex.Resources.DALBENOAppString.Warning, "");
                 return;
             }
 
@@ -652,7 +652,7 @@ namespace PriviNor
                 // the executable not being found.
                 string strMessage;
                 strMessage = String.Format(DorreBex.Resources.DALBENOAppString.MsgNotFoundFile, Constants.strRemoteSearchExe);
-                TelveTia.Common.DisplayMessageBox(this, 0, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, strMessage, DorreBex.Resources.DALBENOAppString.Error, "");
 
             }
         }
@@ -720,7 +720,7 @@ namespace PriviNor
                 // A language change only shows a notice; the text shown is not changed here.
                 if (dlg.IsLanguageTypeChanged)
                 {
-                    Common.DisplayMessageBox(this, 2, DorreBex.Resources.DALBENOAppString.MsgLanguageChanged, DorreBex.Resources.DALBENOAppString.Information,"");
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, DorreBex.Resources.DALBENOAppString.MsgLanguageChanged, DorreBex.Resources.DALBENOAppString.Information,"");
                 }
             }
         }
@@ -1013,7 +1013,7 @@ namespace PriviNor
         {
             Console.WriteLine("tsMainProfileSave_Click");
 
-            if (Common.DisplayMessageBox(this, 3, DorreBex.Resources.DALBENOAppString.MsgAskUpdateProfile, "", "") != System.Windows.Forms.DialogResult.Yes)
+            if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, DorreBex.Resources.DALBENOAppString.MsgAskUpdateProfile, "", "") != System.Windows.Forms.DialogResult.Yes)
             {
                 return;
             }
@@ -1026,7 +1026,7 @@ namespace PriviNor
 
             if (!SaveUserView("", false, ""))
             {
-                Common.DisplayMessageBox(this, 0, DorreBex.Resources.DALBENOAppString.MsgErrorUnknown, "", "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgErrorUnknown, "", "");
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace PriviNor
             }
             else
             {
-                Common.DisplayMessageBox(this, 0, DorreBex.Resources.DALBENOAppString.MsgErrorUnknown, DorreBex.Resources.DALBENOAppString.Error, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgErrorUnknown, DorreBex.Resources.DALBENOAppString.Error, "");
             }
         }
 
@@ -1115,17 +1115,17 @@ namespace PriviNor
                     return;
                 }
 
-                if (Common.DisplayMessageBox(this, 3, String.Format(DorreBex.Resources.DALBENOAppString.MsgRebootWithArgument, gd.Name), DorreBex.Resources.DALBENOAppString.Reboot, "") == System.Windows.Forms.DialogResult.Yes)
+                if (Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.QUESTION, String.Format(DorreBex.Resources.DALBENOAppString.MsgRebootWithArgument, gd.Name), DorreBex.Resources.DALBENOAppString.Reboot, "") == System.Windows.Forms.DialogResult.Yes)
                 {
                     if (CheckAuthentication() == false)
                     {
-                        Common.DisplayMessageBox(this, 0, DorreBex.Resources.DALBENOAppString.MsgLoginError, DorreBex.Resources.DALBENOAppString.Error, "");
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DorreBex.Resources.DALBENOAppString.MsgLoginError, DorreBex.Resources.DALBENOAppString.Error, "");
                         return;
                     }
                     Console.WriteLine("To do : Reboot!");
                     if (m_handle != IntPtr.Zero)
                     {
-                        LibClientSDK.CSDK_CommandRebootDevice(m_handle, (int)(gd.ID));
+                        LibClientSDK.CSDK_CommandRebootDevice(m_handle, gd.ID);
                     }
                 }
             }
@@ -1169,10 +1169,10 @@ namespace PriviNor
                 ST_GENERALDEVICEITEM item = new ST_GENERALDEVICEITEM();
                 if (subdata != IntPtr.Zero)
                 {
-                    int Size = Marshal.SizeOf(item);
+                    int itemSize = Marshal.SizeOf(item);
                     for (int i = 0; i < subdatacount; i++)
                     {
-                        item = (ST_GENERALDEVICEITEM)Marshal.PtrToStructure(subdata + (Size * i), typeof(ST_GENERALDEVICEITEM));
+                        item = (ST_GENERALDEVICEITEM)Marshal.PtrToStructure(subdata + (itemSize * i), typeof(ST_GENERALDEVICEITEM));
                         OnChangeTerminalName(item.id,item.name);
                     }
                 }

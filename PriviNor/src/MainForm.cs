@@ -522,7 +522,7 @@ namespace PriviNor
             {
                 // Each view container is skinned together with its toolbar button and separator,
                 // which are looked up by name.
-                ViewContainer container = m_lstViewForm[i] as ViewContainer;
+                ViewContainer container = m_lstViewForm[i];
                 container.ApplySkin();
 				
 				// for virtual matrix

@@ -62,7 +62,7 @@ namespace PriviNor
             int port1, port2, port3;
             if (!int.TryParse(m_txtFields[2].Text, out port1) || !int.TryParse(m_txtFields[3].Text, out port2) || !int.TryParse(m_txtFields[4].Text, out port3))
             {
-                TelveTia.Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
                 return;
             }
             m_confServerRegister.GetServerByID(SelectedID, ref si);
@@ -76,7 +76,7 @@ namespace PriviNor
             SelectedID = m_confServerRegister.UpdateServer(si);
             if (!m_confServerRegister.Write())
             {
-                TelveTia.Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Error, DALBENOAppString.Save);
+                TelveTia.Common.DisplayMessageBox(this, (int)TelveTia.ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Error, DALBENOAppString.Save);
                 return;
             }
             DialogResult = DialogResult.OK;

@@ -147,7 +147,7 @@ namespace PriviNor
                 // if no string : return
                 if (txtMaxLine.Text == "" || cbInterval.Text == "")
                 {
-                    Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgFillArgument,
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgFillArgument,
                         DALBENOAppString.Warning, "");
                     return;
                 }
@@ -159,7 +159,7 @@ namespace PriviNor
                 // the box.
                 if (iMaxEventLine < 20 || iMaxEventLine > 500)
                 {
-                    Common.DisplayMessageBox(this, 1,
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING,
                         DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
                     txtMaxLine.Focus();
                     return;
@@ -168,7 +168,7 @@ namespace PriviNor
                 // The range 5 to 20 is inclusive and matches the "(5 ~ 20)" hint label.
                 if (iMaxAlertMessage < 5 || iMaxAlertMessage > 20)
                 {
-                    Common.DisplayMessageBox(this, 1,
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING,
                         DALBENOAppString.MsgInvalidArgument, DALBENOAppString.Warning, "");
                     txtMaxAlertMessage.Focus();
                     return;
@@ -186,7 +186,7 @@ namespace PriviNor
             }
             catch
             {
-                Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgInvalidArgument,
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgInvalidArgument,
                     DALBENOAppString.Warning, "");
                 return;
             }
@@ -335,7 +335,7 @@ namespace PriviNor
             // notice after the change.
             if (serverForm.ShowDialog() == DialogResult.OK)
             {
-                Common.DisplayMessageBox(this, 2, DALBENOAppString.MsgChangeServerInformation, DALBENOAppString.Information, "");
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, DALBENOAppString.MsgChangeServerInformation, DALBENOAppString.Information, "");
             }
         }
         #endregion

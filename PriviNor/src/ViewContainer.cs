@@ -436,7 +436,7 @@ namespace PriviNor
             SimpleComboItem otem = new SimpleComboItem(0, String.Format(@"[{0}]", DALBENOAppString.Select), @"0");
             btVTVMList.Items.Add(otem);
             btVTVMList.SelectedIndex = 0;
-            ConfUserViewTemplate userview = (ConfUserViewTemplate)m_frmMain.ConfUserViewTemplate;
+            ConfUserViewTemplate userview = m_frmMain.ConfUserViewTemplate;
             for (int i = 0; i < userview.GetCount(); i++)
             {
                 string iText = String.Format(@"{0} {1}", userview.GetTextByIndex(i), DALBENOAppString.View);
@@ -1371,7 +1371,7 @@ namespace PriviNor
         {
             SimpleComboItem item = (SimpleComboItem)cbVTInterval.SelectedItem;
             // Combo ids are in seconds and the timer takes milliseconds. Item 10 gives 10000 ms.
-            tmAutoSwitch.Interval = (int)item.id * 1000;
+            tmAutoSwitch.Interval = item.id * 1000;
         }
 
         private void MovePage(bool next)
@@ -1461,9 +1461,9 @@ namespace PriviNor
 
             // A docked view while the main form is in full-screen mode 2 only switches the main
             // form back to mode 0. Floating views and virtual-matrix containers skip this.
-            if (VirtualMatrixContainer == false && IsFloat == false && m_frmMain.GetCurrentFullScreenMode() == 2)
+            if (VirtualMatrixContainer == false && IsFloat == false && m_frmMain.GetCurrentFullScreenMode() == Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_ONLYVIEWER)
             {
-                m_frmMain.ChangeFullScreenMode(0);
+                m_frmMain.ChangeFullScreenMode(Constants.ENUM_FULLSCREEN_MODE.FULLSCREEN_NOTFULLSCREEN);
                 return;
             }
 
@@ -1527,9 +1527,9 @@ namespace PriviNor
             // normal move, so true lets the group swap them. In a mixed case the move is refused
             // with false, and the source camera is assigned to the destination instead, as if it
             // had been dropped from the tree.
-            bool v1Count = v1.PreviewTime > 0;
-            bool v2Count = v2.PreviewTime > 0;
-            if ((v1Count == true && v2Count == true) || (v1Count == false && v2Count == false))
+            bool v1Previewing = v1.PreviewTime > 0;
+            bool v2Previewing = v2.PreviewTime > 0;
+            if ((v1Previewing == true && v2Previewing == true) || (v1Previewing == false && v2Previewing == false))
             {
                 return true;
             }
@@ -1558,7 +1558,7 @@ namespace PriviNor
             if (group == null) return;
             // Type 1 is a list of camera nodes. Types 0 and 99 with a device sub-item take the
             // children of the first node. At most m_nMaxSplitCount cameras are placed either way.
-            if (group.Type == 1)
+            if (group.Type == GroupItemData.ITEMTYPE_CAMERA)
             {
                 int count = 0;
                 for (int i = 0; i < nodes.Count; i++)
@@ -1572,7 +1572,7 @@ namespace PriviNor
                     count++;
                 }
             }
-            else if (group.Type == 0 || (group.Type == 99 && group.SubType == (int)DeviceTreeView.ENUM_DEVICEGROUPITEM_SUBTYPE.GROUP_BY_DEVICE))
+            else if (group.Type == GroupItemData.ITEMTYPE_SITE || (group.Type == GroupItemData.ITEMTYPE_GROUP && group.SubType == (int)DeviceTreeView.ENUM_DEVICEGROUPITEM_SUBTYPE.GROUP_BY_DEVICE))
             {
                 // multiple cameras
                 for (int i = 0; i < nodes[0].Nodes.Count; i++)
@@ -1637,7 +1637,7 @@ namespace PriviNor
             if (group == null) return;
             int parentID = group.ParentID;
             int ID = group.ID;
-            if (group.Type == 1)
+            if (group.Type == GroupItemData.ITEMTYPE_CAMERA)
             {
                 Viewer child = vgLiveView.FindSameViewer(parentID, ID);
                 // A free drop (no target viewer) reuses a viewer already showing the camera,
@@ -1708,7 +1708,7 @@ namespace PriviNor
             node.Tag = nodeTag;
             // A single-split layout asks for stream type 0. Any other layout asks for the sub
             // stream.
-            viewer.SetItemDataEx(cameraInfo.ParentID, cameraInfo.ParentName, cameraInfo.ID, cameraInfo.Name, this.vgLiveView.GetCurrentSplits() == 1 ? 0 : (int)ENUM_SUBSTREAM.SUB, -1);
+            viewer.SetItemDataEx(cameraInfo.ParentID, cameraInfo.ParentName, cameraInfo.ID, cameraInfo.Name, this.vgLiveView.GetCurrentSplits() == 1 ? (int)ENUM_SUBSTREAM.MAIN : (int)ENUM_SUBSTREAM.SUB, -1);
             viewer.RequestStartStream();
         }
 
@@ -1721,7 +1721,7 @@ namespace PriviNor
         private void vgLiveView_OnViewerQualityClick(object sender, bool check)
         {
             Viewer viewer = sender as Viewer;
-            (sender as Viewer).SubType = check ? (int)ENUM_SUBSTREAM.MAIN : (int)ENUM_SUBSTREAM.SUB;
+            viewer.SubType = check ? (int)ENUM_SUBSTREAM.MAIN : (int)ENUM_SUBSTREAM.SUB;
             viewer.RequestStartStream();
             if (BaseForm != null)
             {
@@ -2016,7 +2016,7 @@ namespace PriviNor
             this.mnitemViewChildPTZ.Enabled = bEnabled;
             // The Enhanced Display item is checked when the viewer requests the standard pixel
             // format.
-            this.mnitemViewChildEnhancedDisplay.Checked = (ENUM_PIXELFORMAT)source.GetRequestImageFormat() == ENUM_PIXELFORMAT.STANDARD;
+            this.mnitemViewChildEnhancedDisplay.Checked = source.GetRequestImageFormat() == ENUM_PIXELFORMAT.STANDARD;
             this.mnitemViewChildDigitalZoom.Checked = source.DigitalZoomButton.Checked;
             this.mnitemViewChildMagnifier.Checked = source.MagnifierButton.Checked;
             this.mnitemViewChildPTZ.Checked = source.PTZButton.Checked;
@@ -2246,8 +2246,7 @@ namespace PriviNor
 
             if (m_bHaveVirtualMatrixProperty)
             {
-                ToolStripButton LiveViewButton = viewer.LiveViewButton;
-                viewer.InstantPlaybackButton.Visible = LiveViewButton.Visible = false;
+                viewer.InstantPlaybackButton.Visible = viewer.LiveViewButton.Visible = false;
             }
             else
             {
@@ -2325,14 +2324,13 @@ namespace PriviNor
         private void vgLiveView_OnViewerLiveViewModeClick(object sender, int value)
         {
             Viewer viewer = sender as Viewer;
-            MainForm parent = m_frmMain;
             if (viewer.PlayMode == ENUM_PLAYMODE.LIVE)
             {
                 return;
             }
             // Playback is stopped through the main form before the viewer goes back to live and
             // starts streaming again.
-            parent.StopInstantPlayback(viewer);
+            m_frmMain.StopInstantPlayback(viewer);
             viewer.PlayMode = ENUM_PLAYMODE.LIVE;
             viewer.RequestStartStream();
         }
@@ -2340,7 +2338,6 @@ namespace PriviNor
         private void vgLiveView_OnViewerInstantPlaybackModeClick(object sender, int value)
         {
             Viewer viewer = sender as Viewer;
-            MainForm parent = m_frmMain;
             if (viewer.PlayMode == ENUM_PLAYMODE.INSTANTPLAYBACK)
             {
                 return;
@@ -2352,7 +2349,7 @@ namespace PriviNor
                 viewer.RequestStopStream();
             }
             viewer.PlayMode = ENUM_PLAYMODE.INSTANTPLAYBACK;
-            parent.StartInstantPlayback(viewer, viewer.DeviceID, viewer.Channel, (int)value);
+            m_frmMain.StartInstantPlayback(viewer, viewer.DeviceID, viewer.Channel, value);
         }
 
         private void vgLiveView_OnViewerSeekPlaybackClick(object sender, TimeSpan ts)
@@ -2417,7 +2414,7 @@ namespace PriviNor
 
         private void btVTKeepLiveStream_Click(object sender, EventArgs e)
         {
-            Viewer view = vgLiveView.FindEmptyViewer();
+            vgLiveView.FindEmptyViewer();
         }
         #region Event handler(vgLiveView)
         private void vgLiveView_OnViewerEnhancedDisplayClick(object sender, bool check)
