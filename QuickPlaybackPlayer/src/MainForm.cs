@@ -125,7 +125,7 @@ namespace QuickPlaybackPlayer
 
             SYSTEMTIME starttime = Utils.ConvertDateTimeToSystemTime(m_stParam.time);
             SYSTEMTIME endtime = Utils.ConvertDateTimeToSystemTime(m_stParam.time.AddSeconds(constClipSeconds));
-            m_playhandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByTimeEx(m_devicehandle, m_stParam.channel, 0, ref starttime, ref endtime, (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24, IntPtr.Zero);
+            m_playhandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByTimeEx(m_devicehandle, m_stParam.channel, (int)ENUM_STREAMTYPE.STREAMTYPE_MAIN, ref starttime, ref endtime, (int)ENUM_PIXELFORMAT.PIXELFORMAT_RGB24, IntPtr.Zero);
             if (m_playhandle == IntPtr.Zero)
             {
                 MessageBox.Show(this, DorreBex.Resources.DALBENOAppString.MsgNoDataFound, this.Text);

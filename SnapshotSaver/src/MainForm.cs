@@ -66,7 +66,7 @@ namespace SnapshotSaver
             LoadImages();
             flMainLayer.Location = new Point(0, 0);
             btDown.Enabled = true;
-            btUp.Enabled = true; ;
+            btUp.Enabled = true;
             ReadPlayerInfo();
 
             ApplySkin();
@@ -278,8 +278,6 @@ namespace SnapshotSaver
 
         private void SnapPanel_OnImageDoublClick(object sender, EventArgs e)
         {
-            ucItemPanel panel = (ucItemPanel)sender;
-            Process prc = new Process();
         }
 
         private void btUp_Click(object sender, EventArgs e)

@@ -67,7 +67,6 @@ namespace SnapshotSaver
 
         public void OpenDetail()
         {
-            Process prc = new Process();
             MainForm mainForm = this.ParentForm as MainForm;
             string strPlayerPath = "";
             string strPlayerName = "";
@@ -82,7 +81,7 @@ namespace SnapshotSaver
                 strPlayerPath = m_DownloadUtil.DownloadInfo.PlayerPath;
             }
 
-            if (m_DownloadUtil.DownloadInfo.PlayerType == 2)
+            if (m_DownloadUtil.DownloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.DAHUA)
             {
                 if (strPlayerPath == "")
                 {
@@ -90,7 +89,7 @@ namespace SnapshotSaver
                 }
                 strPlayerName = "mpix";
             }
-            else if (m_DownloadUtil.DownloadInfo.PlayerType == 3)
+            else if (m_DownloadUtil.DownloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.NUUO)
             {
                 if (strPlayerPath == "")
                 {
@@ -99,7 +98,7 @@ namespace SnapshotSaver
                 strPlayerName = "netflow";
             }
 
-            if (m_DownloadUtil.DownloadInfo.PlayerType == 4)
+            if (m_DownloadUtil.DownloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.AVIPLAYER)
             {
                 if (m_DownloadUtil.DownloadFileList.Count > 0)
                 {

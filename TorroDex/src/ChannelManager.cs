@@ -311,9 +311,8 @@ namespace TorroDex
             if (m_StreamTask == null)
             {
                 m_CancelTokenSource = new CancellationTokenSource();
-                CancellationToken cancelToken = m_CancelTokenSource.Token;
                 TaskParam param = new TaskParam();
-                param.CancelToken = cancelToken;
+                param.CancelToken = m_CancelTokenSource.Token;
                 param.Mode = mode;
                 param.EventDateTime = dt;
 
@@ -344,9 +343,8 @@ namespace TorroDex
             if (m_StreamTask == null)
             {
                 m_CancelTokenSource = new CancellationTokenSource();
-                CancellationToken cancelToken = m_CancelTokenSource.Token;
                 TaskParam param = new TaskParam();
-                param.CancelToken = cancelToken;
+                param.CancelToken = m_CancelTokenSource.Token;
 
                 // StopSearchEvent is also raised from a task, off the caller's thread.
                 m_StreamTask = new Task(DoStopTaskWork, param);

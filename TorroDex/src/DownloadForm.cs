@@ -76,9 +76,9 @@ namespace TorroDex
             {
                 // 1 means AVI and 0 means original format.
                 if (rbAviSave.Checked == true)
-                    return 1;
+                    return (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.AVI;
                 else
-                    return 0;
+                    return (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.ORIGINAL;
             }
         }
 

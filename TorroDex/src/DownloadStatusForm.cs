@@ -46,7 +46,7 @@ namespace TorroDex
         {
             get
             {
-                if (SaveFormat == 1)
+                if (SaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.AVI)
                 {
                     return constPlayerAviFile; 
                 }
@@ -204,7 +204,7 @@ namespace TorroDex
                 {
                     // For UDP stream downloads the counters are file counts ("3 of 5"); for UDP
                     // AVI downloads they are a percent out of 100. For TCP they are byte counts.
-                    if (SaveFormat == 0)
+                    if (SaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.ORIGINAL)
                     {
                         lblDownloadStatus.Text = String.Format("{0} of {1}", m_nDownloadSum, m_nTotalSum);
                         // The check for a total above zero keeps the dialog from closing at once
@@ -230,7 +230,7 @@ namespace TorroDex
                     // TCP downloads always save the raw stream first; when AVI was requested the
                     // saved file is converted in a second phase with the counters reset to a 0 to
                     // 100 percent scale.
-                    if ((m_protocoltype == constProtocolTcp) && (m_nSaveFormat == 1))
+                    if ((m_protocoltype == constProtocolTcp) && (m_nSaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.AVI))
                     {
                         m_bAllDone = false;
                         m_nTotalSum = 100;
@@ -330,7 +330,7 @@ namespace TorroDex
             MainForm mainform = (MainForm)OwnerForm;
 
             // create the duplicated handle.
-            IntPtr newdevicehandle = mainform.CreateDeviceHandle(m_stDownloadInfo.logininfo, (int)(m_stDownloadInfo.logininfo.id + 1000));
+            IntPtr newdevicehandle = mainform.CreateDeviceHandle(m_stDownloadInfo.logininfo, m_stDownloadInfo.logininfo.id + 1000);
             if (newdevicehandle == IntPtr.Zero)
             {
                 string errormsg = string.Format("Fail to connect to {0}.", m_stDownloadInfo.logininfo.name);
@@ -373,7 +373,7 @@ namespace TorroDex
                 this.Enabled = false;
                 Console.WriteLine("Begin .. DSDK_StartDownloadStreamByTimeEx >>");
 
-                if (m_nSaveFormat == 0)
+                if (m_nSaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.ORIGINAL)
                 {
                     m_stDownloadInfo.downloadhandle = LibDeviceSDK.DSDK_StartDownloadStreamByTimeEx(m_stDownloadInfo.downloaddevicehandle, channelptr, channelarray.Length, ref starttime, ref endtime, m_backupdirectory, m_fDownloadCallback, this.Handle);
                     Console.WriteLine("End .. DSDK_StartDownloadStreamByTimeEx >>");
@@ -611,7 +611,7 @@ namespace TorroDex
             
             if (m_protocoltype == constProtocolUdp)
             {
-                if (SaveFormat == 0)
+                if (SaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.ORIGINAL)
                 {
                     LibDeviceSDK.DSDK_StopDownloadStream(m_stDownloadInfo.downloadhandle);
                 }
@@ -628,7 +628,7 @@ namespace TorroDex
 
                 // A TCP AVI save may already be in the conversion phase, so the converter is
                 // stopped as well.
-                if (m_nSaveFormat == 1)
+                if (m_nSaveFormat == (int)DorreBex.Common.ENUM_DOWNLOADFORMAT.AVI)
                 {
                     LibDeviceSDK.DSDK_StopAviConvert();
                 }                

@@ -58,8 +58,8 @@ namespace TorroDex
             }
             else
             {
-                string strError = string.Format("{0} item(s) are found!", tvBySite.SearchedCount);
-                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, strError, "Find result", "");
+                string strMessage = string.Format("{0} item(s) are found!", tvBySite.SearchedCount);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, strMessage, "Find result", "");
             }
 
             // After a hit, Find stays disabled and hidden while Next and Clear take over. After a
@@ -99,8 +99,8 @@ namespace TorroDex
             }
             else if (tnList.Count > 1)
             {
-                string strTitle = string.Format(DALBENOAppString.MsgMaxSelection, 1);
-                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, strTitle + " " + DALBENOAppString.MsgTryAgain , DALBENOAppString.Warning);
+                string strMessage = string.Format(DALBENOAppString.MsgMaxSelection, 1);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, strMessage + " " + DALBENOAppString.MsgTryAgain , DALBENOAppString.Warning);
                 return;
             }
 

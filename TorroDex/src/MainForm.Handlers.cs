@@ -218,8 +218,6 @@ namespace TorroDex
 
             DateTime dt = objViewer.GetImageDateTime();
 
-            string saveFileName = "";
-
             string strDirectory = string.Format("{0}\\snapshot\\", Utils.ProgramDataDirectory());
 
             // Example file name: device 5, channel index 0, image time 2:03:04.005 PM on a given
@@ -227,7 +225,7 @@ namespace TorroDex
             string strSave = string.Format("{0}P-{1}-{2}-{3:0000}{4:00}{5:00}-{6:00}{7:00}{8:00}-{9:000}.jpg",
                 strDirectory, item.DeviceID, item.Channel + 1, dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, dt.Millisecond);
 
-            if (objViewer.SaveSnapshotImage(strSave, false, out saveFileName))
+            if (objViewer.SaveSnapshotImage(strSave, false, out _))
             {
                 GetDeviceLoginInfo(item.DeviceID, out ST_DEVICELOGININFO info);
 
@@ -239,7 +237,7 @@ namespace TorroDex
             }
             else
             {
-                Common.DisplayMessageBox(this, 0, DALBENOAppString.MsgFailToCaptureImage, DALBENOAppString.Error);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, DALBENOAppString.MsgFailToCaptureImage, DALBENOAppString.Error);
             }
         }
 
@@ -280,7 +278,7 @@ namespace TorroDex
 
             if (objViewer == null)
             {
-                Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgSelectView, DALBENOAppString.Waiting);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgSelectView, DALBENOAppString.Waiting);
                 return null;
             }
 
@@ -451,11 +449,11 @@ namespace TorroDex
 
                 for (int row = 0; row < count; row++)
                 {
-                    TimelineTitle timeline = listTimeline.GetVisibleRowTitle(row);
+                    TimelineTitle title = listTimeline.GetVisibleRowTitle(row);
 
-                    if (timeline != null)
+                    if (title != null)
                     {
-                        if (node.Equals(timeline.Tag))
+                        if (node.Equals(title.Tag))
                         {
                             listTimeline.SetRowTitle(row, node.Text, node, node.FullPath);
 
@@ -607,7 +605,7 @@ namespace TorroDex
                             string strBackupplayer = Utils.BaseDirectory + "\\backupplayers\\";
                             try
                             {
-                                if (downloadInfo.PlayerType == 2)
+                                if (downloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.DAHUA)
                                 {
                                     Console.WriteLine("Copy {0} to {1}", strBackupplayer + "QuickPlayer.exe", backup.BackupDirectory + "QuickPlayer.exe");
                                     // File.Copy without overwrite throws if the player already
@@ -616,7 +614,7 @@ namespace TorroDex
                                     System.IO.File.Copy(strBackupplayer + "QuickPlayer.exe", backup.BackupDirectory + "QuickPlayer.exe");
                                     downloadInfo.PlayerPath = backup.BackupDirectory + "QuickPlayer.exe";
                                 }
-                                else if (downloadInfo.PlayerType == 3)
+                                else if (downloadInfo.PlayerType == (int)DownloadIndexFileUtil.ENUM_PLAYERTYPE.NUUO)
                                 {
                                     Console.WriteLine("Copy {0} to {1}", strBackupplayer + "Netflow Playback", backup.BackupDirectory);
 
@@ -634,7 +632,7 @@ namespace TorroDex
                             catch (Exception ex)
                             {
                                 Console.WriteLine(ex.Message);
-                                Common.DisplayMessageBox(this, 0, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgCopyPlayer), DALBENOAppString.Error);
+                                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.ERROR, string.Format(DALBENOAppString.MsgErrorHappenWithArgument, DALBENOAppString.MsgCopyPlayer), DALBENOAppString.Error);
                             }
                         }
 
@@ -644,11 +642,11 @@ namespace TorroDex
                         // with no device or channel.
                         SendCommandToSnapshotSaver(ENUM_SHARECOMMAND.BACKUP, 0, 0, "", strIndexFile);
 
-                        Common.DisplayMessageBox(this, 2, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Download), DALBENOAppString.Information);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.INFO, string.Format(DALBENOAppString.MsgSuccessWithArgument, DALBENOAppString.Download), DALBENOAppString.Information);
                     }
                     else
                     {
-                        Common.DisplayMessageBox(this, 1, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
+                        Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, string.Format(DALBENOAppString.MsgFailWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
                         // On failure or abort, the partly written download under the chosen title
                         // is deleted.
                         DownloadIndexFileUtil.Delete(frm.BackupTitle, frm.BackupRootDirectory);
@@ -656,7 +654,7 @@ namespace TorroDex
                 }
                 else if (result == DialogResult.Abort)
                 {
-                    Common.DisplayMessageBox(this, 1, string.Format(DALBENOAppString.MsgAbortedWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, string.Format(DALBENOAppString.MsgAbortedWithArgument, DALBENOAppString.Download), DALBENOAppString.Warning);
                     DownloadIndexFileUtil.Delete(frm.BackupTitle, frm.BackupRootDirectory);
                 }
             }

@@ -280,7 +280,7 @@ namespace TorroDex
             // With no stream type selected, this returns stream type 0.
             if (item == null)
             {
-                return 0;
+                return (int)ENUM_STREAMTYPE.STREAMTYPE_MAIN;
             }
             return item.id;
         }
@@ -387,7 +387,7 @@ namespace TorroDex
                             // The SDK reports "no recordings" as this error code rather than as an
                             // empty list, so it ends the retries at once and is kept apart from
                             // real failures, which are retried up to three times.
-                            if (err == 0x80000018)  // DALBENO_NO_DATA (2147483672)
+                            if (err == LibDeviceSDK.CONST_DAHUAERROR_NO_DATA)
                             {
                                 item.Error = ENUM_SEARCHERROR.NO_DATA;
                                 break;
@@ -529,23 +529,22 @@ namespace TorroDex
         }
         private void AutoChangeViewTemplateAllByRowCount(int rowcount)
         {
-            int totalRowCount = rowcount;
-            if (totalRowCount == 1)
+            if (rowcount == 1)
             {
                 ViewTemplate viewTemplate = new ViewTemplate(1, 1, "", null);
                 vgMainSearch.ViewTemplate = viewTemplate;
             }
-            else if (totalRowCount <= 4)
+            else if (rowcount <= 4)
             {
                 ViewTemplate viewTemplate = new ViewTemplate(2, 2, "", null);
                 vgMainSearch.ViewTemplate = viewTemplate;
             }
-            else if (totalRowCount <= 9)
+            else if (rowcount <= 9)
             {
                 ViewTemplate viewTemplate = new ViewTemplate(3, 3, "", null);
                 vgMainSearch.ViewTemplate = viewTemplate;
             }
-            else if (totalRowCount <= 16)
+            else if (rowcount <= 16)
             {
                 ViewTemplate viewTemplate = new ViewTemplate(4, 4, "", null);
                 vgMainSearch.ViewTemplate = viewTemplate;
@@ -779,10 +778,10 @@ namespace TorroDex
                     {
                         // The stream is opened only when no play handle exists, so a channel that
                         // is already playing keeps its stream.
-                        item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByDayEx(item.DeviceHandle, item.Channel, streamType, calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day, 0, IntPtr.Zero);
+                        item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByDayEx(item.DeviceHandle, item.Channel, streamType, calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day, (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420, IntPtr.Zero);
                     }
 
-                    WriteRemoteLog(ENUM_LOGCATEGORY.LOGCATEGORY_DATA_PLAYBACK, 1, item.DeviceID, item.Channel, streamType, 0, 0, 0);  // stream started
+                    WriteRemoteLog(ENUM_LOGCATEGORY.LOGCATEGORY_DATA_PLAYBACK, (int)ENUM_LOGACTIVE.LOGACTIVE_ACCESSS_PLAYBACKSTREAM, item.DeviceID, item.Channel, streamType, 0, 0, 0);  // stream started
                     if (item.PlayHandle == IntPtr.Zero)
                     {
                         Console.WriteLine("Playback Fail {0}", item.Channel);
@@ -829,16 +828,16 @@ namespace TorroDex
 
                         if (m_nSearchMode == 0)
                         {
-                            item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByDayEx(item.DeviceHandle, item.Channel, streamType, calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day, 0, IntPtr.Zero);
+                            item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByDayEx(item.DeviceHandle, item.Channel, streamType, calDataInMonth.CurrentDateTime.Year, calDataInMonth.CurrentDateTime.Month, calDataInMonth.CurrentDateTime.Day, (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420, IntPtr.Zero);
                         }
                         else
                         {
-                            item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByTimeEx(item.DeviceHandle, item.Channel, streamType, ref m_tmStartTime, ref m_tmEndTime, 0, IntPtr.Zero);
+                            item.PlayHandle = LibDeviceSDK.DSDK_StartDecodePlaybackStreamByTimeEx(item.DeviceHandle, item.Channel, streamType, ref m_tmStartTime, ref m_tmEndTime, (int)ENUM_PIXELFORMAT.PIXELFORMAT_YUV420, IntPtr.Zero);
                         }
                     }
                     retryCount--;  // Retry Playback
 
-                    WriteRemoteLog(ENUM_LOGCATEGORY.LOGCATEGORY_DATA_PLAYBACK, 1, item.DeviceID, item.Channel, streamType, 0, 0, 0);  // stream started
+                    WriteRemoteLog(ENUM_LOGCATEGORY.LOGCATEGORY_DATA_PLAYBACK, (int)ENUM_LOGACTIVE.LOGACTIVE_ACCESSS_PLAYBACKSTREAM, item.DeviceID, item.Channel, streamType, 0, 0, 0);  // stream started
                     if (item.PlayHandle == IntPtr.Zero)
                     {
                         Console.WriteLine("Playback Fail {0}, LastError : {1}", item.Channel, LibDeviceSDK.DSDK_GetSDKLastError(item.DeviceHandle));
@@ -908,7 +907,7 @@ namespace TorroDex
                 }
                 else
                 {
-                    bool b1 = dtDate.Enabled = btDownload.Enabled = dtFrom.Enabled = dtTo.Enabled = false;
+                    dtDate.Enabled = btDownload.Enabled = dtFrom.Enabled = dtTo.Enabled = false;
                 }
 
                 return;
@@ -929,7 +928,7 @@ namespace TorroDex
             tsPlaySlow.Enabled = false;
             tsPlayTimelineMode.Enabled = false;
             tabSearchTime.Enabled = true;
-            bool b4 = dtDate.Enabled = btDownload.Enabled = dtFrom.Enabled = dtTo.Enabled = true; ;
+            dtDate.Enabled = btDownload.Enabled = dtFrom.Enabled = dtTo.Enabled = true;
             
             // -1 means no search mode is active until the next search sets 0 (daily) or 1 (time
             // span).

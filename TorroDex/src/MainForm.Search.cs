@@ -506,7 +506,7 @@ namespace TorroDex
 
         private void AddDeviceGroupList(ST_DEVICEGROUPDETAIL devicedetail, IntPtr subdata, int subdatacount)
         {
-            GroupItemData groupitem = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, (int)DorreBex.ENUM_GROUPTHREETIER.CAMERA_GROUP_CAMGRP, "", 0, "", 0, "", -1, "", 0, 0);
+            GroupItemData groupitem = new GroupItemData(devicedetail.groupid, 0, devicedetail.groupname, null, (int)DorreBex.ENUM_GROUPTHREETIER.CAMERA_GROUP_CAMGRP, "", 0, "", 0, "", -1, "", 0, 0);
             GroupItemDataList childList = null;
             if (subdata != System.IntPtr.Zero)
             {
@@ -533,7 +533,7 @@ namespace TorroDex
 
         private void AddCameraGroupList(ST_DEVICEGROUPDETAIL devicedetail, IntPtr subdata, int subdatacount)
         {
-            GroupItemData groupitem = new GroupItemData((int)devicedetail.groupid, 0, devicedetail.groupname, null, (int)DorreBex.ENUM_GROUPTHREETIER.CAMERA_GROUP_OFGRP, "", 1, "", 0, "", -1, "", 0, 0);
+            GroupItemData groupitem = new GroupItemData(devicedetail.groupid, 0, devicedetail.groupname, null, (int)DorreBex.ENUM_GROUPTHREETIER.CAMERA_GROUP_OFGRP, "", 1, "", 0, "", -1, "", 0, 0);
             GroupItemDataList childList = null;
             if (subdata != System.IntPtr.Zero)
             {
@@ -636,15 +636,15 @@ namespace TorroDex
             // 체크된 카메라가 없는 경우.
             if (nodelist.Count == 0)
             {
-                Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgSelectCamera, DALBENOAppString.Warning);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgSelectCamera, DALBENOAppString.Warning);
                 return false;
             }
 
             // 체크된 카메라가 최대 개수를 초과하는 경우.
-            if (nodelist.Count > 16)
+            if (nodelist.Count > Constants.MAX_SEARCHCHANNEL)
             {
-                string str = string.Format(DALBENOAppString.MsgMaxSelection, 16);
-                Common.DisplayMessageBox(this, 1, str + " " + DALBENOAppString.MsgTryAgain, DALBENOAppString.Warning);
+                string str = string.Format(DALBENOAppString.MsgMaxSelection, Constants.MAX_SEARCHCHANNEL);
+                Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, str + " " + DALBENOAppString.MsgTryAgain, DALBENOAppString.Warning);
                 return false;
             }
             #endregion Get Camera
@@ -665,7 +665,7 @@ namespace TorroDex
                 double diff = (dtTo.Value - dtFrom.Value).TotalMinutes;
                 if (diff <= 0)
                 {
-                    Common.DisplayMessageBox(this, 1, DALBENOAppString.MsgTimeInvalid, DALBENOAppString.Warning);
+                    Common.DisplayMessageBox(this, (int)ENUM_MESSAGEBOXTYPE.WARNING, DALBENOAppString.MsgTimeInvalid, DALBENOAppString.Warning);
                     return false;
                 }
 
@@ -689,10 +689,10 @@ namespace TorroDex
 
             // Row i in the timeline, in the view grid and in the ChannelItem all share the same
             // index i, which PlaybackCallback relies on through RowIndex.
-            AutoChangeViewTemplateAllByRowCount((int)nodelist.Count);
+            AutoChangeViewTemplateAllByRowCount(nodelist.Count);
 
             // 들어온 Total 레이아웃.
-            listTimeline.RowCount = (int)nodelist.Count;
+            listTimeline.RowCount = nodelist.Count;
             UpdateViewArea();
 
             // 다중채널 검색.

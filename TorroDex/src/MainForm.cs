@@ -159,12 +159,12 @@ namespace TorroDex
             
             tvBySite.CheckBoxes = true;
             // At most 16 cameras can be checked in either tree at once.
-            tvBySite.MaxCheckSelection = 16;
+            tvBySite.MaxCheckSelection = Constants.MAX_SEARCHCHANNEL;
             tvBySite.ShowDeviceType = false;
             tvBySite.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.MULTISITE;
 
             tvByGroup.CheckBoxes = true;
-            tvByGroup.MaxCheckSelection = 16;
+            tvByGroup.MaxCheckSelection = Constants.MAX_SEARCHCHANNEL;
             tvByGroup.CheckSelectOption = DeviceTreeView.ENUM_CHECKSELECTOPTION.MULTISITE;
             tvByGroup.ShowDeviceType = false;
             tvByGroup.ShowParentName = true;
@@ -184,9 +184,9 @@ namespace TorroDex
 
             // The item value is the stream index: 0 for main and 1 for sub. Main stream is the
             // default selection.
-            SimpleComboItem item = new SimpleComboItem(0, DALBENOAppString.MainStream, null);
+            SimpleComboItem item = new SimpleComboItem((int)ENUM_STREAMTYPE.STREAMTYPE_MAIN, DALBENOAppString.MainStream, null);
             tsPlayStreamType.Items.Add(item);
-            item = new SimpleComboItem(1, DALBENOAppString.SubStream, null);
+            item = new SimpleComboItem((int)ENUM_STREAMTYPE.STREAMTYPE_SUB, DALBENOAppString.SubStream, null);
             tsPlayStreamType.Items.Add(item);
             tsPlayStreamType.SelectedIndex = 0;
 
@@ -287,7 +287,7 @@ namespace TorroDex
             m_SkinData.LoadTheme((ENUM_SKINTYPE)m_confSetting.ConfigSettingValue.skintype);
 
             // Skin type 0 has no banner image, so the toolbar shows only its back colour.
-            if(m_confSetting.ConfigSettingValue.skintype == 0)
+            if(m_confSetting.ConfigSettingValue.skintype == (int)ENUM_SKINTYPE.DEFAULT)
             {
                 tsMainToolbar.BackgroundImage = null;
             }
