@@ -55,6 +55,34 @@ namespace SuiteTests
                 while (!done) Application.DoEvents();
                 Assert.Equal(1, tree.SearchedCount);
                 Assert.Equal(new[] { siteNode.Nodes[1] }, tree.TreeView.SelectedNodes);
+
+                // An input whose site is not loaded goes under an alarm node at the root.
+                tree.VisibleAlarmDevices = true;
+                TreeNode input = tree.AddDeviceItemList(new DeviceItemData(20, 0, "Door contact", null, GroupItemData.ITEMTYPE_INPUT, 99));
+                Assert.Equal(tree.DefaultAlarmTitle, input.Parent.Text);
+                Assert.Null(input.Parent.Parent);
+            }
+        }
+
+        [Fact]
+        public void CollapseExpandPanelAnimatesAndStopsWhereItsDockHoldsIt()
+        {
+            CollapseExpandPanel panel = new CollapseExpandPanel { AnimateEffect = true };
+            using (Form form = Host(new Panel()))
+            {
+                form.Controls[0].Controls.Add(panel);
+                panel.MaxHeight = 200;
+                // Collapsing steps the height down while the form keeps drawing.
+                System.Collections.Generic.HashSet<int> heights = new System.Collections.Generic.HashSet<int>();
+                panel.Collapse();
+                Assert.True(PriviNorApp.Until(() => { heights.Add(panel.Height); return panel.Height == panel.MinHeight; }));
+                Assert.True(heights.Count > 10);
+
+                // Docked to fill, the height cannot shrink: collapsing ends and the form keeps running.
+                panel.Dock = DockStyle.Fill;
+                panel.Collapse();
+                int ticks = 0;
+                Assert.True(PriviNorApp.Until(() => ++ticks > 20));
             }
         }
 

@@ -192,6 +192,20 @@ namespace SuiteTests
             }
         }
 
+        [Fact]
+        public void HostApplicationGivesUpOnAProgramWithoutAWindowAndEndsIt()
+        {
+            // A program that ends before it shows a window fails the load at once.
+            using (HostApplication quick = new HostApplication())
+                Assert.False(quick.Load("/bin/true"));
+            // One that runs on without a window fails it too, and ends with its host.
+            HostApplication host = new HostApplication();
+            Assert.False(host.Load("/bin/sleep", "60"));
+            Assert.NotNull(SuiteTests.PriviNorApp.Child("sleep"));
+            host.Dispose();
+            Assert.Null(SuiteTests.PriviNorApp.Child("sleep"));
+        }
+
         /// <summary>
         /// JalveVanClientManager on the server stand-in (stubs/LibClientSDK); events come from lines
         /// appended to the events file.

@@ -172,6 +172,37 @@ namespace SuiteTests
         }
 
         [Fact]
+        public void AlarmInPageFollowsEachSelectionAndAShowAgain()
+        {
+            DevicePanel devices = new DevicePanel();
+            devices.ReadDatabase();
+            foreach (int inputs in new[] { 2, 1 })
+                devices.OnClosingRegisterForm(new RegisterForm { DialogResult = DialogResult.OK,
+                    SelectedDeviceItem = new ConfDeviceInfoData { name = "Site", address = "127.0.0." + inputs, port = 9000, channels = 2, inputs = inputs, enabled = 1, enabledchannels = "*" } });
+            Assert.True(devices.SaveDatabase());
+            using (Form host = new Form())
+            {
+                AlarmInPanel page = new AlarmInPanel();
+                host.Controls.Add(page);
+                host.Show();
+                page.OnShow();
+                ListBox list = (ListBox)page.Controls.Find("lstDevice", true)[0];
+                Control links = page.Controls.Find("flAlarmInLink", true)[0];
+                Control shown = page.Controls.Find("lblDeviceValue", true)[0];
+                // The first selection's task waits on this thread, which is still busy when the second one comes.
+                list.SelectedIndex = 1;
+                System.Threading.Thread.Sleep(300);
+                list.SelectedIndex = 0;
+                Assert.True(PriviNorApp.Until(() => shown.Text == "127.0.0.2" && links.Controls.Count == 2));
+                // Shown again with the second device selected: the list is emptied and filled again.
+                list.SelectedIndex = 1;
+                Assert.True(PriviNorApp.Until(() => links.Controls.Count == 1));
+                page.OnShow();
+                Assert.True(PriviNorApp.Until(() => shown.Text == "127.0.0.2" && links.Controls.Count == 2));
+            }
+        }
+
+        [Fact]
         public void EventTriggersReadBack()
         {
             ConfEventTriggerData trigger = new ConfEventTriggerData { eventtype = (int)DorreBex.ENUM_EVENTTYPE.EVENT_MOTIONDETECTON, iscritical = 1, beep = true, email = true };

@@ -49,5 +49,16 @@ namespace SuiteTests
             Assert.Empty(passwords);
             Assert.Equal(new[] { "Main Gate: Gate Entrance, Gate Exit, Parking, I/O devices", "Office: Lobby, Corridor, I/O devices" }, tree.OrderBy(t => t));
         }
+
+        [Fact]
+        public void TheServerThatTheRegisterLoadsIsEditedInPlace()
+        {
+            PriviNor.ConfServerRegister register = new PriviNor.ConfServerRegister();
+            register.Initialize();
+            PriviNor.ConfServerRegister.ST_SERVERINFO server = register.GetServerByIndex(0);
+            server.name = "Head office";
+            Assert.Equal(server.id, register.UpdateServer(server));
+            Assert.Equal(new[] { "Head office" }, Enumerable.Range(0, register.GetServerCount()).Select(i => register.GetServerByIndex(i).name));
+        }
     }
 }

@@ -136,8 +136,12 @@ namespace SuiteTests
                 string torrodex = null;
                 Assert.True(Until(() => (torrodex = Child("TorroDex.exe")) != null));
                 string[] line = CommandLine(torrodex);
+                // The password comes on TorroDex's standard input: its window takes its title only once it has logged in.
+                System.Diagnostics.FileVersionInfo version = System.Diagnostics.FileVersionInfo.GetVersionInfo(Utils.BaseDirectory + "/bin/TorroDex.exe");
+                bool loggedin = Until(() => Win32API.FindWindow(null, "MelnoLio VMS " + version.ProductName + " " + version.ProductVersion) != IntPtr.Zero);
                 System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(torrodex))).Kill();
-                Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /xadmin ", string.Join(" ", line));
+                Assert.EndsWith("bin/TorroDex.exe /s /p6000 /uadmin /x ", string.Join(" ", line));
+                Assert.True(loggedin);
             });
         }
     }

@@ -309,4 +309,22 @@ namespace SuiteTests
             m_App.Until((m, a) => F<TimelineList>(m, "listTimeline").GetRowTitle(0).Text + " " + F<ZalvaTor.ViewerGroup>(m, "vgMainSearch").GetViewerByItemIndex(0).Title == "Back Door Back Door");
         }
     }
+
+    /// <summary>A channel's search and stop, which share its one task slot.</summary>
+    public class ChannelItemTests
+    {
+        [Fact]
+        public void StopAskedWhileASearchRunsFollowsIt()
+        {
+            ChannelItem item = new ChannelItem(1, 0, 0);
+            ManualResetEvent release = new ManualResetEvent(false);
+            ManualResetEvent stopped = new ManualResetEvent(false);
+            item.StartSearchEvent += (s, mode, dt) => release.WaitOne();
+            item.StopSearchEvent += (s, e) => stopped.Set();
+            item.StartSearch();
+            item.StopSearch();
+            release.Set();
+            Assert.True(stopped.WaitOne(5000));
+        }
+    }
 }

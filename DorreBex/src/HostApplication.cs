@@ -77,9 +77,13 @@ namespace DorreBex
                     // and returns false.
                     _childp.WaitForInputIdle();
 
-                    // Polls with no time limit until the process reports a main window.
+                    // Polls until the process reports a main window; a process that ends first, or
+                    // shows none within 10 seconds, fails the load.
+                    DateTime deadline = DateTime.Now.AddSeconds(10);
                     while (_childp.MainWindowHandle == IntPtr.Zero)
                     {
+                        if (_childp.HasExited || DateTime.Now > deadline)
+                            return false;
                         System.Threading.Thread.Sleep(1);
                     }
                     _appWin = _childp.MainWindowHandle;
@@ -102,13 +106,15 @@ namespace DorreBex
                 {
                     if (_iscreated)
                     {
-                        // Only acts when a window was found and the process is still running.
-                        if (_appWin != IntPtr.Zero && !_childp.HasExited)
+                        // Acts while the started process is still running, with or without a window.
+                        if (_childp != null && !_childp.HasExited)
                         {
-                            // Posts message 2 to the window, waits 300 ms, then kills the process.
-                            Win32API.PostMessage(_appWin, 2u, 0, 0);
-                            System.Threading.Thread.Sleep(300);
-                            _childp.Kill();
+                            // Posts message 2 to the window, if any, waits up to 300 ms for the process
+                            // to end, then kills it.
+                            if (_appWin != IntPtr.Zero)
+                                Win32API.PostMessage(_appWin, 2u, 0, 0);
+                            if (!_childp.WaitForExit(300))
+                                _childp.Kill();
                             
                             _appWin = IntPtr.Zero;
                         }

@@ -111,9 +111,9 @@ namespace IxdeDex
             {
                 m_CancelTokenSource.Cancel();
 
-                // Just continue to wait until the Task is actually cancelled.
-                // This could mean executing off past the try/catch/finally blocks.
-                while (m_StreamTask.Status == System.Threading.Tasks.TaskStatus.Running)
+                // The task only posts its work to this thread, so waiting here for it to end,
+                // scheduled or not yet, cannot block it; the posted work of a cancelled task does nothing.
+                while (!m_StreamTask.IsCompleted)
                 {
                     System.Threading.Thread.Sleep(10);
                 }
@@ -131,14 +131,16 @@ namespace IxdeDex
         private void OnAsyncDeviceListSelectedIndexChanged(object param)
         {
             System.Threading.CancellationToken ct = (System.Threading.CancellationToken)param;
-            // All control work is marshalled back to the UI thread. The task itself only carries
-            // the cancellation token, which is checked between inputs.
-            this.Invoke((Action)(() =>
+            // All control work is posted back to the UI thread, without waiting for it there. The
+            // task itself only carries the cancellation token, which is checked before the work and between inputs.
+            this.BeginInvoke((Action)(() =>
             {
                 // The controls still show the previously selected device, so they are saved under
                 // m_nOldDeviceID before they are cleared and rebuilt for the new one.
                 SaveControlValues(m_nOldDeviceID);
                 ConfDeviceInfoData destDev = (ConfDeviceInfoData)lstDevice.SelectedItem;
+                // A newer selection, or none while the list is refilled, leaves the controls as they are.
+                if (ct.IsCancellationRequested || destDev == null) return;
                 lblDeviceValue.Tag = destDev.id;
                 lblDeviceValue.Text = destDev.ToString();
                 lblDeviceValue.Refresh();

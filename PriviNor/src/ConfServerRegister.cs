@@ -88,13 +88,13 @@ namespace PriviNor
         }
 
         /// <summary>
-        /// An id of 0 or below means a new entry and gets m_nMaxID + 1. Read never updates
-        /// m_nMaxID, so the first added server gets id 1 even if a loaded entry already has id 1.
-        /// An unknown positive id is ignored, yet still returned.
+        /// A negative id means a new entry and gets m_nMaxID + 1; id 0 is the entry that Read
+        /// loads. Read never updates m_nMaxID, so the first added server gets id 1 even if a loaded
+        /// entry already has id 1. An unknown id is ignored, yet still returned.
         /// </summary>
         public int UpdateServer(ST_SERVERINFO serverinfo)
         {
-            if (serverinfo.id <= 0)
+            if (serverinfo.id < 0)
             {
                 serverinfo.id = m_nMaxID + 1;
                 m_lstServers.Add(serverinfo);

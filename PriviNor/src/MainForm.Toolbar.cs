@@ -619,8 +619,8 @@ namespace PriviNor
 
         /// <summary>
         /// Playback search needs the playback authority. If the search application is already
-        /// running it is brought to the front. Otherwise it is started with the server, port, login
-        /// and password as switches.
+        /// running it is brought to the front. Otherwise it is started with the server, port and login
+        /// as switches, and the password on its standard input.
         /// </summary>
         private void tsMainRemoteSearch_Click(object sender, EventArgs e)
         {
@@ -633,17 +633,23 @@ namespace PriviNor
             if (Win32API.SetForegroundApplication(Constants.strRemoteSearchProcessName) == false)
             {
                 // Spaces are replaced with %20 so each value stays a single command-line argument.
+                // The password stays off the command line, which other processes can read: the empty
+                // /x makes TorroDex read it from its standard input.
                 string args = "/s"+m_LoginInfo.serveraddress.Replace(" ", "%20")+" /p"+m_LoginInfo.serverport.ToString()+
-                    " /u" + m_LoginInfo.loginid.Replace(" ", "%20") + " /x" + m_LoginInfo.password.Replace(" ", "%20");
+                    " /u" + m_LoginInfo.loginid.Replace(" ", "%20") + " /x";
                 // Mono takes the program's folder from this path to find its libraries, so it needs the platform's separator.
                 string path = (Utils.BaseDirectory + "\\bin\\" + Constants.strRemoteSearchExe).Replace('\\', Path.DirectorySeparatorChar);
 
                 Process p = new Process();
                 p.StartInfo.FileName = path;
                 p.StartInfo.Arguments = args;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardInput = true;
                 try
                 {
                     p.Start();
+                    p.StandardInput.WriteLine(m_LoginInfo.password);
+                    p.StandardInput.Close();
                     return;
                 }
                 catch (Exception ex)

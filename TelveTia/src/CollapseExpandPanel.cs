@@ -76,18 +76,20 @@ namespace TelveTia
         }
 
         /// <summary>
-        /// The whole loop runs inside Invoke on the UI thread, so the task only hands off work and
-        /// the UI is blocked until the loop reaches its target. Each step is 2 pixels with a 1 ms
-        /// sleep.
+        /// Each step runs inside Invoke on the UI thread and the 1 ms sleep between steps on the
+        /// task, so the UI redraws the panel as it grows or shrinks. Each step is 2 pixels. A step
+        /// that leaves the height as it was (a dock or a size limit holds it) ends the loop.
         /// </summary>
         private void DoTaskWork(object param)
         {
             bool bExpand = (bool)param;
+            bool bDone = false;
 
-            this.Invoke((Action)(() =>
+            while (!bDone)
             {
-                while (true)
+                this.Invoke((Action)(() =>
                 {
+                    int nHeight = this.Height;
                     if (bExpand)
                     {
                         // The height is snapped to the exact limit, because 2-pixel steps can
@@ -95,6 +97,7 @@ namespace TelveTia
                         if (this.Height >= MaxHeight)
                         {
                             this.Height = MaxHeight;
+                            bDone = true;
                             return;
                         }
 
@@ -105,14 +108,16 @@ namespace TelveTia
                         if (this.Height <= MinHeight)
                         {
                             this.Height = MinHeight;
+                            bDone = true;
                             return;
                         }
                         this.Height -= 2;
                     }
+                    bDone = this.Height == nHeight;
+                }));
 
-                    Thread.Sleep(1);
-                }
-            }));
+                Thread.Sleep(1);
+            }
         }
 
         /// <summary>

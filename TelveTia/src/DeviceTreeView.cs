@@ -451,9 +451,8 @@ namespace TelveTia
             {
                 return null;
             }
-            // ParentID of 0 or less leaves parent null, and sites and cameras then go to the root.
-            // Inputs and outputs need a found parent, because the parent's node list is read
-            // directly.
+            // ParentID of 0 or less, or a parent not loaded, leaves parent null: sites and cameras
+            // then go to the root, and inputs and outputs to an alarm node at the root.
             if (item.ParentID > 0)
             {
                 parent = FindTreeNodeByMasterID(item.ParentID);
@@ -477,7 +476,7 @@ namespace TelveTia
             {
                 TreeNode[] aresult = null;
                 TreeNode alarmNode = null;
-                aresult = parent.Nodes.Find(constAlarmKey, false);
+                aresult = (parent == null ? tvControl.Nodes : parent.Nodes).Find(constAlarmKey, false);
                 if (aresult.Length == 0)
                 {
                     alarmNode = new TreeNode();

@@ -327,8 +327,8 @@ namespace TorroDex
 
         public void StopSearch()
         {
-            // Uses the same release rule as StartSearch, so a stop requested while a search task
-            // is still pending or running is ignored rather than queued.
+            // Uses the same release rule as StartSearch, but a stop requested while a search task
+            // is still pending or running is queued behind it rather than dropped.
             if (m_StreamTask != null)
             {
                 if (m_StreamTask.Status == TaskStatus.RanToCompletion || m_StreamTask.Status == TaskStatus.Canceled || m_StreamTask.Status == TaskStatus.Faulted)
@@ -350,6 +350,10 @@ namespace TorroDex
                 m_StreamTask = new Task(DoStopTaskWork, param);
                 m_StreamTask.Start();
                 System.Console.WriteLine("Stop Search .... DeviceID = {0}, Channel = {1}", DeviceID, Channel);
+            }
+            else
+            {
+                m_StreamTask = m_StreamTask.ContinueWith(t => DoStopTaskWork(null));
             }
 
         }

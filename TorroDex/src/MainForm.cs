@@ -386,7 +386,9 @@ namespace TorroDex
                     }
                     else if (string.Compare(args[i], 0, "/x", 0, 2, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        m_stStartParam.password = args[i].Substring(2).Replace("%20", " ");
+                        // An empty "/x", as the live client passes it, means the password comes on
+                        // the standard input, where other processes cannot read it.
+                        m_stStartParam.password = args[i].Length > 2 ? args[i].Substring(2).Replace("%20", " ") : (Console.In.ReadLine() ?? "");
 
                         bRet = true;
                     }
